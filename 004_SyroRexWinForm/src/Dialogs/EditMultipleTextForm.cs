@@ -38,7 +38,7 @@ namespace SyroRex.WinForm.Dialogs
         {
             // Splits on both '\r' and '\n' and drops empty entries, so "a\r\n\r\nb" gives
             // ["a","b"]. Lines made only of spaces are kept.
-            var lines = ContentTextBox.Text.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            var lines = ContentTextBox.Text.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             // If the action throws, Content and DialogResult stay unchanged.
             if (_validationAction != null) _validationAction(this, lines);
             Content = lines;

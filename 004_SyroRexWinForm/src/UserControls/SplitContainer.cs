@@ -120,7 +120,7 @@ namespace SyroRex.WinForm.UserControls {
     public int ButtonSize {
       get => _buttonSize;
       set {
-        if (!(ButtonSize > 0)) {
+        if (!(value > 0)) {
           throw new ArgumentException("按钮长度不能小于0");
         }
         if (_buttonSize != value) {

@@ -1,0 +1,7 @@
+namespace SyroRex.Bus
+{
+    public interface ICommandHandler<TCommand>
+    {
+        void Handle(TCommand command);
+    }
+}

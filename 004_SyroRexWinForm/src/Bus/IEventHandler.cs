@@ -1,0 +1,7 @@
+namespace SyroRex.Bus
+{
+    public interface IEventHandler<TEvent>
+    {
+        void Handle(TEvent @event);
+    }
+}

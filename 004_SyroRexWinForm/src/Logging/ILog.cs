@@ -1,0 +1,11 @@
+using System;
+
+namespace SyroRex.Logging
+{
+    public interface ILog
+    {
+        void Info(string message);
+
+        void Error(Exception exception);
+    }
+}

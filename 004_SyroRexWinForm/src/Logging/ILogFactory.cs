@@ -1,0 +1,8 @@
+namespace SyroRex.Logging
+{
+    public interface ILogFactory
+    {
+        /// <summary>A log whose lines name T as their source.</summary>
+        ILog Create<T>();
+    }
+}
