@@ -9,5 +9,21 @@ namespace SyroRex.Utils
         {
             return value.CompareTo(limit) > 0 ? replacement : value;
         }
+
+        /// <summary>
+        /// current out of total as a whole percentage, rounded down and kept within 0..100.
+        /// A total of zero or less gives 0.
+        /// </summary>
+        public static int GetPercentage(this int current, int total)
+        {
+            if (total <= 0)
+                return 0;
+            var percentage = (long)current * 100 / total;
+            if (percentage < 0)
+                return 0;
+            if (percentage > 100)
+                return 100;
+            return (int)percentage;
+        }
     }
 }
