@@ -92,6 +92,12 @@ namespace GarroRa.Tests
             return text;
         }
 
+        /// <summary>Answers the newest message box as its button would.</summary>
+        public static void AnswerMessageBox(DialogResult answer)
+        {
+            Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "MessageBoxForm").DialogResult = answer;
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

@@ -273,7 +273,7 @@ namespace NortaNia.Forms
         #region internal
         private void ShowSheetNameEdit()
         {
-            using (Common.WinForm.Dialogs.EditTextDialog dialog = new Common.WinForm.Dialogs.EditTextDialog("设置页签", "名称"))
+            using (SyroRex.WinForm.Dialogs.EditTextDialog dialog = new SyroRex.WinForm.Dialogs.EditTextDialog("设置页签", "名称"))
             {
                 dialog.Content = Cell1.GetSheetLabel(Cell1.GetCurSheet());
                 dialog.StartPosition = FormStartPosition.CenterScreen;
@@ -1627,7 +1627,7 @@ namespace NortaNia.Forms
                 }
                 else
                 {
-                    Cell1.SetColWidth(0, width, start_col, sheet);
+                    Cell1.SetColWidth(0, width, col, sheet);
                 }
             }
         }
@@ -1901,7 +1901,7 @@ namespace NortaNia.Forms
             // selection is rejected.
             if (start_col == end_col)
             {
-                throw new Common.Exceptions.BizException("请选择一个矩形区域！");
+                throw new SyroRex.Exceptions.BizException("请选择一个矩形区域！");
             }
 
             for (int i = start_row; i <= end_row; i++)
@@ -1930,7 +1930,7 @@ namespace NortaNia.Forms
 
             if (start_row == end_row)
             {
-                throw new Common.Exceptions.BizException("请选择一个矩形区域！");
+                throw new SyroRex.Exceptions.BizException("请选择一个矩形区域！");
             }
             for (int i = start_col; i <= end_col; i++)
             {
@@ -1955,10 +1955,10 @@ namespace NortaNia.Forms
             int end_row = 0;
             Cell1.GetSelectRange(ref start_col, ref start_row, ref end_col, ref end_row);
 
-            // Only a single cell is rejected here; a one-row or one-column selection passes.
-            if (start_row == end_row && start_col == end_col)
+            // A one-row or one-column selection has no block to total both ways.
+            if (start_row == end_row || start_col == end_col)
             {
-                throw new Common.Exceptions.BizException("请选择一个矩形区域！");
+                throw new SyroRex.Exceptions.BizException("请选择一个矩形区域！");
             }
 
             string formula;
@@ -2248,7 +2248,7 @@ namespace NortaNia.Forms
 
         private void SubToolButton_Click(object sender, EventArgs e)
         {
-            using (Common.WinForm.Dialogs.EditTextDialog dialog = new Common.WinForm.Dialogs.EditTextDialog("请输入下标文字", "文字", null, content => !string.IsNullOrEmpty(content)))
+            using (SyroRex.WinForm.Dialogs.EditTextDialog dialog = new SyroRex.WinForm.Dialogs.EditTextDialog("请输入下标文字", "文字", null, content => !string.IsNullOrEmpty(content)))
             {
                 dialog.StartPosition = FormStartPosition.CenterParent;
                 if (dialog.ShowDialog(this) == DialogResult.OK)
@@ -2260,7 +2260,7 @@ namespace NortaNia.Forms
 
         private void SupToolButton_Click(object sender, EventArgs e)
         {
-            using (Common.WinForm.Dialogs.EditTextDialog dialog = new Common.WinForm.Dialogs.EditTextDialog("请输入上标文字", "文字", null, content => !string.IsNullOrEmpty(content)))
+            using (SyroRex.WinForm.Dialogs.EditTextDialog dialog = new SyroRex.WinForm.Dialogs.EditTextDialog("请输入上标文字", "文字", null, content => !string.IsNullOrEmpty(content)))
             {
                 dialog.StartPosition = FormStartPosition.CenterParent;
                 if (dialog.ShowDialog(this) == DialogResult.OK)

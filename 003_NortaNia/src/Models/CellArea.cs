@@ -1,0 +1,16 @@
+namespace NortaNia.Models
+{
+    /// <summary>A rectangle of cells on one sheet, both corners included.</summary>
+    public class CellArea
+    {
+        public int Sheet { get; set; }
+
+        public int StartCol { get; set; }
+
+        public int StartRow { get; set; }
+
+        public int EndCol { get; set; }
+
+        public int EndRow { get; set; }
+    }
+}
