@@ -98,7 +98,7 @@ namespace GarroRa.Forms
                         }
                     }
                 }
-                if (mbNode.NodeType != MbNodeTypes.MbName)
+                if (mbNode.NodeType != MbNodeType.MbName)
                 {
                     var spaceSelfExamples =  _commandSender.SendAndGetResult<List<SpaceSelfExampleModel>, GetSpaceSelfExampleListCommand>(new GetSpaceSelfExampleListCommand() { MbNodeId = mbNode.Id }, m => m.ReturnExamples);
                     if (spaceSelfExamples?.Count > 0)

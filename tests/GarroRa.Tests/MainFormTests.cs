@@ -10,14 +10,24 @@ using Xunit;
 
 namespace GarroRa.Tests
 {
-    public class MainFormTests
+    public class MainFormTests : IClassFixture<ApiServerProcess>
     {
+        private readonly ApiServerProcess _server;
+
+        public MainFormTests(ApiServerProcess server)
+        {
+            _server = server;
+        }
+
         [Fact]
         public void TheMainWindowOpensWithItsThreeAreasAndClosingItEndsTheProgramLoop()
         {
+            // Mono's WindowsFormsSynchronizationContext posts to one control, made on the first
+            // thread that uses WinForms; that must be the tests' UI thread, which outlives this one.
+            Ui.Run(() => { });
             var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
-            var settings = AppSettings.Load(new System.Collections.Specialized.NameValueCollection { { "DataFolder", dataFolder }, { "ProjectId", "7" } });
-            Assert.Equal(7, settings.ProjectId);
+            var settings = AppSettings.Load(new System.Collections.Specialized.NameValueCollection { { "DataFolder", dataFolder }, { "ProjectId", "1" }, { "SiteUrl", _server.SiteUrl }, { "TokenId", "demo-token" } });
+            Assert.Equal(1, settings.ProjectId);
             var logFactory = new FileLogFactory(Path.Combine(settings.DataFolder, "logs", "GarroRa.log"));
             string[] areas = null;
             var thread = new Thread(() =>

@@ -92,6 +92,18 @@ namespace GarroRa.Tests
             return text;
         }
 
+        /// <summary>Waits for the next message box, closes it and hands its text on.</summary>
+        public static void WhenMessageBox(Action<string> receive)
+        {
+            After(200, () =>
+            {
+                if (Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"))
+                    receive(CloseMessageBox());
+                else
+                    WhenMessageBox(receive);
+            });
+        }
+
         /// <summary>Answers the newest message box as its button would.</summary>
         public static void AnswerMessageBox(DialogResult answer)
         {

@@ -17,6 +17,9 @@ namespace GarroRa.Utils
 
         public long ProjectId { get; set; }
 
+        /// <summary>The unit project the panes open at the start.</summary>
+        public long UnitProjectId { get; set; }
+
         public string DataFolder { get; set; }
 
         public bool IsManager { get; set; }
@@ -46,6 +49,7 @@ namespace GarroRa.Utils
                 SiteUrl = (values["SiteUrl"] ?? "").TrimEnd('/'),
                 TokenId = values["TokenId"] ?? "",
                 ProjectId = ReadLong(values, "ProjectId"),
+                UnitProjectId = ReadLong(values, "UnitProjectId"),
                 DataFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dataFolder)),
                 IsManager = ReadBool(values, "IsManager"),
                 ReadOnly = ReadBool(values, "ReadOnly"),

@@ -14,5 +14,35 @@ namespace GarroRa.Utils
         {
             return Path.Combine(DataFolder, "logs", "GarroRa.log");
         }
+
+        /// <summary>An official template cell, by its cell id.</summary>
+        public static string GetMbCellPath(long cellInfoId)
+        {
+            return Path.Combine(DataFolder, "mbcells", cellInfoId + ".cell");
+        }
+
+        /// <summary>A 报验单 template cell, by its cell file id.</summary>
+        public static string GetBaoYanDanCellPath(long cellFileId)
+        {
+            return Path.Combine(DataFolder, "baoyandancells", cellFileId + ".cell");
+        }
+
+        /// <summary>A cell file of the service (tables, examples), by its file id.</summary>
+        public static string GetInfoCellPath(long fileId)
+        {
+            return Path.Combine(DataFolder, "infocells", fileId + ".cell");
+        }
+
+        /// <summary>The changed cell files waiting to be uploaded.</summary>
+        public static string GetInfoChangedCellFolder()
+        {
+            return Path.Combine(DataFolder, "infochangedcells");
+        }
+
+        /// <summary>The keywords searched before.</summary>
+        public static string GetSearchKeywordsFilePath()
+        {
+            return Path.Combine(DataFolder, "appdatas", "searchkeywords.json");
+        }
     }
 }

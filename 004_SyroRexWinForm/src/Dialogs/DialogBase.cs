@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace SyroRex.WinForm.Dialogs
@@ -29,16 +30,28 @@ namespace SyroRex.WinForm.Dialogs
             DialogResult = DialogResult.Cancel;
         }
 
+        /// <summary>
+        /// A handler's exception (a BizException for the user, say) goes to the application's
+        /// thread-exception handler, as one from a click does; Mono would end the program instead.
+        /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == Keys.Enter && HandleEnterKey)
+            try
             {
-                EnterHandler();
-                return true;
+                if (keyData == Keys.Enter && HandleEnterKey)
+                {
+                    EnterHandler();
+                    return true;
+                }
+                if (keyData == Keys.Escape && HandleEscKey)
+                {
+                    EscHandler();
+                    return true;
+                }
             }
-            if (keyData == Keys.Escape && HandleEscKey)
+            catch (Exception ex)
             {
-                EscHandler();
+                Application.OnThreadException(ex);
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);

@@ -309,6 +309,8 @@ namespace SyroRex.WinForm.UserControls {
     }
 
     protected override void OnMouseDown(MouseEventArgs e) {
+      // The base class raises MouseDown; under Mono it also opens and closes nodes there.
+      base.OnMouseDown(e);
       var clickNode = this.GetNodeAt(e.X, e.Y);
       if (clickNode == null) { return; }
       // Appended before handling, so GetPrevActiveNodeFromHistory sees this click as the newest

@@ -1,0 +1,23 @@
+using SyroRex.Bus;
+using SyroRex.Logging;
+using GarroRa.Utils;
+
+namespace GarroRa.Handlers
+{
+    /// <summary>The handlers of the web service and the local files, for the main window's start.</summary>
+    public static class HandlerRegistry
+    {
+        /// <summary>
+        /// Creates the handlers for the settings' web service, token and project and registers
+        /// them on the bus. The local files go under the settings' data folder.
+        /// </summary>
+        public static void RegisterAll(InProcessBus bus, ILogFactory logFactory, AppSettings settings)
+        {
+            PathUtils.DataFolder = settings.DataFolder;
+            bus.Register(new ApiHandlers(bus, bus, logFactory, settings.SiteUrl, settings.TokenId, settings.ProjectId));
+            bus.Register(new MasterApiHandlers(bus, bus, logFactory, settings.SiteUrl, settings.TokenId, settings.ProjectId));
+            bus.Register(new CacheHandlers());
+            bus.Register(new BaoYanDanCellHandlers());
+        }
+    }
+}
