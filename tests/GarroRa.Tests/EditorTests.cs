@@ -54,22 +54,23 @@ namespace GarroRa.Tests
         [Fact]
         public void OpenedContentComesBackWithTextsFormatsMergesVariablesAndSheets()
         {
-            byte[] content;
-            using (var source = CellUtils.CreateCell())
-            {
-                source.SetCellString(1, 1, 0, "检验批");
-                source.SetCellFontStyle(1, 1, 0, (int)FontStyle.Bold);
-                source.SetCellAlign(1, 1, 0, (int)(Align.Center | Align.Middle));
-                source.MergeCells(1, 2, 3, 2);
-                CellUtils.DefineCellVar(source, "编号", new CellPosition { Col = 2, Row = 3, Sheet = 0 });
-                CellUtils.DefineAreaVar(source, "明细", new CellArea { StartCol = 1, StartRow = 4, EndCol = 3, EndRow = 6, Sheet = 0 });
-                source.InsertSheet(1, 1);
-                source.SetSheetLabel(1, "第2页");
-                source.SetCellString(2, 2, 1, "第二页");
-                content = CellUtils.GetContent(source);
-            }
+            // Cells are controls: made on the UI thread, as the program makes them.
             Ui.Run(() =>
             {
+                byte[] content;
+                using (var source = CellUtils.CreateCell())
+                {
+                    source.SetCellString(1, 1, 0, "检验批");
+                    source.SetCellFontStyle(1, 1, 0, (int)FontStyle.Bold);
+                    source.SetCellAlign(1, 1, 0, (int)(Align.Center | Align.Middle));
+                    source.MergeCells(1, 2, 3, 2);
+                    CellUtils.DefineCellVar(source, "编号", new CellPosition { Col = 2, Row = 3, Sheet = 0 });
+                    CellUtils.DefineAreaVar(source, "明细", new CellArea { StartCol = 1, StartRow = 4, EndCol = 3, EndRow = 6, Sheet = 0 });
+                    source.InsertSheet(1, 1);
+                    source.SetSheetLabel(1, "第2页");
+                    source.SetCellString(2, 2, 1, "第二页");
+                    content = CellUtils.GetContent(source);
+                }
                 using (var editor = new EditFormV3())
                 {
                     AxCell opened = null;
@@ -81,23 +82,23 @@ namespace GarroRa.Tests
                     Type(cell, "合格");
                     content = CellUtils.GetContent(cell);
                 }
+                using (var copy = CellUtils.GetCell(content))
+                {
+                    Assert.Equal("合格", copy.GetCellString(1, 1, 0));
+                    Assert.Equal(FontStyle.Bold, CellUtils.GetFontStyle(copy, 0, 1, 1));
+                    Assert.Equal(Align.Center | Align.Middle, CellUtils.GetAlign(copy, 0, 1, 1));
+                    int sc = 0, sr = 0, ec = 0, er = 0;
+                    Assert.Equal(1, copy.GetMergeRange(2, 2, ref sc, ref sr, ref ec, ref er));
+                    Assert.Equal(new[] { 1, 2, 3, 2 }, new[] { sc, sr, ec, er });
+                    Assert.Equal(3, CellUtils.GetCellPositionByCellVar(copy, "编号").Row);
+                    Assert.Equal(6, CellUtils.GetAreaVarArea(copy, "明细").EndRow);
+                    Assert.Equal(new[] { "编号", "明细" }, CellUtils.GetAllVars(copy).Select(v => v.Name));
+                    Assert.Equal(2, copy.GetTotalSheets());
+                    Assert.Equal("第2页", copy.GetSheetLabel(1));
+                    Assert.Equal("第二页", copy.GetCellString(2, 2, 1));
+                }
+                Assert.Throws<BizException>(() => CellUtils.GetCell(new byte[] { 1, 2, 3 }));
             });
-            using (var copy = CellUtils.GetCell(content))
-            {
-                Assert.Equal("合格", copy.GetCellString(1, 1, 0));
-                Assert.Equal(FontStyle.Bold, CellUtils.GetFontStyle(copy, 0, 1, 1));
-                Assert.Equal(Align.Center | Align.Middle, CellUtils.GetAlign(copy, 0, 1, 1));
-                int sc = 0, sr = 0, ec = 0, er = 0;
-                Assert.Equal(1, copy.GetMergeRange(2, 2, ref sc, ref sr, ref ec, ref er));
-                Assert.Equal(new[] { 1, 2, 3, 2 }, new[] { sc, sr, ec, er });
-                Assert.Equal(3, CellUtils.GetCellPositionByCellVar(copy, "编号").Row);
-                Assert.Equal(6, CellUtils.GetAreaVarArea(copy, "明细").EndRow);
-                Assert.Equal(new[] { "编号", "明细" }, CellUtils.GetAllVars(copy).Select(v => v.Name));
-                Assert.Equal(2, copy.GetTotalSheets());
-                Assert.Equal("第2页", copy.GetSheetLabel(1));
-                Assert.Equal("第二页", copy.GetCellString(2, 2, 1));
-            }
-            Assert.Throws<BizException>(() => CellUtils.GetCell(new byte[] { 1, 2, 3 }));
         }
 
         [Fact]
@@ -307,24 +308,27 @@ namespace GarroRa.Tests
                 Assert.Equal("改", cell.GetCellString(1, 1, 0));
             });
         }
-    
+
         [Fact]
         public void CellUtilsRulesLabelsMissingVariablesAndOneCheckPerRow()
         {
             Assert.Equal(new[] { "", "A", "Z", "AA", "AZ", "BA" }, new[] { 0, 1, 26, 27, 52, 53 }.Select(CellUtils.GetExcelColumnName));
-            using (var cell = CellUtils.CreateCell())
+            Ui.Run(() =>
             {
-                Assert.Null(CellUtils.GetCellPositionByCellVar(cell, "无"));
-                Assert.Null(CellUtils.GetAreaVarArea(cell, "无"));
-                Assert.Empty(CellUtils.GetCellPositions(cell, null));
-                Assert.Equal(new[] { "1,1", "2,1", "1,2", "2,2" }, CellUtils.GetCellPositions(cell, new CellArea { StartCol = 1, StartRow = 1, EndCol = 2, EndRow = 2 }).Select(p => p.Col + "," + p.Row));
+                using (var cell = CellUtils.CreateCell())
+                {
+                    Assert.Null(CellUtils.GetCellPositionByCellVar(cell, "无"));
+                    Assert.Null(CellUtils.GetAreaVarArea(cell, "无"));
+                    Assert.Empty(CellUtils.GetCellPositions(cell, null));
+                    Assert.Equal(new[] { "1,1", "2,1", "1,2", "2,2" }, CellUtils.GetCellPositions(cell, new CellArea { StartCol = 1, StartRow = 1, EndCol = 2, EndRow = 2 }).Select(p => p.Col + "," + p.Row));
 
-                for (int col = 1; col <= 3; col++)
-                    cell.SetCheckCell(col, 2, 0, "", col == 1 ? 1 : 0);
-                cell.SetCellDouble(3, 2, 0, 1);
-                new CellHandlers(cell).Cell_CheckCellChanged_CheckOneInRow(cell, new _DCell2000Events_CheckCellChangedEvent(3, 2));
-                Assert.Equal(new[] { 0.0, 0.0, 1.0 }, new[] { 1, 2, 3 }.Select(col => cell.GetCellDouble(col, 2, 0)));
-            }
+                    for (int col = 1; col <= 3; col++)
+                        cell.SetCheckCell(col, 2, 0, "", col == 1 ? 1 : 0);
+                    cell.SetCellDouble(3, 2, 0, 1);
+                    new CellHandlers(cell).Cell_CheckCellChanged_CheckOneInRow(cell, new _DCell2000Events_CheckCellChangedEvent(3, 2));
+                    Assert.Equal(new[] { 0.0, 0.0, 1.0 }, new[] { 1, 2, 3 }.Select(col => cell.GetCellDouble(col, 2, 0)));
+                }
+            });
         }
     }
 }
