@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
 using AxCELL50LibU;
+using GarroRa.Commands.Apis.UnitProjects;
+using GarroRa.Commands.Apis.Wbs;
 using GarroRa.Commands.Mains;
 using GarroRa.Events.Lis;
 using GarroRa.Events.Mains;
@@ -95,8 +97,16 @@ namespace GarroRa.Forms
             _bus.Register(this);
             _mbForm = new MbForm(_bus, _bus, _logFactory, _settings.ProjectId, _settings.IsManager, false);
             AddPane(LeftTabControl, _mbForm, "模板");
+            string unitProjectName = null;
+            if (_settings.UnitProjectId > 0)
+            {
+                // The unit project's WBS tree; it loads on OpenUnitProjectEvent.
+                unitProjectName = _bus.SendAndGetResult(new GetUnitProjectNameCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnName);
+                var wbsVersion = _bus.SendAndGetResult(new GetWbsVersionCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnVersion);
+                AddPane(LeftTabControl, new WbsForm(_bus, _bus, _logFactory, _settings.UnitProjectId, unitProjectName, wbsVersion, _settings.IsManager), "单位工程");
+            }
             _liPage = AddPane(RightTabControl, new LiForm(_bus, _bus, _logFactory), "示例");
-            _bus.Publish(new OpenUnitProjectEvent { UnitProjectId = _settings.UnitProjectId });
+            _bus.Publish(new OpenUnitProjectEvent { UnitProjectId = _settings.UnitProjectId, UnitProjectName = unitProjectName });
         }
 
         /// <summary>Hosts a pane as a child form in a tab of the left or right area.</summary>

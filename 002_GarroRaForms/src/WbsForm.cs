@@ -1274,6 +1274,7 @@ namespace GarroRa.Forms
 
                 // 排序移动至新父级后末尾
                 currNodeInfo.SortNo = sortNo;
+                currNodeInfo.ParentId = newParentNodeInfo?.Id;
 
                 WriteLocalDatas();
 
@@ -1821,7 +1822,7 @@ namespace GarroRa.Forms
 
                         FormExtensions.Invoke(this, () =>
                         {
-                            WbsTreeView.Nodes.Remove(selectNode);
+                            selectNode.Remove();
                         });
                     }
 

@@ -44,5 +44,17 @@ namespace GarroRa.Utils
         {
             return Path.Combine(DataFolder, "appdatas", "searchkeywords.json");
         }
+
+        /// <summary>The cache of a unit project's WBS tree at a version of the service (UTF-8 JSON).</summary>
+        public static string GetWbsDataFilePath(long unitProjectId, long version)
+        {
+            return Path.Combine(DataFolder, "wbs", unitProjectId + "_" + version + ".json");
+        }
+
+        /// <summary>The program's own settings (JSON); missing means the defaults.</summary>
+        public static string GetSettingsFilePath()
+        {
+            return Path.Combine(DataFolder, "appdatas", "settings.json");
+        }
     }
 }

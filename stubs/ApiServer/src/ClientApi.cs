@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace ApiServer
 {
-    public class ClientApi
+    public partial class ClientApi
     {
         private readonly Store _store;
         private readonly Dictionary<string, Func<ApiCall, object>> _routes;
@@ -30,6 +30,15 @@ namespace ApiServer
                 { "GET spaceSelfExample/GetList", GetSpaceSelfExampleList },
                 { "POST spaceSelfExample/Add", AddSpaceSelfExample },
                 { "POST spaceSelfExample/Delete", DeleteSpaceSelfExample },
+                { "GET unitProject/GetUnitProject", GetUnitProject },
+                { "GET wbs/GetWbsVersion", GetWbsVersion },
+                { "GET wbs/GetWbsNodes", GetWbsNodes },
+                { "POST wbs/AddFolderNodes", AddFolderNodes },
+                { "POST wbs/AddInfoNodes", AddInfoNodes },
+                { "POST wbs/UpdateNodeName", UpdateWbsNodeName },
+                { "POST wbs/UpdateSortNos", UpdateWbsSortNos },
+                { "POST wbs/UpdateNodesGrade", UpdateWbsNodesGrade },
+                { "POST wbs/DeleteNodes", DeleteWbsNodes },
                 { "GET page/GetCenterPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "center") } },
                 { "GET page/GetMbSelectPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "mbSelect") } },
             };
@@ -165,14 +174,20 @@ namespace ApiServer
 
         private object GetInfos(ApiCall call)
         {
-            var unitProjectId = call.QueryLong("unitProjectId");
+            var unitProjectId = UnitProjectOf(call, call.QueryLong("unitProjectId")).Id;
+            return _store.Read(data => data.Infos.Where(i => i.UnitProjectId == unitProjectId).ToList());
+        }
+
+        /// <summary>The unit project, when the caller is a member of its project.</summary>
+        private UnitProjectRecord UnitProjectOf(ApiCall call, long unitProjectId)
+        {
             var unitProject = _store.Read(data => data.UnitProjects.FirstOrDefault(u => u.Id == unitProjectId));
             if (unitProject == null)
             {
                 throw new ApiError(404, "单位工程不存在：" + unitProjectId);
             }
             ProjectOf(call, unitProject.ProjectId);
-            return _store.Read(data => data.Infos.Where(i => i.UnitProjectId == unitProjectId).ToList());
+            return unitProject;
         }
 
         private object GetSpaceSelfExampleList(ApiCall call)

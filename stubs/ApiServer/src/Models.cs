@@ -26,6 +26,8 @@ namespace ApiServer
         public List<InfoRecord> Infos { get; set; } = new List<InfoRecord>();
 
         public List<SpaceSelfExampleRecord> SpaceSelfExamples { get; set; } = new List<SpaceSelfExampleRecord>();
+
+        public List<WbsNodeRecord> WbsNodes { get; set; } = new List<WbsNodeRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -76,6 +78,9 @@ namespace ApiServer
         public long ProjectId { get; set; }
 
         public string Name { get; set; }
+
+        /// <summary>The version of the WBS tree; every change raises it.</summary>
+        public long WbsVersion { get; set; }
     }
 
     public class MbRecord
@@ -165,5 +170,23 @@ namespace ApiServer
         public string Title { get; set; }
 
         public long CellInfoId { get; set; }
+    }
+
+    /// <summary>A node of a unit project's WBS tree: a folder, or a table (InfoId).</summary>
+    public class WbsNodeRecord
+    {
+        public long Id { get; set; }
+
+        public long UnitProjectId { get; set; }
+
+        public string Name { get; set; }
+
+        public long? InfoId { get; set; }
+
+        public int SortNo { get; set; }
+
+        public bool IsFolder { get; set; }
+
+        public long? ParentId { get; set; }
     }
 }

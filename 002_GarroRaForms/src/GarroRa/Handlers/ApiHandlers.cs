@@ -7,6 +7,8 @@ using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands.Apis.SelfMbs;
 using GarroRa.Commands.Apis.SpaceSelfExample;
 using GarroRa.Commands.Apis.Users;
+using GarroRa.Commands.Apis.UnitProjects;
+using GarroRa.Commands.Apis.Wbs;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Models;
 using GarroRa.Utils;
@@ -30,7 +32,16 @@ namespace GarroRa.Handlers
         ICommandHandler<AddSpaceSelfExampleCommand>,
         ICommandHandler<DeleteSpaceSelfExampleCommand>,
         ICommandHandler<GetCenterPageCommand>,
-        ICommandHandler<GetMbSelectPageCommand>
+        ICommandHandler<GetMbSelectPageCommand>,
+        ICommandHandler<GetUnitProjectNameCommand>,
+        ICommandHandler<GetWbsVersionCommand>,
+        ICommandHandler<GetWbsNodesCommand>,
+        ICommandHandler<AddFolderNodesCommand>,
+        ICommandHandler<AddInfoNodesCommand>,
+        ICommandHandler<UpdateNodeNameCommand>,
+        ICommandHandler<UpdateSortNosCommand>,
+        ICommandHandler<UpdateNodesGradeCommand>,
+        ICommandHandler<DeleteNodesCommand>
     {
         private readonly string _apiUrl;
         private readonly string _tokenId;
@@ -130,6 +141,59 @@ namespace GarroRa.Handlers
             command.ReturnUrl = CreateApiRequestWithToken().Get<ApiModels.UrlModel>($"{_apiUrl}{ApiPaths.Page.GetMbSelectPageUrl}?projectId={_projectId}")?.Url;
         }
 
+        public void Handle(GetUnitProjectNameCommand command)
+        {
+            command.ReturnName = CreateApiRequestWithToken().Get<ApiModels.UnitProjectModel>($"{_apiUrl}{ApiPaths.UnitProject.GetUnitProject}?unitProjectId={command.UnitProjectId}")?.Name;
+        }
+
+        public void Handle(GetWbsVersionCommand command)
+        {
+            command.ReturnVersion = CreateApiRequestWithToken().Get<ApiModels.VersionModel>($"{_apiUrl}{ApiPaths.Wbs.GetWbsVersion}?unitProjectId={command.UnitProjectId}").Version;
+        }
+
+        public void Handle(GetWbsNodesCommand command)
+        {
+            command.ReturnWbsDatas = CreateApiRequestWithToken().Get<GetWbsNodesCommand.WbsDatas>($"{_apiUrl}{ApiPaths.Wbs.GetWbsNodes}?unitProjectId={command.UnitProjectId}");
+        }
+
+        public void Handle(AddFolderNodesCommand command)
+        {
+            RefuseReadOnly();
+            command.ReturnNodes = CreateApiRequestWithToken().Post<List<WbsModel>>(_apiUrl + ApiPaths.Wbs.AddFolderNodes,
+                new { command.UnitProjectId, command.ParentId, command.Names }) ?? new List<WbsModel>();
+        }
+
+        public void Handle(AddInfoNodesCommand command)
+        {
+            RefuseReadOnly();
+            command.ReturnNodes = CreateApiRequestWithToken().Post<List<WbsModel>>(_apiUrl + ApiPaths.Wbs.AddInfoNodes,
+                new { command.UnitProjectId, command.ParentId, command.InfoIds }) ?? new List<WbsModel>();
+        }
+
+        public void Handle(UpdateNodeNameCommand command)
+        {
+            RefuseReadOnly();
+            CreateApiRequestWithToken().Post(_apiUrl + ApiPaths.Wbs.UpdateNodeName, new { command.UnitProjectId, command.Id, command.Name });
+        }
+
+        public void Handle(UpdateSortNosCommand command)
+        {
+            RefuseReadOnly();
+            CreateApiRequestWithToken().Post(_apiUrl + ApiPaths.Wbs.UpdateSortNos, new { command.UnitProjectId, command.IdAndSortNos });
+        }
+
+        public void Handle(UpdateNodesGradeCommand command)
+        {
+            RefuseReadOnly();
+            CreateApiRequestWithToken().Post(_apiUrl + ApiPaths.Wbs.UpdateNodesGrade, new { command.UnitProjectId, command.Ids, command.ParentId });
+        }
+
+        public void Handle(DeleteNodesCommand command)
+        {
+            RefuseReadOnly();
+            CreateApiRequestWithToken().Post(_apiUrl + ApiPaths.Wbs.DeleteNodes, new { command.UnitProjectId, command.Ids });
+        }
+
         #region Api Models
 
         private class ApiModels
@@ -137,6 +201,16 @@ namespace GarroRa.Handlers
             public class UrlModel
             {
                 public string Url { get; set; }
+            }
+
+            public class VersionModel
+            {
+                public long Version { get; set; }
+            }
+
+            public class UnitProjectModel
+            {
+                public string Name { get; set; }
             }
 
             public class AddSpaceSelfExampleModel

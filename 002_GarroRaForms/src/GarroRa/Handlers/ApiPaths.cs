@@ -54,6 +54,39 @@ namespace GarroRa.Handlers
             public const string Delete = "spaceSelfExample/Delete";
         }
 
+        public static class UnitProject
+        {
+            /// <summary>?unitProjectId= → {Id, ProjectId, Name}</summary>
+            public const string GetUnitProject = "unitProject/GetUnitProject";
+        }
+
+        public static class Wbs
+        {
+            /// <summary>?unitProjectId= → {Version}</summary>
+            public const string GetWbsVersion = "wbs/GetWbsVersion";
+
+            /// <summary>?unitProjectId= → {Version, List: [WbsModel]}</summary>
+            public const string GetWbsNodes = "wbs/GetWbsNodes";
+
+            /// <summary>POST {UnitProjectId, ParentId, Names} → [WbsModel]</summary>
+            public const string AddFolderNodes = "wbs/AddFolderNodes";
+
+            /// <summary>POST {UnitProjectId, ParentId, InfoIds} → [WbsModel]</summary>
+            public const string AddInfoNodes = "wbs/AddInfoNodes";
+
+            /// <summary>POST {UnitProjectId, Id, Name} → true</summary>
+            public const string UpdateNodeName = "wbs/UpdateNodeName";
+
+            /// <summary>POST {UnitProjectId, IdAndSortNos: {id: sortNo}} → true</summary>
+            public const string UpdateSortNos = "wbs/UpdateSortNos";
+
+            /// <summary>POST {UnitProjectId, Ids, ParentId} → true</summary>
+            public const string UpdateNodesGrade = "wbs/UpdateNodesGrade";
+
+            /// <summary>POST {UnitProjectId, Ids} → true: the nodes and their descendants go</summary>
+            public const string DeleteNodes = "wbs/DeleteNodes";
+        }
+
         public static class Page
         {
             /// <summary>?projectId= → {Url}</summary>

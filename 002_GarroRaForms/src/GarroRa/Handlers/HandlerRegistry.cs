@@ -18,6 +18,8 @@ namespace GarroRa.Handlers
             bus.Register(new MasterApiHandlers(bus, bus, logFactory, settings.SiteUrl, settings.TokenId, settings.ProjectId));
             bus.Register(new CacheHandlers());
             bus.Register(new BaoYanDanCellHandlers());
+            bus.Register(new SettingsHandlers());
+            bus.Register(new CellContentHandlers());
         }
     }
 }

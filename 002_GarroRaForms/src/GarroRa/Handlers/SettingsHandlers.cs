@@ -1,0 +1,22 @@
+using System.IO;
+using System.Text;
+using Newtonsoft.Json;
+using SyroRex.Bus;
+using GarroRa.Commands.AppSettings;
+using GarroRa.Utils;
+
+namespace GarroRa.Handlers
+{
+    /// <summary>The program's own settings, a JSON file under the data folder; without it, the defaults.</summary>
+    public class SettingsHandlers :
+        ICommandHandler<GetSettingsCommand>
+    {
+        public void Handle(GetSettingsCommand command)
+        {
+            var path = PathUtils.GetSettingsFilePath();
+            command.ReturnSetting = (File.Exists(path)
+                ? JsonConvert.DeserializeObject<GetSettingsCommand.Setting>(File.ReadAllText(path, Encoding.UTF8))
+                : null) ?? new GetSettingsCommand.Setting();
+        }
+    }
+}
