@@ -24,7 +24,7 @@ namespace GarroRa.Forms
     /// before any command reaches them. It handles the UI commands no pane handles and publishes
     /// the events the panes wait for.
     /// </summary>
-    public class MainForm : Form,
+    public partial class MainForm : Form,
         ICommandHandler<OpenInfoCommand>,
         ICommandHandler<CloseInfoCommand>,
         ICommandHandler<ShowNotifyCommand>,
