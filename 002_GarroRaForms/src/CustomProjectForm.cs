@@ -392,8 +392,8 @@ namespace GarroRa.Forms{
                             ProjectTreeView.Visible = false;
                             node.Nodes.Clear();
                         });
-                        BindChildTreeView(node, _projects, (current, total) => {
-                            progressReport(NumberUtils.GetPercentage(current, total), $"{current}/{total}");
+                        BindChildTreeView(node, _projects, (current, all) => {
+                            progressReport(NumberUtils.GetPercentage(current, all), $"{current}/{all}");
                             if (checkCancel()){
                                 return false;
                             }else{
@@ -831,7 +831,7 @@ namespace GarroRa.Forms{
                     // removals, so they must not carry over to the next selected node.
                     removeArrray.Clear();
                     // Removing the tree node also removes its child tree nodes.
-                    this.Invoke(() => { ProjectTreeView.Nodes.Remove(selectNode); });
+                    this.Invoke(() => { selectNode.Remove(); });
                 }
 
                 WriteLocalDatas();

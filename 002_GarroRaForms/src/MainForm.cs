@@ -98,7 +98,12 @@ namespace GarroRa.Forms
             _mbForm = new MbForm(_bus, _bus, _logFactory, _settings.ProjectId, _settings.IsManager, false);
             AddPane(LeftTabControl, _mbForm, "模板");
             string unitProjectName = null;
-            if (_settings.UnitProjectId > 0)
+            if (_settings.IsCustomProjectMode)
+            {
+                // The local custom-project tree (one file under the data folder); it loads when it shows.
+                AddPane(LeftTabControl, new CustomProjectForm(_bus, _bus, _logFactory, _settings.IsManager, false), "单位工程");
+            }
+            else if (_settings.UnitProjectId > 0)
             {
                 // The unit project's WBS tree; it loads on OpenUnitProjectEvent.
                 unitProjectName = _bus.SendAndGetResult(new GetUnitProjectNameCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnName);

@@ -1030,7 +1030,8 @@ namespace GarroRa.Forms
             this._commandSender.Send(new ShowAddTableCommand
             {
                 GetCellDataFunc = () => this.GetNodeCellData(tag),
-                FillAllProjectInfo = true
+                FillAllProjectInfo = true,
+                MbNode = ToUniteMbNode(tag)
             });
         }
 

@@ -1503,7 +1503,7 @@ namespace GarroRa.Forms
                 // ParentId and either the same Id or the same InfoId. For folders both InfoIds are
                 // null and compare equal, so an imported folder is skipped whenever its parent
                 // already has any node without an InfoId.
-                hasRepeat = _wbs.XAny(m => m.ParentId == selectNode.ParentId && (m.Id == selectNode.Id || m.InfoId == selectNode.InfoId));
+                hasRepeat = _wbs.XAny(m => m.ParentId == selectNode.ParentId && (selectNode.InfoId != null && m.InfoId == selectNode.InfoId));
 
                 if (!hasRepeat)
                 {

@@ -30,6 +30,9 @@ namespace GarroRa.Utils
 
         public long UserId { get; set; }
 
+        /// <summary>The unit project's tab holds the local custom-project tree instead of the WBS tree.</summary>
+        public bool IsCustomProjectMode { get; set; }
+
         public static AppSettings Load()
         {
             return Load(ConfigurationManager.AppSettings);
@@ -55,6 +58,7 @@ namespace GarroRa.Utils
                 ReadOnly = ReadBool(values, "ReadOnly"),
                 IsEnterpriseMode = ReadBool(values, "IsEnterpriseMode"),
                 UserId = ReadLong(values, "UserId"),
+                IsCustomProjectMode = ReadBool(values, "IsCustomProjectMode"),
             };
         }
 

@@ -51,6 +51,12 @@ namespace GarroRa.Utils
             return Path.Combine(DataFolder, "wbs", unitProjectId + "_" + version + ".json");
         }
 
+        /// <summary>The local custom-project tree (JSON), the pane of the custom-project mode.</summary>
+        public static string GetProjectDataFilePath()
+        {
+            return Path.Combine(DataFolder, "appdatas", "projectdata.json");
+        }
+
         /// <summary>The program's own settings (JSON); missing means the defaults.</summary>
         public static string GetSettingsFilePath()
         {

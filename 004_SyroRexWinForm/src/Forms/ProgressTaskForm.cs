@@ -30,11 +30,17 @@ namespace SyroRex.WinForm.Forms
 
         public delegate void CancelHandler(Form form);
 
-        public static void Start(string title, bool cancelable, WorkHandler workHandler, CompleteHandler completeHandler
+        public static void Start(string title, bool cancelable, WorkHandler workHandler, CompleteHandler completeHandler = null
             , ErrorHandler errorHandler = null, CancelHandler cancelHandler = null, ILog log = null, int formWidth = 500)
         {
-            var openForms = Application.OpenForms;
-            var uiForm = openForms.Count > 0 ? openForms[openForms.Count - 1] : null;
+            // From a running work, the new window opens over that work's window, which stays open
+            // while the work runs; from elsewhere, over the newest open window.
+            Form uiForm = _workerForm;
+            if (uiForm == null)
+            {
+                var openForms = Application.OpenForms;
+                uiForm = openForms.Count > 0 ? openForms[openForms.Count - 1] : null;
+            }
             if (uiForm != null && uiForm.InvokeRequired)
             {
                 uiForm.Invoke(new XAction(() => Start(title, cancelable, workHandler, completeHandler, errorHandler, cancelHandler, log, formWidth)));
@@ -52,6 +58,10 @@ namespace SyroRex.WinForm.Forms
         private readonly ErrorHandler _errorHandler;
         private readonly CancelHandler _cancelHandler;
         private readonly ILog _log;
+
+        /// <summary>The window whose work runs on this thread.</summary>
+        [ThreadStatic]
+        private static ProgressTaskForm _workerForm;
 
         private volatile bool _cancelRequested;
         /// <summary>Set once the work has seen a cancel request through checkCancel.</summary>
@@ -104,6 +114,7 @@ namespace SyroRex.WinForm.Forms
         private void RunWork()
         {
             Exception error = null;
+            _workerForm = this;
             try
             {
                 _workHandler(ReportProgress, CheckCancel, this);
@@ -111,6 +122,10 @@ namespace SyroRex.WinForm.Forms
             catch (Exception ex)
             {
                 error = ex;
+            }
+            finally
+            {
+                _workerForm = null;
             }
             BeginInvoke(new XAction(() => Finish(error)));
         }

@@ -309,8 +309,13 @@ namespace SyroRex.WinForm.UserControls {
     }
 
     protected override void OnMouseDown(MouseEventArgs e) {
-      // The base class raises MouseDown; under Mono it also opens and closes nodes there.
-      base.OnMouseDown(e);
+      // Under Mono the base class opens and closes a node, and ticks its check box, in its MouseDown
+      // handling. Only those presses go to it: on a node's text it would start a drag selection
+      // that a modal window opened by TreeNodeChanged leaves unfinished.
+      var location = HitTest(e.Location).Location;
+      if (location == TreeViewHitTestLocations.PlusMinus || location == TreeViewHitTestLocations.StateImage) {
+        base.OnMouseDown(e);
+      }
       var clickNode = this.GetNodeAt(e.X, e.Y);
       if (clickNode == null) { return; }
       // Appended before handling, so GetPrevActiveNodeFromHistory sees this click as the newest

@@ -27,6 +27,7 @@ namespace ApiServer
                 { "GET selfMb/GetNodes", GetSelfMbNodes },
                 { "GET user/GetUserInfo", GetUserInfo },
                 { "GET info/GetInfos", GetInfos },
+                { "POST info/AddInfo", AddInfo },
                 { "GET spaceSelfExample/GetList", GetSpaceSelfExampleList },
                 { "POST spaceSelfExample/Add", AddSpaceSelfExample },
                 { "POST spaceSelfExample/Delete", DeleteSpaceSelfExample },

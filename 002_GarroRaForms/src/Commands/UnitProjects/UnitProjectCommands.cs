@@ -1,4 +1,5 @@
 using System;
+using GarroRa.Models;
 
 // The commands that change the open unit project.
 namespace GarroRa.Commands.UnitProjects
@@ -9,5 +10,8 @@ namespace GarroRa.Commands.UnitProjects
         public Func<byte[]> GetCellDataFunc { get; set; }
 
         public bool FillAllProjectInfo { get; set; }
+
+        /// <summary>The template node the table comes from; null (an example): the node whose examples LiForm shows.</summary>
+        public UniteMbNodeModel MbNode { get; set; }
     }
 }

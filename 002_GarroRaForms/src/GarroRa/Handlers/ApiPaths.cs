@@ -40,6 +40,9 @@ namespace GarroRa.Handlers
         {
             /// <summary>?unitProjectId= → [InfoModel]</summary>
             public const string GetInfos = "info/GetInfos";
+
+            /// <summary>POST {UnitProjectId, MbNodeId, OfficialMb, Title, CellData (base64)} → InfoModel</summary>
+            public const string AddInfo = "info/AddInfo";
         }
 
         public static class SpaceSelfExample

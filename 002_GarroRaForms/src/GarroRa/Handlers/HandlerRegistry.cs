@@ -20,6 +20,7 @@ namespace GarroRa.Handlers
             bus.Register(new BaoYanDanCellHandlers());
             bus.Register(new SettingsHandlers());
             bus.Register(new CellContentHandlers());
+            bus.Register(new InfoApiHandlers(settings.SiteUrl, settings.TokenId));
         }
     }
 }
