@@ -31,34 +31,7 @@ namespace GarroRa.Tests
 
         private void WithMainWindow(Action<MainForm, InProcessBus> steps)
         {
-            var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
-            var settings = AppSettings.Load(new NameValueCollection
-            {
-                { "SiteUrl", _server.SiteUrl }, { "TokenId", "demo-token" }, { "ProjectId", "1" }, { "UnitProjectId", "1" },
-                { "DataFolder", dataFolder }, { "IsManager", "true" }
-            });
-            PathUtils.DataFolder = settings.DataFolder;
-            ClientLoginType.IsManager = true;
-            var logFactory = new FileLogFactory(PathUtils.GetLogFilePath());
-            var bus = new InProcessBus(logFactory);
-            try
-            {
-                Ui.Run(() =>
-                {
-                    using (var form = new MainForm(bus, logFactory, settings))
-                    {
-                        form.Show();
-                        Application.DoEvents();
-                        steps(form, bus);
-                    }
-                }, 120);
-            }
-            finally
-            {
-                ClientLoginType.IsManager = false;
-                ClientLoginType.ReadOnly = false;
-                Directory.Delete(dataFolder, true);
-            }
+            _server.WithMainWindow(steps);
         }
 
         private static MbForm Templates(MainForm form)

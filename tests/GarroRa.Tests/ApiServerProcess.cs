@@ -5,6 +5,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Collections.Specialized;
+using System.Windows.Forms;
+using GarroRa.Forms;
+using GarroRa.Utils;
+using SyroRex.Bus;
+using SyroRex.Logging;
 
 namespace GarroRa.Tests
 {
@@ -72,6 +78,41 @@ namespace GarroRa.Tests
                 {
                     return _output.ToString();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Shows the main window as the program starts it, pointed at this server with a new data
+        /// folder, and runs the steps on it on the UI thread.
+        /// </summary>
+        public void WithMainWindow(Action<MainForm, InProcessBus> steps, bool isManager = true)
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
+            var settings = AppSettings.Load(new NameValueCollection
+            {
+                { "SiteUrl", SiteUrl }, { "TokenId", "demo-token" }, { "ProjectId", "1" }, { "UnitProjectId", "1" },
+                { "DataFolder", dataFolder }, { "IsManager", isManager.ToString() }
+            });
+            PathUtils.DataFolder = settings.DataFolder;
+            ClientLoginType.IsManager = settings.IsManager;
+            var logFactory = new FileLogFactory(PathUtils.GetLogFilePath());
+            var bus = new InProcessBus(logFactory);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var form = new MainForm(bus, logFactory, settings))
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                        steps(form, bus);
+                    }
+                }, 120);
+            }
+            finally
+            {
+                ClientLoginType.IsManager = false;
+                Directory.Delete(dataFolder, true);
             }
         }
 

@@ -29,34 +29,11 @@ namespace GarroRa.Tests
 
         private void WithWbsPane(Action<WbsForm, InProcessBus> steps)
         {
-            var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
-            var settings = AppSettings.Load(new NameValueCollection
+            _server.WithMainWindow((form, bus) =>
             {
-                { "SiteUrl", _server.SiteUrl }, { "TokenId", "demo-token" }, { "ProjectId", "1" }, { "UnitProjectId", "1" },
-                { "DataFolder", dataFolder }, { "IsManager", "true" }
+                var page = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程");
+                steps(page.Controls.OfType<WbsForm>().Single(), bus);
             });
-            PathUtils.DataFolder = settings.DataFolder;
-            ClientLoginType.IsManager = true;
-            var logFactory = new FileLogFactory(PathUtils.GetLogFilePath());
-            var bus = new InProcessBus(logFactory);
-            try
-            {
-                Ui.Run(() =>
-                {
-                    using (var form = new MainForm(bus, logFactory, settings))
-                    {
-                        form.Show();
-                        Application.DoEvents();
-                        var page = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程");
-                        steps(page.Controls.OfType<WbsForm>().Single(), bus);
-                    }
-                }, 120);
-            }
-            finally
-            {
-                ClientLoginType.IsManager = false;
-                Directory.Delete(dataFolder, true);
-            }
         }
 
         private static MyTreeView Tree(WbsForm pane)

@@ -31,33 +31,7 @@ namespace GarroRa.Tests
         /// <summary>Shows the main window as the program starts it, and runs the steps on it.</summary>
         private void WithMainWindow(bool isManager, Action<MainForm, InProcessBus> steps)
         {
-            var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
-            var settings = AppSettings.Load(new NameValueCollection
-            {
-                { "SiteUrl", _server.SiteUrl }, { "TokenId", "demo-token" }, { "ProjectId", "1" }, { "UnitProjectId", "1" },
-                { "DataFolder", dataFolder }, { "IsManager", isManager.ToString() }
-            });
-            PathUtils.DataFolder = settings.DataFolder;
-            ClientLoginType.IsManager = settings.IsManager;
-            var logFactory = new FileLogFactory(PathUtils.GetLogFilePath());
-            var bus = new InProcessBus(logFactory);
-            try
-            {
-                Ui.Run(() =>
-                {
-                    using (var form = new MainForm(bus, logFactory, settings))
-                    {
-                        form.Show();
-                        Application.DoEvents();
-                        steps(form, bus);
-                    }
-                }, 120);
-            }
-            finally
-            {
-                ClientLoginType.IsManager = false;
-                Directory.Delete(dataFolder, true);
-            }
+            _server.WithMainWindow(steps, isManager);
         }
 
         private static MyTreeView MbTree(MainForm form)
