@@ -367,7 +367,7 @@ namespace GarroRa.Forms{
                 addAmount++;
                 if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount){
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
                 else{
                     return true;
@@ -427,7 +427,7 @@ namespace GarroRa.Forms{
                 addAmount++;
                 if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount){
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
                 else{
                     return true;
@@ -738,7 +738,7 @@ namespace GarroRa.Forms{
         }
 
         private void ProjectMenu_Opening(object sender, CancelEventArgs e){
-            var customProjectModel = (CustomProjectModel) ProjectTreeView.CurrentNode.Tag;
+            var customProjectModel = (CustomProjectModel) ProjectTreeView.CurrentNode?.Tag;
             if (customProjectModel == null){
                 e.Cancel = true;
                 return;

@@ -1614,14 +1614,15 @@ namespace GarroRa.Forms
             if (WbsTreeView.CurrentNode?.Name == WBS_ROOT)
             {
                 // For non-managers the management items are never set here, so they keep the
-                // hidden state from InitializeComponent.
+                // hidden state from InitializeComponent. Delete, shown to everyone on other nodes,
+                // is hidden on the root for all.
+                DeleteNodesMenuItem.Visible = false;
                 if (_isManager)
                 {
                     AddFolderMenuItem.Visible = true;
                     CopyFolderMenuItem.Visible = true;
                     PasteFolderMenuItem.Visible = true;
                     MenuStripSeparator.Visible = false;
-                    DeleteNodesMenuItem.Visible = false;
                     EditNodeNameMenuItem.Visible = false;
                     SameLevelAddFolderMenuItem.Visible = false;
                 }

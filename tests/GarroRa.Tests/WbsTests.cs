@@ -133,6 +133,24 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void ACopiedFolderIsPastedAsANewFolderUnderTheChosenOne()
+        {
+            WithWbsPane((form, pane, bus) =>
+            {
+                AddFolders(pane, Tree(pane).Nodes[0], "复制源", "粘贴处");
+                Tree(pane).SetCurrentNode(Find(pane, m => m.Name == "复制源"), true);
+                Ui.Call(pane, "CopyFolderMenuItem_Click", null, EventArgs.Empty);
+                var target = Find(pane, m => m.Name == "粘贴处");
+                Tree(pane).SetCurrentNode(target, true);
+                Ui.Call(pane, "PasteFolderMenuItem_Click", null, EventArgs.Empty);
+
+                Assert.Equal("复制源", target.LastNode.Text);
+                var targetId = ((WbsModel)target.Tag).Id;
+                Assert.Equal(new[] { "复制源" }, ServiceNodes(bus).Where(n => n.ParentId == targetId).Select(n => n.Name));
+            });
+        }
+
+        [Fact]
         public void DeletingAFolderTakesItsDescendantsOffTheScreenAndTheService()
         {
             WithWbsPane((form, pane, bus) =>
