@@ -98,6 +98,7 @@ namespace GarroRa.Forms
             {
                 MbMenu.Enabled = false;
             }
+            AddSelfMbManageMenuItem();
         }
 
         #region 树节点
@@ -279,7 +280,7 @@ namespace GarroRa.Forms
 
         private List<TreeNode> BuildSelfMbNodeTreeNodes(List<SelfMbNodeModel> nodes, Dictionary<long, int> usedCounts)
         {
-            return BuildTreeNodes(nodes, m => m.Id, m => m.ParentId, m => m.SortNo, m =>
+            return BuildTreeNodes(nodes, m => m.Id, m => m.ParentNodeId, m => m.SortNo, m =>
             {
                 int count = 0;
                 if (usedCounts != null)
@@ -847,7 +848,7 @@ namespace GarroRa.Forms
                 if (usedSelfNodes.Count > 0)
                 {
                     var selfRootNode = CreateSelfRootNode();
-                    var fillNodes = WithAncestors(selfNodes, usedSelfNodes, m => m.Id, m => m.ParentId);
+                    var fillNodes = WithAncestors(selfNodes, usedSelfNodes, m => m.Id, m => m.ParentNodeId);
                     selfRootNode.Nodes.AddRange(BuildSelfMbNodeTreeNodes(fillNodes, selfCounts).ToArray());
                     treeNodes.Add(selfRootNode);
                 }
@@ -1631,13 +1632,20 @@ namespace GarroRa.Forms
         }
 
         /// <summary>
-        /// Should open SelectMbManagerTypeDialog (registered on the bus while it is open), but that
-        /// dialog is not built yet: it waits for its managers (UserTableMbManager,
-        /// BaoYanDanMbManager, OriginalRecordMbManager) and their commands. Until then this does
-        /// nothing.
+        /// Opens SelectMbManagerTypeDialog, registered on the bus while it is open: its buttons
+        /// send the commands that open the managers, and it handles them itself. Afterwards the
+        /// self-built templates are fetched again, as the managers may have changed them.
         /// </summary>
         void ICommandHandler<ShowSelectMbManagerTypeFormCommand>.Handle(ShowSelectMbManagerTypeFormCommand command)
         {
+            this.Invoke(() =>
+            {
+                using (var dialog = new SelectMbManagerTypeDialog(_commandSender, _eventPublisher, _logFactory))
+                {
+                    ShowRegistered(dialog);
+                }
+            });
+            this._commandSender.Send(new ReloadSelfMbCommand());
         }
 
         void IEventHandler<RefreshDataEvent>.Handle(RefreshDataEvent @event)

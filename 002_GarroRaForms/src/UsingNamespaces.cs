@@ -39,3 +39,12 @@ namespace GarroRa.Forms.InfoViewer { }
 namespace GarroRa.Forms.ProjectEdits { }
 namespace GarroRa.Forms.Settings { }
 namespace GarroRa.Commands.CustomerProject { }
+namespace GarroRa.Forms.Self.Bg.BgManager { }
+namespace NYAppCommon.BizDesigner { }
+namespace SyroRex.Securitys.Resources { }
+namespace NYAppCommon.Models.Cell { }
+namespace GarroRa.Enums { }
+namespace GarroRa.Forms.NpOrStandards { }
+namespace NYAppCommon.Statistics.Random { }
+namespace NY.Pdf { }
+namespace NortaNiaV2 { }

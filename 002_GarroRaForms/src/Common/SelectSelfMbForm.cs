@@ -566,7 +566,7 @@ namespace GarroRa.Forms.Common
                         {
                             // Declining the retry closes the dialog instead of showing an empty
                             // tree.
-                            Invoke(() =>
+                            this.Invoke(() =>
                             {
                                 Close();
                             });
@@ -575,7 +575,7 @@ namespace GarroRa.Forms.Common
                     }
                     break;
                 }
-                Invoke(() =>
+                this.Invoke(() =>
                 {
                     // The tree is hidden while nodes are added one by one and shown again after
                     // binding finishes or is cancelled.
@@ -593,7 +593,7 @@ namespace GarroRa.Forms.Common
                 });
                 // Sent even after a cancel, so the progress display always ends at 100.
                 progressReport(100, "");
-                Invoke(() =>
+                this.Invoke(() =>
                 {
                     MBTreeView.Visible = true;
                 });

@@ -60,9 +60,13 @@ namespace GarroRa.Models
     {
         public long Id { get; set; }
 
-        public long? ParentId { get; set; }
+        public long? ParentNodeId { get; set; }
 
         public string Title { get; set; }
+
+        public string TableName { get; set; }
+
+        public string TableNumber { get; set; }
 
         public MbNodeType NodeType { get; set; }
 

@@ -62,5 +62,11 @@ namespace GarroRa.Utils
         {
             return Path.Combine(DataFolder, "appdatas", "settings.json");
         }
+    
+        /// <summary>A self-built template cell, by its cell file id.</summary>
+        public static string GetSelfMbCellPath(long cellFileId)
+        {
+            return Path.Combine(DataFolder, "selfmbcells", cellFileId + ".cell");
+        }
     }
 }

@@ -42,6 +42,28 @@ namespace ApiServer
                 { "POST wbs/DeleteNodes", DeleteWbsNodes },
                 { "GET page/GetCenterPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "center") } },
                 { "GET page/GetMbSelectPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "mbSelect") } },
+                { "GET common/GetTempFileUploadInfo", GetTempFileUploadInfo },
+                { "POST selfMb/AddNode", AddSelfMbNode },
+                { "POST selfMb/UpdateNodeInfo", UpdateSelfMbNodeInfo },
+                { "POST selfMb/UpdateNodeCell", UpdateSelfMbNodeCell },
+                { "POST selfMb/DeleteNode", DeleteSelfMbNode },
+                { "POST selfMb/UpdateNodeSort", UpdateSelfMbNodeSort },
+                { "POST selfMb/UpGradeNode", call => RegradeSelfMbNode(call, true) },
+                { "POST selfMb/DownGradeNode", call => RegradeSelfMbNode(call, false) },
+                { "GET baoYanDan/GetList", GetBaoYanDanList },
+                { "POST baoYanDan/Add", AddBaoYanDan },
+                { "POST baoYanDan/UpdateInfo", UpdateBaoYanDanInfo },
+                { "POST baoYanDan/UpdateCell", UpdateBaoYanDanCell },
+                { "POST baoYanDan/Delete", DeleteBaoYanDan },
+                { "POST baoYanDan/Up", call => MoveBaoYanDan(call, true) },
+                { "POST baoYanDan/Down", call => MoveBaoYanDan(call, false) },
+                { "POST baoYanDan/UpGrade", call => RegradeBaoYanDan(call, true) },
+                { "POST baoYanDan/DownGrade", call => RegradeBaoYanDan(call, false) },
+                { "GET link/GetLinks", call => _store.Read(data => data.Links.ToList()) },
+                { "GET common/GetFileUrl2", call => FileUrl(call, OtherProjectFile(call)) },
+                { "POST selfMb/CopyNodes", CopySelfMbNodes },
+                { "POST baoYanDan/Copy", CopyBaoYanDans },
+                { "GET page/GetProjects4EnterprisePageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "projects4Enterprise") + "?from=client" } },
             };
         }
 
@@ -158,14 +180,6 @@ namespace ApiServer
                 throw new ApiError(404, "文件不存在：" + fileId);
             }
             return new { Url = call.FileUrl(fileId) };
-        }
-
-        private object GetSelfMbNodes(ApiCall call)
-        {
-            var project = ProjectOf(call, call.QueryLong("projectId"));
-            return _store.Read(data => data.SelfMbNodes.Where(n => n.ProjectId == project.Id)
-                .Select(n => new { n.Id, n.ParentId, n.Title, n.NodeType, n.SortNo, n.CellFileId })
-                .ToList());
         }
 
         private object GetUserInfo(ApiCall call)

@@ -28,6 +28,11 @@ namespace ApiServer
         public List<SpaceSelfExampleRecord> SpaceSelfExamples { get; set; } = new List<SpaceSelfExampleRecord>();
 
         public List<WbsNodeRecord> WbsNodes { get; set; } = new List<WbsNodeRecord>();
+
+        public List<BaoYanDanRecord> BaoYanDans { get; set; } = new List<BaoYanDanRecord>();
+
+        /// <summary>The project-information items a cell can be linked to (工程信息: Id, ParentId, Name).</summary>
+        public List<LinkRecord> Links { get; set; } = new List<LinkRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -121,7 +126,17 @@ namespace ApiServer
         public long CellInfoId { get; set; }
     }
 
-    public class SelfMbNodeRecord
+    /// <summary>A node of a tree of self-built templates.</summary>
+    public interface ITreeRecord
+    {
+        long Id { get; }
+
+        long? ParentId { get; set; }
+
+        int SortNo { get; set; }
+    }
+
+    public class SelfMbNodeRecord : ITreeRecord
     {
         public long Id { get; set; }
 
@@ -130,6 +145,10 @@ namespace ApiServer
         public long? ParentId { get; set; }
 
         public string Title { get; set; }
+
+        public string TableName { get; set; }
+
+        public string TableNumber { get; set; }
 
         public int NodeType { get; set; }
 
@@ -188,5 +207,32 @@ namespace ApiServer
         public bool IsFolder { get; set; }
 
         public long? ParentId { get; set; }
+    }
+
+    /// <summary>A self-built 报验单 template: Type 0 folder, 1 table.</summary>
+    public class BaoYanDanRecord : ITreeRecord
+    {
+        public long Id { get; set; }
+
+        public long ProjectId { get; set; }
+
+        public long? ParentId { get; set; }
+
+        public int Type { get; set; }
+
+        public string Title { get; set; }
+
+        public int SortNo { get; set; }
+
+        public long? CellCloudFileId { get; set; }
+    }
+
+    public class LinkRecord
+    {
+        public string Id { get; set; }
+
+        public string ParentId { get; set; }
+
+        public string Name { get; set; }
     }
 }

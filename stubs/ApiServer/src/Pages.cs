@@ -2,7 +2,8 @@
 // The pages the program shows in its browser, plain and small, under /pages/<token>/projects/<id>/:
 //   center[?mode=enterprise|personal]   the project's home page: its unit projects and how many tables each has;
 //   mbSelect                            choose the project's official template libraries (a form posted back here),
-//                                       after which the page asks the program to reload them (window.external.ReloadMbs()).
+//                                       after which the page asks the program to reload them (window.external.ReloadMbs());
+//   projects4Enterprise                 the user's enterprise projects, one chosen through window.external.SelectProject(json).
 using System;
 using System.IO;
 using System.Linq;
@@ -45,6 +46,8 @@ namespace ApiServer
                         return MbSelectPage(project, true);
                     }
                     return MbSelectPage(project, false);
+                case "projects4Enterprise":
+                    return EnterpriseProjectsPage(call.User);
                 default:
                     throw new ApiError(404, "没有这个页面：" + path);
             }
@@ -66,6 +69,23 @@ namespace ApiServer
             });
             html.Append("</ul>");
             return Document("项目首页", html.ToString());
+        }
+
+        /// <summary>The enterprise's projects; choosing one hands it to the program (window.external.SelectProject(json)).</summary>
+        private string EnterpriseProjectsPage(UserRecord user)
+        {
+            var html = new StringBuilder("<h1>选择项目</h1><ul>");
+            _store.Read(data =>
+            {
+                foreach (var project in data.Projects.Where(p => user.EnterpriseProjectIds.Contains(p.Id)))
+                {
+                    var json = Newtonsoft.Json.JsonConvert.SerializeObject(new { project.Id, project.Name });
+                    html.Append("<li><a href=\"#\" onclick=\"window.external.SelectProject(").Append(Encode(Newtonsoft.Json.JsonConvert.SerializeObject(json)))
+                        .Append(");return false;\">").Append(Encode(project.Name)).Append("</a></li>");
+                }
+                return html;
+            });
+            return Document("选择项目", html.Append("</ul>").ToString());
         }
 
         private string MbSelectPage(ProjectRecord project, bool saved)

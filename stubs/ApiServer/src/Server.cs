@@ -129,6 +129,11 @@ namespace ApiServer
                     Authorize(call, request.Headers["Token"] ?? request.QueryString["token"]);
                     HandleFile(context, call, ParseId(parts[1]));
                 }
+                else if (parts.Length == 2 && parts[0] == "uploads" && request.HttpMethod == "PUT")
+                {
+                    // Cloud storage checks the upload's own authorization, not the user's token.
+                    WriteJson(context.Response, 200, _clientApi.PutUpload(parts[1], request.Headers["Authorization"], call.ReadBytes()));
+                }
                 else if (parts.Length >= 2 && parts[0] == "pages")
                 {
                     Authorize(call, Uri.UnescapeDataString(parts[1]));

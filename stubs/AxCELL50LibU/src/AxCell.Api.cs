@@ -1252,20 +1252,37 @@ namespace AxCELL50LibU
             return DefineVar(Name, VarDef.AreaVar, new Area(Col1, Row1, Col2, Row2), Sheet);
         }
 
-        private bool DefineVar(string name, int type, Area area, int sheet)
+        /// <summary>A named string of the workbook, on no sheet.</summary>
+        public bool DefineStringVar(string Name, string @string)
+        {
+            return DefineVar(Name, VarDef.StringVar, new Area(0, 0, 0, 0), -1, @string ?? "");
+        }
+
+        public bool GetStringVar(string Name, ref string @string)
+        {
+            VarDef v = _book.FindVar(Name);
+            if (v == null || v.Type != VarDef.StringVar)
+            {
+                return false;
+            }
+            @string = v.Value;
+            return true;
+        }
+
+        private bool DefineVar(string name, int type, Area area, int sheet, string value = null)
         {
             Step();
-            if (string.IsNullOrEmpty(name) || SheetAt(sheet) == null)
+            if (string.IsNullOrEmpty(name) || (value == null && SheetAt(sheet) == null))
             {
                 return false;
             }
             VarDef existing = _book.FindVar(name);
-            if (existing != null && existing.Type == type && existing.Sheet == sheet && existing.Area.Equals(area))
+            if (existing != null && existing.Type == type && existing.Sheet == sheet && existing.Area.Equals(area) && existing.Value == value)
             {
                 return true;
             }
             EditBook();
-            VarDef v = new VarDef { Name = name, Type = type, Sheet = sheet, Area = area };
+            VarDef v = new VarDef { Name = name, Type = type, Sheet = sheet, Area = area, Value = value };
             int index = _book.Vars.IndexOf(existing);
             if (index >= 0)
             {

@@ -200,9 +200,10 @@ namespace AxCELL50LibU
         }
     }
 
-    /// <summary>A named cell (Type 2) or area (Type 3).</summary>
+    /// <summary>A named string (Type 1, on no sheet: Sheet -1), cell (Type 2) or area (Type 3).</summary>
     internal sealed class VarDef
     {
+        public const int StringVar = 1;
         public const int CellVar = 2;
         public const int AreaVar = 3;
 
@@ -210,6 +211,7 @@ namespace AxCELL50LibU
         public int Type;
         public int Sheet;
         public Area Area;
+        public string Value;
 
         public VarDef Clone()
         {

@@ -107,6 +107,10 @@ namespace AxCELL50LibU
                 w.Write(v.Type);
                 w.Write(v.Sheet);
                 WriteArea(w, v.Area);
+                if (v.Type == VarDef.StringVar)
+                {
+                    w.Write(v.Value ?? "");
+                }
             }
 
             w.Write(book.Sheets.Count);
@@ -254,7 +258,9 @@ namespace AxCELL50LibU
             int vars = Count(r);
             for (int i = 0; i < vars; i++)
             {
-                book.Vars.Add(new VarDef { Name = r.ReadString(), Type = r.ReadInt32(), Sheet = r.ReadInt32(), Area = ReadArea(r) });
+                VarDef v = new VarDef { Name = r.ReadString(), Type = r.ReadInt32(), Sheet = r.ReadInt32(), Area = ReadArea(r) };
+                v.Value = v.Type == VarDef.StringVar ? r.ReadString() : null;
+                book.Vars.Add(v);
             }
 
             int sheets = Count(r);

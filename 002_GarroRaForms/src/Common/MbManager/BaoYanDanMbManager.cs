@@ -425,7 +425,7 @@ namespace GarroRa.Forms.Common.MbManager
                     cellContent = CellUtils.GetBlankCellContent();
                 }
 
-                Invoke(() =>
+                this.Invoke(() =>
                 {
                     _cellForm.OpenCell(cellContent);
                     CellPanel.Visible = true;

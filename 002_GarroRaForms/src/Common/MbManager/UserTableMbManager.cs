@@ -28,6 +28,7 @@ using NYAppCell.Commands.Links;
 using GarroRa.Commands.Links;
 using NYAppCell.Links;
 using NYAppCommon.Utils;
+using XlsXlsxUtils = NYAppCommon.Utils.XlsXlsxUtils;
 using SyroRex.WinForm.Dialogs;
 using System.Web;
 using GarroRa.Commands.Apis.Users;

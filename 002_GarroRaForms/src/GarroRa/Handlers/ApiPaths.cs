@@ -28,6 +28,30 @@ namespace GarroRa.Handlers
         {
             /// <summary>?projectId= → [SelfMbNodeModel]</summary>
             public const string GetNodes = "selfMb/GetNodes";
+
+            /// <summary>POST ?projectId=, {ParentNodeId, NodeType, Title, TableName, TableNumber, SortNo, CellFilePath} → {Id, CellFileId}</summary>
+            public const string AddNode = "selfMb/AddNode";
+
+            /// <summary>POST ?projectId=, {Id, NodeType, Title, TableName, TableNumber} → true</summary>
+            public const string UpdateNodeInfo = "selfMb/UpdateNodeInfo";
+
+            /// <summary>POST ?projectId=, {Id, CellFilePath} → {CellFileId}</summary>
+            public const string UpdateNodeCell = "selfMb/UpdateNodeCell";
+
+            /// <summary>POST ?projectId=, {Id} → true: the node and its descendants go</summary>
+            public const string DeleteNode = "selfMb/DeleteNode";
+
+            /// <summary>POST ?projectId=, {IdAndSortNos: {id: sortNo}} → true</summary>
+            public const string UpdateNodeSort = "selfMb/UpdateNodeSort";
+
+            /// <summary>POST ?projectId=, {Id} → true: last under the grandparent</summary>
+            public const string UpGradeNode = "selfMb/UpGradeNode";
+
+            /// <summary>POST ?projectId=, {Id} → true: last under the sibling before</summary>
+            public const string DownGradeNode = "selfMb/DownGradeNode";
+
+            /// <summary>POST ?projectId=, {FromProjectId, Nodes: [NodeModel]} → the number copied</summary>
+            public const string CopyNodes = "selfMb/CopyNodes";
         }
 
         public static class User
@@ -97,6 +121,53 @@ namespace GarroRa.Handlers
 
             /// <summary>?projectId= → {Url}</summary>
             public const string GetMbSelectPageUrl = "page/GetMbSelectPageUrl";
+        }
+    
+        public static class BaoYanDan
+        {
+            /// <summary>?projectId= → [BaoYanDanModel]</summary>
+            public const string GetList = "baoYanDan/GetList";
+
+            /// <summary>POST ?projectId=, {Type, Title, ParentId, SortNo, CellFilePath} → {Id, CellFileId}</summary>
+            public const string Add = "baoYanDan/Add";
+
+            /// <summary>POST ?projectId=, {Id, Title} → true</summary>
+            public const string UpdateInfo = "baoYanDan/UpdateInfo";
+
+            /// <summary>POST ?projectId=, {Id, CellFilePath} → {CellFileId}</summary>
+            public const string UpdateCell = "baoYanDan/UpdateCell";
+
+            /// <summary>POST ?projectId=, {Id} → true; Up, Down, UpGrade, DownGrade take the same body</summary>
+            public const string Delete = "baoYanDan/Delete";
+
+            public const string Up = "baoYanDan/Up";
+
+            public const string Down = "baoYanDan/Down";
+
+            public const string UpGrade = "baoYanDan/UpGrade";
+
+            public const string DownGrade = "baoYanDan/DownGrade";
+
+            /// <summary>POST ?projectId=, {FromProjectId, Nodes: [{CellCloudFileId, Type, ParentId, SortNo, Title}]} → the number copied</summary>
+            public const string Copy = "baoYanDan/Copy";
+        }
+
+        public static class Upload
+        {
+            /// <summary>?fileName=&amp;fileLength= → {PutUrl, Authorization, FilePath}</summary>
+            public const string GetTempFileUploadInfo = "common/GetTempFileUploadInfo";
+
+            /// <summary>?fileId=&amp;projectId= → {Url}: a file of another project's self-built templates</summary>
+            public const string GetFileUrl2 = "common/GetFileUrl2";
+
+            /// <summary>?projectId= → {Url}: the page listing the enterprise's projects</summary>
+            public const string GetProjects4EnterprisePageUrl = "page/GetProjects4EnterprisePageUrl";
+        }
+
+        public static class Link
+        {
+            /// <summary>→ [LinkNodeModel]: the project-information items a cell can be linked to</summary>
+            public const string GetLinks = "link/GetLinks";
         }
     }
 }

@@ -21,6 +21,10 @@ namespace GarroRa.Handlers
             bus.Register(new SettingsHandlers());
             bus.Register(new CellContentHandlers());
             bus.Register(new InfoApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new BaoYanDanApiHandlers(settings.SiteUrl, settings.TokenId, settings.ProjectId));
+            bus.Register(new LinkApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new SelfMbCellHandlers());
+            bus.Register(new NYAppCell.Links.LinkHandlers());
         }
     }
 }

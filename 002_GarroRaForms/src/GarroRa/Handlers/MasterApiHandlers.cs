@@ -13,7 +13,7 @@ namespace GarroRa.Handlers
     /// Fetches the user's project lists from the web service and maps them to ProjectModel. The
     /// project this handler was built for (_projectId) is left out of every list.
     /// </summary>
-    class MasterApiHandlers:
+    partial class MasterApiHandlers:
         ICommandHandler<GetProjectsWithJoinedCommand>,
         ICommandHandler<GetProjectsWithEnterpriseCommand>,
         ICommandHandler<SaveProjectInformationTypeCommand>

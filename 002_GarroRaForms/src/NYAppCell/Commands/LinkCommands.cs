@@ -1,0 +1,28 @@
+using AxCELL50LibU;
+using NortaNia.Models;
+
+// The links of a table's cells (LinkHandlers).
+namespace NYAppCell.Commands.Links
+{
+    /// <summary>Links every cell of the area to the item LinkNodeCode.</summary>
+    public class SetLinkToCellAreaCommand
+    {
+        public AxCell Cell { get; set; }
+
+        public string LinkNodeCode { get; set; }
+
+        public CellArea Area { get; set; }
+    }
+
+    public class ClearLinkToCellCommand
+    {
+        public AxCell Cell { get; set; }
+
+        public CellArea Area { get; set; }
+    }
+
+    public class ClearAllLinkToCellCommand
+    {
+        public AxCell Cell { get; set; }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using NortaNia;
+using SyroRex.Bus;
+using NYAppCell.Commands.Links;
+
+namespace NYAppCell.Links
+{
+    /// <summary>Sets and clears the links of a table's cells (LinkUtils).</summary>
+    public class LinkHandlers :
+        ICommandHandler<SetLinkToCellAreaCommand>,
+        ICommandHandler<ClearLinkToCellCommand>,
+        ICommandHandler<ClearAllLinkToCellCommand>
+    {
+        public void Handle(SetLinkToCellAreaCommand command)
+        {
+            SetArea(command.Cell, command.Area, command.LinkNodeCode);
+        }
+
+        public void Handle(ClearLinkToCellCommand command)
+        {
+            SetArea(command.Cell, command.Area, null);
+        }
+
+        public void Handle(ClearAllLinkToCellCommand command)
+        {
+            command.Cell.SetCellLinkModels(new List<LinkModel>());
+        }
+
+        private static void SetArea(AxCELL50LibU.AxCell cell, NortaNia.Models.CellArea area, string note)
+        {
+            var links = cell.GetCellLinkModels();
+            foreach (var position in cell.GetCellPositions(area))
+            {
+                links.RemoveAll(m => m.Sheet == position.Sheet && m.Col == position.Col && m.Row == position.Row);
+                if (!string.IsNullOrEmpty(note))
+                {
+                    links.Add(new LinkModel { Sheet = position.Sheet, Col = position.Col, Row = position.Row, Note = note });
+                }
+            }
+            cell.SetCellLinkModels(links);
+        }
+    }
+}
