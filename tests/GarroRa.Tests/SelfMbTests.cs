@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AxCELL50LibU;
+using GarroRa.Commands.Apis.SelfMbs;
+using GarroRa.Commands.MbCellCache.SelfMbCells;
+using GarroRa.Forms;
+using GarroRa.Forms.Common;
+using GarroRa.Forms.Common.MbManager;
+using GarroRa.Handlers;
+using GarroRa.Models;
+using GarroRa.Utils;
+using NortaNia;
+using NortaNia.Forms;
+using NortaNia.Models;
+using Newtonsoft.Json.Linq;
+using NYAppCell.Links;
+using SyroRex.Bus;
+using SyroRex.Exceptions;
+using SyroRex.Logging;
+using SyroRex.Securitys;
+using SyroRex.WinForm.Dialogs;
+using SyroRex.WinForm.UserControls;
+using Xunit;
+
+namespace GarroRa.Tests
+{
+    /// <summary>The self-built template managers, opened from the template pane's menu, against the stand-in service.</summary>
+    public class SelfMbTests : IClassFixture<ApiServerProcess>
+    {
+        private readonly ApiServerProcess _server;
+
+        public SelfMbTests(ApiServerProcess server)
+        {
+            _server = server;
+        }
+
+        /// <summary>What the stand-in keeps in a list (e.g. "SelfMbNodes").</summary>
+        private JArray Stored(string list)
+        {
+            return JArray.Parse(File.ReadAllText(Path.Combine(_server.DataFolder, list + ".json")));
+        }
+
+        /// <summary>Runs the steps once the condition holds, polling on the UI loop.</summary>
+        private static void When(Func<bool> ready, Action step)
+        {
+            Ui.After(200, () =>
+            {
+                if (ready()) step();
+                else When(ready, step);
+            });
+        }
+
+        /// <summary>
+        /// The template pane's manage menu, then the dialog's option: the manager's steps run once its
+        /// tree is loaded, and the manager closes after them.
+        /// </summary>
+        private void WithManager<T>(string option, Action<T, InProcessBus> steps) where T : Form
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<SelectMbManagerTypeDialog>() != null, () =>
+                {
+                    When(() => Ui.Open<T>() != null && Ui.Field<MyTreeView>(Ui.Open<T>(), "MBTreeView").Visible
+                        && Ui.Field<MyTreeView>(Ui.Open<T>(), "MBTreeView").Nodes.Count > 0, () =>
+                    {
+                        var manager = Ui.Open<T>();
+                        try { steps(manager, bus); }
+                        finally { manager.Close(); }
+                    });
+                    Ui.Call(Ui.Open<SelectMbManagerTypeDialog>(), option, null, EventArgs.Empty);
+                });
+                Ui.Call(Ui.Field<MbForm>(form, "_mbForm"), "ManageSelfMbMenuItem_Click", null, EventArgs.Empty);
+                Assert.Null(Ui.Open<SelectMbManagerTypeDialog>());
+            });
+        }
+
+        private static TreeNode Node(MyTreeView tree, string title)
+        {
+            return TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => n.Text == title);
+        }
+
+        /// <summary>Selects the node (null: the root) as a click does.</summary>
+        private static void Select(Form manager, string title)
+        {
+            var tree = Ui.Field<MyTreeView>(manager, "MBTreeView");
+            tree.SetCurrentNode(title == null ? tree.Nodes[0] : Node(tree, title), true);
+        }
+
+        /// <summary>Selects the node, then runs the menu item; a dialog it opens gets the steps.</summary>
+        private static void Menu(Form manager, string title, string handler, Action dialogSteps = null)
+        {
+            Select(manager, title);
+            if (dialogSteps != null) When(() => Application.OpenForms.Count > 0 && Application.OpenForms[Application.OpenForms.Count - 1] is DialogBase, dialogSteps);
+            Ui.Call(manager, handler, null, EventArgs.Empty);
+        }
+
+        private static void EnterTitles(params string[] titles)
+        {
+            var form = Ui.Open<EditMultipleTextForm>();
+            Ui.Field<TextBox>(form, "ContentTextBox").Text = string.Join("\n", titles);
+            Ui.Call(form, "SubmitButton_Click", null, EventArgs.Empty);
+        }
+
+        private static void EditNode<TForm>(string title) where TForm : Form
+        {
+            var form = Ui.Open<TForm>();
+            Ui.Field<TextBox>(form, "TitleTextBox").Text = title;
+            Ui.Call(form, "EnterHandler");
+        }
+
+        [Fact]
+        public void TableManagerAddsEditsRenamesMovesAndDeletesOnTheService()
+        {
+            WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>
+            {
+                var tree = Ui.Field<MyTreeView>(manager, "MBTreeView");
+                Assert.Equal("施工日志", Node(tree, "项目自建表格").Nodes[0].Text);
+
+                Menu(manager, null, "AddFolderMenuItem_Click", () => EnterTitles("甲目录", "乙目录"));
+                Menu(manager, "甲目录", "AddTableMenuItem_Click", () => EditNode<NodeEditForm>("新表"));
+                var added = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "新表");
+                Assert.Equal((long)Stored("SelfMbNodes").Single(n => (string)n["Title"] == "甲目录")["Id"], (long)added["ParentId"]);
+                Assert.True(File.Exists(PathUtils.GetSelfMbCellPath((long)added["CellFileId"])));
+
+                // An edit is uploaded when another node is chosen.
+                var cell = Ui.Field<EditFormV3>(manager, "_cellForm").GetCell();
+                cell.SetCellString(1, 1, 0, "改过");
+                Select(manager, "施工日志");
+                var saved = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "新表");
+                Assert.NotEqual((long)added["CellFileId"], (long)saved["CellFileId"]);
+                var content = File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", saved["CellFileId"] + ".cell"));
+                using (var uploaded = CellUtils.CreateCell(content))
+                {
+                    Assert.Equal("改过", uploaded.GetCellString(1, 1, 0));
+                }
+
+                Menu(manager, "新表", "RenameMenuItem_Click", () => EditNode<NodeEditForm>("改名表"));
+                Assert.Equal("改名表", (string)Stored("SelfMbNodes").Single(n => (long)n["Id"] == (long)added["Id"])["Title"]);
+
+                Menu(manager, "乙目录", "ToolMoveUp_Click");
+                var folders = Stored("SelfMbNodes").Where(n => (string)n["Title"] == "甲目录" || (string)n["Title"] == "乙目录").OrderBy(n => (int)n["SortNo"]);
+                Assert.Equal(new[] { "乙目录", "甲目录" }, folders.Select(n => (string)n["Title"]));
+
+                When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () => Ui.AnswerMessageBox(DialogResult.OK));
+                Menu(manager, "甲目录", "DeleteMenuItem_Click");
+                Assert.DoesNotContain(Stored("SelfMbNodes"), n => (string)n["Title"] == "甲目录" || (long)n["Id"] == (long)added["Id"]);
+                Assert.False(File.Exists(Path.Combine(_server.DataFolder, "files", saved["CellFileId"] + ".cell")));
+            });
+        }
+    }
+}
