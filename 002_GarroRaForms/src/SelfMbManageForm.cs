@@ -18,6 +18,7 @@ using AxCELL50LibU;
 using AxCell = AxCELL50LibU.AxCell;
 using NortaNia;
 using SyroRex.Exceptions;
+using SyroRex.Securitys;
 using GarroRa.Utils;
 using System.IO;
 using GarroRa.Commands.Apis.Common;
@@ -365,7 +366,7 @@ namespace GarroRa.Forms
             byte[] objData = _commandSender.SendAndGetResult(new GetCellCommand { CellFileId = mbCellFileId }, m => m.ReturnCellData);
             if (objData != null)
             {
-                return objData;
+                return objData.DecryptCell();
             }
 
             string fileUrl = _commandSender.SendAndGetResult(new GetFileUrlCommand
@@ -379,9 +380,9 @@ namespace GarroRa.Forms
                 buffer = webClient.DownloadData(fileUrl);
             }
 
-            _commandSender.Send(new SaveCellCommand { CellFileId = mbCellFileId, CellData = buffer });
+            _commandSender.Send(new SaveCellCommand { CellFileId = mbCellFileId, CellData = buffer.EncryptCell() });
 
-            return buffer;
+            return buffer.DecryptCell();
         }
 
         private string UploadCellData(byte[] data)
@@ -407,7 +408,7 @@ namespace GarroRa.Forms
 
             long contentFileId = _commandSender.SendAndGetResult(new UpdateNodeCellCommand { Id = mbNode.Id, CellFilePath = contentFileUrl }, m => m.ReturnCellFileId);
 
-            _commandSender.Send(new SaveCellCommand { CellFileId = contentFileId, CellData = content });
+            _commandSender.Send(new SaveCellCommand { CellFileId = contentFileId, CellData = content.EncryptCell() });
 
             mbNode.CellFileId = contentFileId;
         }
@@ -684,7 +685,7 @@ namespace GarroRa.Forms
             // The cache is filled only when the server created a cell file for the node.
             if (addResult.CellFileId != null)
             {
-                _commandSender.Send(new SaveCellCommand { CellFileId = addResult.CellFileId.Value, CellData = cellData });
+                _commandSender.Send(new SaveCellCommand { CellFileId = addResult.CellFileId.Value, CellData = cellData.EncryptCell() });
             }
             //------------------------------------------------- 发起请求 end ---------------------------------------------------
 

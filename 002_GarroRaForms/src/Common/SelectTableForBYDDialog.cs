@@ -5,6 +5,7 @@ using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.Utils;
+using SyroRex.Securitys;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using NortaNia;
@@ -1132,7 +1133,7 @@ namespace GarroRa.Forms.Common
 
             if (data != null)
             {
-                return data;
+                return data.DecryptCell();
             }
 
             string fileUrl = this._commandSender.SendAndGetResult(
@@ -1150,10 +1151,10 @@ namespace GarroRa.Forms.Common
             this._commandSender.Send(new SaveBaoYanDanMbCellCommand()
             {
                 CellFileId = mbCellFileId,
-                CellData = data
+                CellData = data.EncryptCell(SecurityHelper.EncryptCellVersion.V1)
             });
 
-            return data;
+            return data.DecryptCell();
         }
 
         #endregion

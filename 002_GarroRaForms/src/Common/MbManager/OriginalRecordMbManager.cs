@@ -15,6 +15,7 @@ using NYAppCell.Commands.Links;
 using NYAppCell.Links;
 using NYAppCommon.Forms.CellSetting;
 using SyroRex.Utils;
+using SyroRex.Securitys;
 using AxCELL50LibU;
 using GarroRa.Models;
 using GarroRa.Commands.Apis.Common;
@@ -192,7 +193,7 @@ namespace GarroRa.Forms.Common.MbManager
                     if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount)
                     {
                         lastReportIndex = addAmount;
-                        return progressReportAndCheckContinue(total, addAmount);
+                        return progressReportAndCheckContinue(addAmount, total);
                     }
                     return true;
                 };
@@ -327,7 +328,7 @@ namespace GarroRa.Forms.Common.MbManager
         byte[] GetMbCellContent(long mbCellFileId)
         {
             var data = _commandSender.SendAndGetResult(new GetCellCommand() { CellFileId = mbCellFileId }, m => m.ReturnCellData);
-            if (data != null) return data;
+            if (data != null) return data.DecryptCell();
 
             var fileUrl = _commandSender.SendAndGetResult(new GetFileUrlCommand() { FileId = mbCellFileId }, m => m.ReturnFileUrl);
 
@@ -335,8 +336,8 @@ namespace GarroRa.Forms.Common.MbManager
             {
                 data = webClient.DownloadData(fileUrl);
             }
-            _commandSender.Send(new SaveCellCommand() { CellFileId = mbCellFileId, CellData = data });
-            return data;
+            _commandSender.Send(new SaveCellCommand() { CellFileId = mbCellFileId, CellData = data.EncryptCell() });
+            return data.DecryptCell();
         }
 
         #region 上传表格数据
@@ -368,7 +369,7 @@ namespace GarroRa.Forms.Common.MbManager
         {
             var cellFilePath = UploadCellData(content);
             var cellFileId = _commandSender.SendAndGetResult(new UpdateNodeCellCommand { Id = mbNode.Id, CellFilePath = cellFilePath }, m => m.ReturnCellFileId);
-            _commandSender.Send(new SaveCellCommand() { CellFileId = cellFileId, CellData = content });
+            _commandSender.Send(new SaveCellCommand() { CellFileId = cellFileId, CellData = content.EncryptCell() });
 
             mbNode.CellFileId = cellFileId;
         }
@@ -641,7 +642,7 @@ namespace GarroRa.Forms.Common.MbManager
                 _commandSender.Send(new SaveCellCommand()
                 {
                     CellFileId = addResult.CellFileId.Value,
-                    CellData = cellData
+                    CellData = cellData.EncryptCell()
                 });
             }
             this.Invoke(() =>

@@ -851,7 +851,7 @@ namespace GarroRa.Forms.Common.MbManager
                     var right = 200;
                     var top = 250;
                     var bottom = 200;
-                    cell.PrintSetMargin(left, top, right, bottom);
+                    cell.PrintSetMargin(top, left, bottom, right);
                     cell.PrintSetAlign(1, 1); //打印水平居中垂直居中
                     var emptyCellContent = CellUtils.GetContent(cell);
                     // The temporary cell is released before the task starts; only its byte content
@@ -892,7 +892,7 @@ namespace GarroRa.Forms.Common.MbManager
                     var right = 200;
                     var top = 250;
                     var bottom = 200;
-                    cell.PrintSetMargin(left, top, right, bottom);
+                    cell.PrintSetMargin(top, left, bottom, right);
                     cell.PrintSetAlign(1, 1); //打印水平居中垂直居中
                     var emptyCellContent = CellUtils.GetContent(cell);
                     CellUtils.Release(cell);
@@ -1390,7 +1390,7 @@ namespace GarroRa.Forms.Common.MbManager
                         var right = 200;
                         var top = 250;
                         var bottom = 200;
-                        cell.PrintSetMargin(left, top, right, bottom);
+                        cell.PrintSetMargin(top, left, bottom, right);
                         cell.PrintSetAlign(1, 1); //打印水平居中垂直居中
                         foreach (var p in files)
                         {
@@ -1403,6 +1403,10 @@ namespace GarroRa.Forms.Common.MbManager
                                 {
                                     cell.ImportExcelFile(XlsXlsxUtils.CopyATableFile.ExcelName);
                                     XlsXlsxUtils.CopyATableFile.DeleteTempFile(Path.GetDirectoryName(p));
+                                }
+                                else
+                                {
+                                    continue;
                                 }
                             }
                             else

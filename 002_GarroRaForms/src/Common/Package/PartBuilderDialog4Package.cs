@@ -400,7 +400,7 @@ namespace GarroRa.Forms.Common.Package
             else
             {
                 List<string> resultList = new List<string>();
-                for (int i = strStart; i < strEnd; i += onePartLong)
+                for (int i = strStart; i <= strEnd; i += onePartLong)
                 {
                     int thisStart = i;
                     // Each segment is inclusive: 1 to 10 with step 2 gives W1～W2, W3～W4, up to
