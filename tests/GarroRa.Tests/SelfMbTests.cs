@@ -9,6 +9,7 @@ using GarroRa.Commands.MbCellCache.SelfMbCells;
 using GarroRa.Forms;
 using GarroRa.Forms.Common;
 using GarroRa.Forms.Common.MbManager;
+using GarroRa.Forms.Self.Mb.MbManager;
 using GarroRa.Handlers;
 using GarroRa.Models;
 using GarroRa.Utils;
@@ -148,6 +149,77 @@ namespace GarroRa.Tests
                 Menu(manager, "甲目录", "DeleteMenuItem_Click");
                 Assert.DoesNotContain(Stored("SelfMbNodes"), n => (string)n["Title"] == "甲目录" || (long)n["Id"] == (long)added["Id"]);
                 Assert.False(File.Exists(Path.Combine(_server.DataFolder, "files", saved["CellFileId"] + ".cell")));
+            });
+        }
+
+        /// <summary>Picks the project in the project list, then ticks the template in the list of its templates and imports.</summary>
+        private static void ImportFrom<TSelect>(string projectName, string template) where TSelect : Form
+        {
+            When(() => Ui.Open<ImportFromProjectForm>()?.Controls.OfType<TabControl>().Single().TabPages.Count == 3, () =>
+            {
+                var picker = Ui.Open<ImportFromProjectForm>();
+                var tabs = picker.Controls.OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Controls.OfType<ListBox>().Single().Items.Cast<ProjectModel>().Any(m => m.Name == projectName));
+                var list = tabs.SelectedTab.Controls.OfType<ListBox>().Single();
+                list.SelectedItem = list.Items.Cast<ProjectModel>().First(m => m.Name == projectName);
+                When(() => Ui.Open<TSelect>() != null && Ui.Field<MyTreeView>(Ui.Open<TSelect>(), "MBTreeView").Visible
+                    && Ui.Field<MyTreeView>(Ui.Open<TSelect>(), "MBTreeView").Nodes.Count > 0, () =>
+                {
+                    var select = Ui.Open<TSelect>();
+                    Node(Ui.Field<MyTreeView>(select, "MBTreeView"), template).Checked = true;
+                    Ui.WhenMessageBox(text =>
+                    {
+                        Assert.Equal("成功导入1张。", text);
+                        select.Close();
+                    });
+                    Ui.Call(select, "InputToolStripButton_Click", null, EventArgs.Empty);
+                });
+                Ui.Call(picker, "Submit");
+            });
+        }
+
+        [Fact]
+        public void TablesAreImportedFromAnotherProjectWithTheirContent()
+        {
+            WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>
+            {
+                Select(manager, "项目自建表格");
+                ImportFrom<SelectSelfMbForm>("滨江花园二期", "混凝土浇筑记录");
+                Ui.Call(manager, "ImportFromProjectMenuItem_Click", null, EventArgs.Empty);
+
+                var source = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "混凝土浇筑记录" && (long)n["ProjectId"] == 2);
+                var copy = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "混凝土浇筑记录" && (long)n["ProjectId"] == 1);
+                Assert.Equal(901, (long)copy["ParentId"]);
+                Assert.NotEqual((long)source["CellFileId"], (long)copy["CellFileId"]);
+                var files = Path.Combine(_server.DataFolder, "files");
+                Assert.Equal(File.ReadAllBytes(Path.Combine(files, source["CellFileId"] + ".cell")), File.ReadAllBytes(Path.Combine(files, copy["CellFileId"] + ".cell")));
+                Assert.Contains("混凝土浇筑记录", Node(Ui.Field<MyTreeView>(manager, "MBTreeView"), "项目自建表格").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+        }
+
+        [Fact]
+        public void BaoYanDanManagerAddsRenamesCopiesAndImportsOnTheService()
+        {
+            WithManager<BaoYanDanMbManager>("BaoYanDanMbManagerOption_Click", (manager, bus) =>
+            {
+                Menu(manager, "报验单", "AddTableMenuItem_Click", () => EditNode<NodeEditForm2>("新报验单"));
+                var added = Stored("BaoYanDans").Single(n => (string)n["Title"] == "新报验单");
+                Assert.Equal(921, (long)added["ParentId"]);
+                Assert.True(File.Exists(PathUtils.GetBaoYanDanCellPath((long)added["CellCloudFileId"])));
+
+                Menu(manager, "新报验单", "RenameMenuItem_Click", () => EditNode<NodeEditForm2>("改名报验单"));
+                Assert.Equal("改名报验单", (string)Stored("BaoYanDans").Single(n => (long)n["Id"] == (long)added["Id"])["Title"]);
+
+                Menu(manager, "工程报验申请表", "CopyMenuItem_Click");
+                Menu(manager, null, "PasteMenuItem_Click");
+                var pasted = Stored("BaoYanDans").Where(n => (string)n["Title"] == "工程报验申请表" && (long)n["ProjectId"] == 1).ToList();
+                Assert.Equal(2, pasted.Count);
+                Assert.Contains(pasted, n => n["ParentId"].Type == JTokenType.Null);
+
+                Select(manager, null);
+                ImportFrom<SelectBaoYanDanForm>("滨江花园二期", "材料报验单");
+                Ui.Call(manager, "ImportFromProjectMenuItem_Click", null, EventArgs.Empty);
+                Assert.Contains(Stored("BaoYanDans"), n => (string)n["Title"] == "材料报验单" && (long)n["ProjectId"] == 1);
             });
         }
     }

@@ -239,7 +239,11 @@ namespace ApiServer
         {
             var body = call.ReadBody();
             var title = TitleOf(body);
-            return ChangeBaoYanDan(call, body, (data, nodes, node) => node.Title = title);
+            return ChangeBaoYanDan(call, body, (data, nodes, node) =>
+            {
+                node.Title = title;
+                return true;
+            });
         }
 
         /// <summary>?projectId=, body {Id, CellFilePath} → {CellFileId}</summary>
