@@ -10,6 +10,7 @@ using GarroRa.Forms;
 using GarroRa.Forms.Common;
 using GarroRa.Forms.Common.MbManager;
 using GarroRa.Forms.Self.Mb.MbManager;
+using NYAppCommon.Forms.CellSetting;
 using GarroRa.Handlers;
 using GarroRa.Models;
 using GarroRa.Utils;
@@ -220,6 +221,127 @@ namespace GarroRa.Tests
                 ImportFrom<SelectBaoYanDanForm>("滨江花园二期", "材料报验单");
                 Ui.Call(manager, "ImportFromProjectMenuItem_Click", null, EventArgs.Empty);
                 Assert.Contains(Stored("BaoYanDans"), n => (string)n["Title"] == "材料报验单" && (long)n["ProjectId"] == 1);
+            });
+        }
+
+        [Fact]
+        public void LinksAreSetClearedShownAndSavedWithTheTable()
+        {
+            WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>
+            {
+                Select(manager, "技术交底记录");
+                var cell = Ui.Field<EditFormV3>(manager, "_cellForm").GetCell();
+                var status = Ui.Field<TextBox>(manager, "CurrentCellTagNameTextBox");
+                cell.SelectRange(1, 2, 4, 3);
+                When(() => Ui.Open<LinkSelectDialog>() != null, () =>
+                {
+                    var dialog = Ui.Open<LinkSelectDialog>();
+                    var links = Ui.Field<TreeView>(dialog, "LinkTreeView");
+                    links.SelectedNode = links.Nodes.Find("a", false)[0];
+                    Assert.Throws<BizException>(() => Ui.Call(dialog, "EnterHandler"));
+                    links.SelectedNode = links.Nodes.Find("a1", true)[0];
+                    Ui.Call(dialog, "EnterHandler");
+                });
+                Ui.Call(manager, "CellLinkSetReLinkButton_Click", null, EventArgs.Empty);
+                Assert.Equal("工程概况→工程名称", status.Text);
+                Assert.Equal(8, cell.GetCellLinkModels().Count(m => m.Note == "a1"));
+
+                cell.SelectRange(1, 3, 4, 3);
+                Ui.Call(manager, "CellLinkSetClearButton_Click", null, EventArgs.Empty);
+                Assert.Equal("", status.Text);
+                Assert.Equal(new[] { 2 }, cell.GetCellLinkModels().Select(m => m.Row).Distinct());
+
+                Select(manager, "施工日志");
+                var saved = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "技术交底记录");
+                using (var uploaded = CellUtils.CreateCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", saved["CellFileId"] + ".cell"))))
+                {
+                    Assert.Equal(4, uploaded.GetCellLinkModels().Count);
+                }
+
+                Select(manager, "技术交底记录");
+                cell = Ui.Field<EditFormV3>(manager, "_cellForm").GetCell();
+                Ui.Call(manager, "ClearAllCellLinkButton_Click", null, EventArgs.Empty);
+                Assert.Empty(cell.GetCellLinkModels());
+            });
+        }
+
+        /// <summary>Links stay with their sheet when the editor deletes or copies sheets.</summary>
+        [Fact]
+        public void LinksFollowTheirSheetsWhenSheetsAreDeletedOrCopied()
+        {
+            Ui.Run(() =>
+            {
+                using (var form = new UserTableMbManager(new InProcessBus(new FileLogFactory(Path.GetTempFileName())), null, new FileLogFactory(Path.GetTempFileName())))
+                using (var cell = CellUtils.CreateCell())
+                {
+                    cell.InsertSheet(1, 2);
+                    var links = new List<LinkModel>();
+                    for (var sheet = 0; sheet < 3; sheet++)
+                        links.Add(new LinkModel { Sheet = sheet, Col = 1, Row = 1, Note = "a" + sheet });
+                    cell.SetCellLinkModels(links);
+
+                    cell.DeleteSheet(1, 1);
+                    Ui.Call(form, "_cellForm_OnCellSheetDeleted", null, cell, 1);
+                    Assert.Equal(new[] { "0:a0", "1:a2" }, cell.GetCellLinkModels().Select(m => m.Sheet + ":" + m.Note));
+
+                    cell.InsertSheet(2, 1);
+                    Ui.Call(form, "_cellForm_OnCellSheetAdded", null, cell, 2, (int?)0);
+                    Ui.Call(form, "_cellForm_OnCellSheetAdded", null, cell, 1, null);
+                    Assert.Equal(new[] { "0:a0", "1:a2", "2:a0" }, cell.GetCellLinkModels().Select(m => m.Sheet + ":" + m.Note));
+                }
+            });
+        }
+
+        /// <summary>
+        /// The managers share the self-built cell cache: what one stores (encrypted) another reads
+        /// as the content; a read-only login stores nothing and changes nothing on the service.
+        /// </summary>
+        [Fact]
+        public void TheCellCacheRoundTripsBetweenManagersAndReadOnlyChangesNothing()
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
+            var logFactory = new FileLogFactory(Path.Combine(dataFolder, "GarroRa.log"));
+            var bus = new InProcessBus(logFactory);
+            HandlerRegistry.RegisterAll(bus, logFactory, new AppSettings { SiteUrl = _server.SiteUrl, TokenId = "demo-token", ProjectId = 1, DataFolder = dataFolder });
+            try
+            {
+                Ui.Run(() =>
+                {
+                    var content = CellUtils.GetBlankCellContent();
+                    bus.Send(new SaveCellCommand { CellFileId = 77, CellData = content.EncryptCell() });
+                    Assert.NotEqual(content, File.ReadAllBytes(PathUtils.GetSelfMbCellPath(77)));
+                    using (var original = new OriginalRecordMbManager(bus, bus, logFactory))
+                    {
+                        Assert.Equal(content, (byte[])Ui.Call(original, "GetMbCellContent", 77L));
+                    }
+
+                    ClientLoginType.ReadOnly = true;
+                    bus.Send(new SaveCellCommand { CellFileId = 78, CellData = content });
+                    Assert.False(File.Exists(PathUtils.GetSelfMbCellPath(78)));
+                    Assert.Throws<BizException>(() => bus.Send(new AddNodeCommand { NodeType = MbNodeType.Folder, Title = "只读" }));
+                    Assert.DoesNotContain(Stored("SelfMbNodes"), n => (string)n["Title"] == "只读");
+                });
+            }
+            finally
+            {
+                ClientLoginType.ReadOnly = false;
+                Directory.Delete(dataFolder, true);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyNameIsRefused()
+        {
+            WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>
+            {
+                var count = Stored("SelfMbNodes").Count;
+                Menu(manager, null, "AddTableMenuItem_Click", () =>
+                {
+                    Assert.Throws<BizException>(() => EditNode<NodeEditForm>(" "));
+                    Ui.Open<NodeEditForm>().Close();
+                });
+                Assert.Equal(count, Stored("SelfMbNodes").Count);
+                Assert.Throws<BizException>(() => bus.Send(new AddNodeCommand { NodeType = MbNodeType.Folder, Title = "" }));
             });
         }
     }
