@@ -693,7 +693,7 @@ namespace GarroRa.Forms
 
                             return model?.TableName;
                         },
-                        SubPageCellTemplate = Resources.gonglu_baogaodang_sub_page,
+                        SubPageCellTemplate = Properties.Resources.gonglu_baogaodang_sub_page,
                         ProjectDatas = data.Projects.Mapping(m =>
                         {
                             projectValues.TryGetValue(m.Number, out var values);

@@ -73,5 +73,15 @@ namespace GarroRa.Properties
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>A blank sub-page of the highway report sheet (src/Resources, in the Cell stand-in's format).</summary>
+        internal static byte[] gonglu_baogaodang_sub_page
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("gonglu_baogaodang_sub_page", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
     }
 }

@@ -9,6 +9,22 @@ namespace GarroRa.Commands.AppSettings
         {
             /// <summary>A table opened from the tree shows its serial number in its table-number cell.</summary>
             public bool AutoFillTableNumber { get; set; } = true;
+
+            /// <summary>The highway report sheet's measured values: their decimal digits (where the allowed range is narrower than 2, and otherwise).</summary>
+            public int RandomLess2DecimalDigits { get; set; } = 2;
+
+            public int RandomDecimalDigits { get; set; } = 1;
+
+            /// <summary>The percent of measured values within the deviation, drawn between start and end.</summary>
+            public double RandomPassPercentStart { get; set; } = 80;
+
+            public double RandomPassPercentEnd { get; set; } = 100;
+
+            /// <summary>建立表格自动填写示例数: the report sheet's measured values are filled in.</summary>
+            public bool AutoFillRandom { get; set; } = true;
+
+            /// <summary>The mark of a value outside the deviation (BraroRia.Models.FailNumberIconType).</summary>
+            public int FailNumberIcon { get; set; } = 1;
         }
     }
 }
