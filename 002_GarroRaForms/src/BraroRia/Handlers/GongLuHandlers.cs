@@ -278,6 +278,7 @@ namespace BraroRia.Handlers
             cell.SetCurSheet(index);
             cell.Paste(1, 1, 3, 1, 0);
             cell.Paste(1, 1, 1, 0, 0);
+            cell.MoveToCell(1, 1);
             cell.SetCurSheet(current);
 
             page.Release();
