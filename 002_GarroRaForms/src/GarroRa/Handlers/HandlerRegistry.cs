@@ -25,6 +25,7 @@ namespace GarroRa.Handlers
             bus.Register(new LinkApiHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new SelfMbCellHandlers());
             bus.Register(new NYAppCell.Links.LinkHandlers());
+            bus.Register(new BraroRia.Handlers.GongLuHandlers());
         }
     }
 }
