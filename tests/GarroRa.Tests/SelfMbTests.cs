@@ -344,5 +344,46 @@ namespace GarroRa.Tests
                 Assert.Throws<BizException>(() => bus.Send(new AddNodeCommand { NodeType = MbNodeType.Folder, Title = "" }));
             });
         }
+
+        [Fact]
+        public void TheClassicManagerOpensFromThePaneMenuAndKeepsItsTablesAndSettings()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<SelfMbManageForm>() != null && Ui.Field<MyTreeView>(Ui.Open<SelfMbManageForm>(), "MBTreeView").Visible
+                    && Ui.Field<MyTreeView>(Ui.Open<SelfMbManageForm>(), "MBTreeView").Nodes.Count > 0, () =>
+                {
+                    var manager = Ui.Open<SelfMbManageForm>();
+                    try
+                    {
+                        Menu(manager, "项目自建表格", "AddTableMenuItem_Click", () => EditNode<NodeEditForm>("经典表"));
+                        var added = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "经典表");
+                        Assert.Equal(901, (long)added["ParentId"]);
+
+                        Select(manager, "经典表");
+                        Ui.Call(manager, "SetRandomButton_Click", null, EventArgs.Empty);
+                        var random = Ui.Open<RandomSettingForm>();
+                        random.Controls.OfType<NumericUpDown>().Single().Value = 5;
+                        random.Controls.OfType<Button>().Single().PerformClick();
+                        random.Close();
+                        Select(manager, "施工日志");
+                        var saved = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "经典表");
+                        using (var uploaded = CellUtils.CreateCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", saved["CellFileId"] + ".cell"))))
+                        {
+                            Assert.Equal(new[] { 5 }, CellStringVarForm.Read(uploaded, "RandomSetting", 1));
+                        }
+
+                        When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () => Ui.AnswerMessageBox(DialogResult.OK));
+                        Menu(manager, "经典表", "DeleteMenuItem_Click");
+                        Assert.DoesNotContain(Stored("SelfMbNodes"), n => (string)n["Title"] == "经典表");
+                    }
+                    finally
+                    {
+                        manager.Close();
+                    }
+                });
+                Ui.Field<ContextMenuStrip>(Ui.Field<MbForm>(form, "_mbForm"), "MbMenu").Items["SelfMbManageMenuItem"].PerformClick();
+            });
+        }
     }
 }
