@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using AxCELL50LibU;
 using GarroRa.Commands.Apis.SelfMbs;
 using GarroRa.Commands.MbCellCache.SelfMbCells;
+using GarroRa.Commands.PageUrls;
 using GarroRa.Forms;
 using GarroRa.Forms.Common;
 using GarroRa.Forms.Common.MbManager;
@@ -384,6 +385,43 @@ namespace GarroRa.Tests
                 });
                 Ui.Field<ContextMenuStrip>(Ui.Field<MbForm>(form, "_mbForm"), "MbMenu").Items["SelfMbManageMenuItem"].PerformClick();
             });
+        }
+
+        /// <summary>In enterprise mode the project comes from the service's page, which hands the chosen one to the window's script object.</summary>
+        [Fact]
+        public void InEnterpriseModeTablesAreImportedFromTheProjectThePageHandsOver()
+        {
+            ClientLoginType.IsEnterpriseMode = true;
+            try
+            {
+                WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>
+                {
+                    Select(manager, null);
+                    var url = bus.SendAndGetResult(new GetProjects4EnterprisePageCommand(), m => m.ReturnUrl);
+                    using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                    {
+                        Assert.Contains("企业标准化项目", client.DownloadString(url));
+                    }
+                    When(() => Ui.Open<ImportFromProject4EnterpriseForm>() != null, () =>
+                    {
+                        When(() => Ui.Open<SelectSelfMbForm>() != null && Ui.Field<MyTreeView>(Ui.Open<SelectSelfMbForm>(), "MBTreeView").Nodes.Count > 0, () =>
+                        {
+                            var select = Ui.Open<SelectSelfMbForm>();
+                            Node(Ui.Field<MyTreeView>(select, "MBTreeView"), "企业标准表格").Checked = true;
+                            Ui.WhenMessageBox(text => select.Close());
+                            Ui.Call(select, "InputToolStripButton_Click", null, EventArgs.Empty);
+                        });
+                        dynamic page = Ui.Field<WebBrowser>(Ui.Open<ImportFromProject4EnterpriseForm>(), "_getProjectsWb").ObjectForScripting;
+                        page.SelectProject("{\"Id\":4,\"Name\":\"企业标准化项目\"}");
+                    });
+                    Ui.Call(manager, "ImportFromProjectMenuItem_Click", null, EventArgs.Empty);
+                    Assert.Contains(Stored("SelfMbNodes"), n => (string)n["Title"] == "企业标准表格" && (long)n["ProjectId"] == 1 && n["ParentId"].Type == JTokenType.Null);
+                });
+            }
+            finally
+            {
+                ClientLoginType.IsEnterpriseMode = false;
+            }
         }
     }
 }
