@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using AxCELL50LibU;
 using GarroRa.Commands.Apis.SelfMbs;
 using GarroRa.Commands.MbCellCache.SelfMbCells;
+using GarroRa.Commands.PageUrls;
 using GarroRa.Forms;
 using GarroRa.Forms.Common;
 using GarroRa.Forms.Common.MbManager;
@@ -343,6 +344,84 @@ namespace GarroRa.Tests
                 Assert.Equal(count, Stored("SelfMbNodes").Count);
                 Assert.Throws<BizException>(() => bus.Send(new AddNodeCommand { NodeType = MbNodeType.Folder, Title = "" }));
             });
+        }
+
+        [Fact]
+        public void TheClassicManagerOpensFromThePaneMenuAndKeepsItsTablesAndSettings()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<SelfMbManageForm>() != null && Ui.Field<MyTreeView>(Ui.Open<SelfMbManageForm>(), "MBTreeView").Visible
+                    && Ui.Field<MyTreeView>(Ui.Open<SelfMbManageForm>(), "MBTreeView").Nodes.Count > 0, () =>
+                {
+                    var manager = Ui.Open<SelfMbManageForm>();
+                    try
+                    {
+                        Menu(manager, "项目自建表格", "AddTableMenuItem_Click", () => EditNode<NodeEditForm>("经典表"));
+                        var added = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "经典表");
+                        Assert.Equal(901, (long)added["ParentId"]);
+
+                        Select(manager, "经典表");
+                        Ui.Call(manager, "SetRandomButton_Click", null, EventArgs.Empty);
+                        var random = Ui.Open<RandomSettingForm>();
+                        random.Controls.OfType<NumericUpDown>().Single().Value = 5;
+                        random.Controls.OfType<Button>().Single().PerformClick();
+                        random.Close();
+                        Select(manager, "施工日志");
+                        var saved = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "经典表");
+                        using (var uploaded = CellUtils.CreateCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", saved["CellFileId"] + ".cell"))))
+                        {
+                            Assert.Equal(new[] { 5 }, CellStringVarForm.Read(uploaded, "RandomSetting", 1));
+                        }
+
+                        When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () => Ui.AnswerMessageBox(DialogResult.OK));
+                        Menu(manager, "经典表", "DeleteMenuItem_Click");
+                        Assert.DoesNotContain(Stored("SelfMbNodes"), n => (string)n["Title"] == "经典表");
+                    }
+                    finally
+                    {
+                        manager.Close();
+                    }
+                });
+                Ui.Field<ContextMenuStrip>(Ui.Field<MbForm>(form, "_mbForm"), "MbMenu").Items["SelfMbManageMenuItem"].PerformClick();
+            });
+        }
+
+        /// <summary>In enterprise mode the project comes from the service's page, which hands the chosen one to the window's script object.</summary>
+        [Fact]
+        public void InEnterpriseModeTablesAreImportedFromTheProjectThePageHandsOver()
+        {
+            ClientLoginType.IsEnterpriseMode = true;
+            try
+            {
+                WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>
+                {
+                    Select(manager, null);
+                    var url = bus.SendAndGetResult(new GetProjects4EnterprisePageCommand(), m => m.ReturnUrl);
+                    using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                    {
+                        Assert.Contains("企业标准化项目", client.DownloadString(url));
+                    }
+                    When(() => Ui.Open<ImportFromProject4EnterpriseForm>() != null, () =>
+                    {
+                        When(() => Ui.Open<SelectSelfMbForm>() != null && Ui.Field<MyTreeView>(Ui.Open<SelectSelfMbForm>(), "MBTreeView").Nodes.Count > 0, () =>
+                        {
+                            var select = Ui.Open<SelectSelfMbForm>();
+                            Node(Ui.Field<MyTreeView>(select, "MBTreeView"), "企业标准表格").Checked = true;
+                            Ui.WhenMessageBox(text => select.Close());
+                            Ui.Call(select, "InputToolStripButton_Click", null, EventArgs.Empty);
+                        });
+                        dynamic page = Ui.Field<WebBrowser>(Ui.Open<ImportFromProject4EnterpriseForm>(), "_getProjectsWb").ObjectForScripting;
+                        page.SelectProject("{\"Id\":4,\"Name\":\"企业标准化项目\"}");
+                    });
+                    Ui.Call(manager, "ImportFromProjectMenuItem_Click", null, EventArgs.Empty);
+                    Assert.Contains(Stored("SelfMbNodes"), n => (string)n["Title"] == "企业标准表格" && (long)n["ProjectId"] == 1 && n["ParentId"].Type == JTokenType.Null);
+                });
+            }
+            finally
+            {
+                ClientLoginType.IsEnterpriseMode = false;
+            }
         }
     }
 }
