@@ -479,7 +479,7 @@ namespace GarroRa.Forms.Common
             List<VarInfo> varInfos = cell.GetAllVars();
             foreach (var item in varInfos)
             {
-                if (item.Type == VarType.CELL)
+                if (item.Type == VarType.Cell)
                 {
                     //取得单元格对应的sheet 如果和被覆盖的相同。 则记住变量和单元格位置
                     CellPosition position = cell.GetCellPositionByCellVar(item.Name);                    
@@ -488,7 +488,7 @@ namespace GarroRa.Forms.Common
                         varCellDic.Add(item.Name, position);
                     }
                 }
-                else if (item.Type == VarType.AREA)
+                else if (item.Type == VarType.Area)
                 {
                     //取得区域对应的sheet 如果和被覆盖的相同。 则记住变量和区域位置
                     CellArea area = cell.GetAreaVarArea(item.Name);                    
@@ -577,7 +577,7 @@ namespace GarroRa.Forms.Common
                     //第二步，根据填写内容设置主表名
                     buildItem.PartName = tplInfo.Title;
 
-                    buildItem.SerialNumber= tplInfo.SerialNumber;
+                    buildItem.SerialNumber= tplInfo.SerialNumber ?? 0;
 
                     // One scratch cell is reused for every form. Its content is replaced for each
                     // one, and it is only read for the date.

@@ -202,7 +202,7 @@ namespace GarroRa.Forms.Common
                             // content.
                             for (int j = 0; j < cols; j++)
                             {
-                                colPosition += cell.GetColWidth(1, j, 0);
+                                colPosition += cell.GetColWidth(1, j, i);
                             }
                             // Each sheet gets its own float image key, and all keys point at the
                             // one added image.
@@ -536,7 +536,7 @@ namespace GarroRa.Forms.Common
                                         // mode this command is sent once per copy.
                                         if (this.BaoTableCheckBox.Checked || this.PrimaryTableCheckBox.Checked || this.YuanTableCheckBox.Checked)
                                         {
-                                            isAnyCheck = true;
+                                            isAnyCheck = node.Printed = true;
                                             _commandSender.Send(new UpdatePrintStateCommand()
                                             {
                                                 Id = node.Id,
@@ -608,7 +608,7 @@ namespace GarroRa.Forms.Common
 
                                     if (this.BaoTableCheckBox.Checked || this.PrimaryTableCheckBox.Checked || this.YuanTableCheckBox.Checked)
                                     {
-                                        isAnyCheck = true;
+                                        isAnyCheck = node.Printed = true;
                                         _commandSender.Send(new UpdatePrintStateCommand()
                                         {
                                             Id = node.Id,
@@ -623,8 +623,7 @@ namespace GarroRa.Forms.Common
                         }
                     );
 
-            // Only the roots and their direct children get the label suffix. Deeper levels are not
-            // walked here.
+            // Every checked node but the roots gets the label suffix.
             if (isAnyCheck)
             {
                 foreach (TreeNode node in this.ProjectTreeListView.Nodes)
@@ -637,7 +636,7 @@ namespace GarroRa.Forms.Common
                     }
                     if (node.Nodes != null && node.Nodes.Count > 0)
                     {
-                        foreach (TreeNode cnode in node.Nodes)
+                        foreach (TreeNode cnode in node.GetChilds(m => m.Nodes.Mapping(m2 => (TreeNode)m2)))
                         {
                             if (cnode.Checked && (cnode.Tag as NodeModel).NodeType != MbNodeType.Root && !cnode.Text.Contains("（已打印）"))
                             {

@@ -11,7 +11,7 @@ using GarroRa.Models;
 using System.IO;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands.Apis.Info;
-using WelvoZo.Utils;
+using NYAppCommon.Utils;
 using SyroRex.WinForm.Forms;
 using SyroRex.Diagnostics;
 using SyroRex.Delegates;
@@ -26,7 +26,8 @@ using NortaNia;
 using PrintDocument = System.Drawing.Printing.PrintDocument;
 using PrinterSettings = System.Drawing.Printing.PrinterSettings;
 using Timer = System.Windows.Forms.Timer;
-using BraroRia.Commands.Yuans;
+using NYAppCell.Commands.Yuans;
+using GarroRa.Commands.Mbs;
 
 namespace GarroRa.Forms.Common
 {
@@ -743,8 +744,8 @@ namespace GarroRa.Forms.Common
             // isAnyCheck is true when at least one node was handled with any table type ticked.
             if (isAnyCheck)
             {
-                // Only top-level nodes and their direct children get the printed mark. The
-                // Contains test keeps the mark from being added twice on repeated prints.
+                // Every checked node gets the printed mark. The Contains test keeps the mark from
+                // being added twice on repeated prints.
                 foreach (TreeNode topNode in this.ProjectTreeListView.Nodes)
                 {
                     if (topNode.Checked && (topNode.Tag as NodeModel)
@@ -754,7 +755,7 @@ namespace GarroRa.Forms.Common
                     }
                     if (null != topNode.Nodes && topNode.Nodes.Count > 0)
                     {
-                        foreach (TreeNode node in topNode.Nodes)
+                        foreach (TreeNode node in topNode.GetChilds(m => m.Nodes.Mapping(m2 => (TreeNode)m2)))
                         {
 
                             if (node.Checked && (node.Tag as NodeModel)
@@ -884,7 +885,7 @@ namespace GarroRa.Forms.Common
                             var totalCols = cell.GetCols(i);
                             for (int j = 0; j < totalCols; j++)
                             {
-                                width += cell.GetColWidth(1, j, 0);
+                                width += cell.GetColWidth(1, j, i);
                             }
                             // Every sheet reuses one image handle, so each float image gets a
                             // fresh name to keep them apart.

@@ -127,5 +127,10 @@ namespace GarroRa.Models
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        public bool Printed { get; set; }
+
+        /// <summary>The XML template the table exports by, if any.</summary>
+        public long? XmlTemplateId { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace GarroRa.Properties
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("ResxGen", "1.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal static class Resources
+    internal static partial class Resources
     {
         private static global::System.Resources.ResourceManager resourceMan;
 

@@ -42,6 +42,10 @@ namespace ApiServer
                 { "POST wbs/DeleteNodes", DeleteWbsNodes },
                 { "GET page/GetCenterPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "center") } },
                 { "GET page/GetMbSelectPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "mbSelect") } },
+                { "GET info/GetInfo", GetInfo },
+                { "GET info/GetQrCodeContent", GetQrCodeContent },
+                { "POST info/UpdatePrintState", UpdatePrintState },
+                { "GET xmlTemplate/Get", GetXmlTemplate },
             };
         }
 

@@ -28,6 +28,8 @@ namespace ApiServer
         public List<SpaceSelfExampleRecord> SpaceSelfExamples { get; set; } = new List<SpaceSelfExampleRecord>();
 
         public List<WbsNodeRecord> WbsNodes { get; set; } = new List<WbsNodeRecord>();
+
+        public List<XmlTemplateRecord> XmlTemplates { get; set; } = new List<XmlTemplateRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -157,6 +159,18 @@ namespace ApiServer
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        public bool Printed { get; set; }
+
+        public long? XmlTemplateId { get; set; }
+    }
+
+    /// <summary>An XML template of tables: XML with {{NAME}} placeholders.</summary>
+    public class XmlTemplateRecord
+    {
+        public long Id { get; set; }
+
+        public string Content { get; set; }
     }
 
     public class SpaceSelfExampleRecord

@@ -224,6 +224,18 @@ namespace AxCELL50LibU
             return Read(Col, Row, Sheet).CheckText ?? "";
         }
 
+        /// <summary>A cell's note; "" or null removes it.</summary>
+        public void SetCellNote(int Col, int Row, int Sheet, string Note)
+        {
+            string note = string.IsNullOrEmpty(Note) ? null : Note;
+            Change(Col, Row, Sheet, c => c.Note == note, c => c.Note = note);
+        }
+
+        public string GetCellNote(int Col, int Row, int Sheet)
+        {
+            return Read(Col, Row, Sheet).Note ?? "";
+        }
+
         public void SetNormalCell(int Col, int Row, int Sheet)
         {
             Change(Col, Row, Sheet, c => c.CellType == 0 && c.CheckText == null, c =>

@@ -73,6 +73,8 @@ namespace AxCELL50LibU
         public int Digits = -1;
         public int CellType;
         public string CheckText;
+        /// <summary>The cell's note (SetCellNote); the program keeps a cell's link code in it.</summary>
+        public string Note;
         public int Image = -1;
         public int Shape = -1;
         public int ImageStyle;
@@ -164,7 +166,7 @@ namespace AxCELL50LibU
         {
             get
             {
-                if (HasValue || HasPicture || CellType != 0 || CheckText != null)
+                if (HasValue || HasPicture || CellType != 0 || CheckText != null || Note != null)
                 {
                     return false;
                 }

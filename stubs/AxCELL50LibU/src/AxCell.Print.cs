@@ -241,6 +241,13 @@ namespace AxCELL50LibU
 
         #region printing
 
+        /// <summary>
+        /// When set, every print goes through this controller instead of the printer's own (a printer must
+        /// still be installed: the print settings are checked against it): tests that check the printed
+        /// pages set it.
+        /// </summary>
+        public static PrintController PrintController { get; set; }
+
         private PrintDocument CreateDocument(IEnumerable<int> sheets)
         {
             List<PrintPage> pages = new List<PrintPage>();
@@ -253,6 +260,10 @@ namespace AxCELL50LibU
             if (_book.Print.Printer != null)
             {
                 document.PrinterSettings.PrinterName = _book.Print.Printer;
+            }
+            if (PrintController != null)
+            {
+                document.PrintController = PrintController;
             }
             document.PrinterSettings.Copies = _book.Print.Copies;
             SizeF paperMm = _book.Print.PaperMillimetres;

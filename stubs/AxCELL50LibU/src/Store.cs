@@ -1,6 +1,6 @@
 // Stand-in for the Cell ActiveX spreadsheet control (a Windows-only component), written for this program.
 // The content format of this stand-in (its own; not the vendor's): the 4 bytes "GRCW", a format version
-// byte, then the workbook GZip-compressed, written field by field with BinaryWriter (UTF-8 strings).
+// byte (2; 1 is read too: cells without notes), then the workbook GZip-compressed, written field by field with BinaryWriter (UTF-8 strings).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,7 @@ namespace AxCELL50LibU
     internal static class Store
     {
         private static readonly byte[] Magic = { (byte)'G', (byte)'R', (byte)'C', (byte)'W' };
-        private const byte Version = 1;
+        private const byte Version = 2;
 
         public static byte[] Save(Workbook book, int currentSheet)
         {
@@ -44,7 +44,8 @@ namespace AxCELL50LibU
                     return null;
                 }
             }
-            if (bytes[Magic.Length] != Version)
+            int version = bytes[Magic.Length];
+            if (version != Version && version != 1)
             {
                 return null;
             }
@@ -54,7 +55,7 @@ namespace AxCELL50LibU
                 using (GZipStream zip = new GZipStream(input, CompressionMode.Decompress))
                 using (BinaryReader reader = new BinaryReader(zip, Encoding.UTF8))
                 {
-                    return Read(reader, out currentSheet);
+                    return Read(reader, version, out currentSheet);
                 }
             }
             catch (Exception error) when (error is IOException || error is InvalidDataException || error is ArgumentException
@@ -194,6 +195,7 @@ namespace AxCELL50LibU
                 w.Write(c.Border[i]);
                 w.Write(c.BorderColor[i]);
             }
+            WriteString(w, c.Note);
         }
 
         private static void WriteString(BinaryWriter w, string text)
@@ -213,7 +215,7 @@ namespace AxCELL50LibU
             w.Write(area.R2);
         }
 
-        private static Workbook Read(BinaryReader r, out int currentSheet)
+        private static Workbook Read(BinaryReader r, int version, out int currentSheet)
         {
             Workbook book = new Workbook();
             currentSheet = r.ReadInt32();
@@ -260,7 +262,7 @@ namespace AxCELL50LibU
             int sheets = Count(r);
             for (int i = 0; i < sheets; i++)
             {
-                book.Sheets.Add(ReadSheet(r));
+                book.Sheets.Add(ReadSheet(r, version));
             }
             if (book.Sheets.Count == 0)
             {
@@ -273,7 +275,7 @@ namespace AxCELL50LibU
             return book;
         }
 
-        private static Sheet ReadSheet(BinaryReader r)
+        private static Sheet ReadSheet(BinaryReader r, int version)
         {
             string label = r.ReadString();
             int cols = Count(r);
@@ -318,7 +320,7 @@ namespace AxCELL50LibU
             {
                 int col = r.ReadInt32();
                 int row = r.ReadInt32();
-                CellData cell = ReadCell(r);
+                CellData cell = ReadCell(r, version);
                 if (!sheet.InRange(col, row))
                 {
                     throw new InvalidDataException("cell position");
@@ -328,7 +330,7 @@ namespace AxCELL50LibU
             return sheet;
         }
 
-        private static CellData ReadCell(BinaryReader r)
+        private static CellData ReadCell(BinaryReader r, int version)
         {
             CellData c = new CellData();
             c.Text = ReadString(r);
@@ -362,6 +364,7 @@ namespace AxCELL50LibU
                 c.Border[i] = r.ReadInt32();
                 c.BorderColor[i] = r.ReadInt32();
             }
+            c.Note = version > 1 ? ReadString(r) : null;
             return c;
         }
 

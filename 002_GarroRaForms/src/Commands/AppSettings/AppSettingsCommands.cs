@@ -9,6 +9,9 @@ namespace GarroRa.Commands.AppSettings
         {
             /// <summary>A table opened from the tree shows its serial number in its table-number cell.</summary>
             public bool AutoFillTableNumber { get; set; } = true;
+
+            /// <summary>Exports (PDF) in black and white.</summary>
+            public bool SigleColorPrint { get; set; }
         }
     }
 }

@@ -98,5 +98,20 @@ namespace GarroRa.Handlers
             /// <summary>?projectId= → {Url}</summary>
             public const string GetMbSelectPageUrl = "page/GetMbSelectPageUrl";
         }
+
+        public static class Print
+        {
+            /// <summary>?infoId= → InfoModel</summary>
+            public const string GetInfo = "info/GetInfo";
+
+            /// <summary>?infoId=&amp;cellFileType= → {Content}</summary>
+            public const string GetQrCodeContent = "info/GetQrCodeContent";
+
+            /// <summary>POST {Id, Printed} → true</summary>
+            public const string UpdatePrintState = "info/UpdatePrintState";
+
+            /// <summary>?id= → {Content}: an XML template with {{NAME}} placeholders</summary>
+            public const string GetXmlTemplate = "xmlTemplate/Get";
+        }
     }
 }

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Windows.Forms;
+using AxCELL50LibU;
+using GarroRa.Commands.Apis.Info;
+using GarroRa.Commands.Apis.Mb;
+using GarroRa.Utils;
+using GarroRa.Forms;
+using GarroRa.Forms.Common;
+using GarroRa.Models;
+using SyroRex.Bus;
+using SyroRex.WinForm.UserControls;
+using Xunit;
+
+namespace GarroRa.Tests
+{
+    /// <summary>Printing and export of the unit project's tables, as the main window and the WBS pane open them.</summary>
+    public class PrintTests : IClassFixture<ApiServerProcess>
+    {
+        private readonly ApiServerProcess _server;
+
+        public PrintTests(ApiServerProcess server)
+        {
+            _server = server;
+        }
+
+        /// <summary>Takes the printed pages as pictures (the Cell stand-in prints through it), with the copies asked for.</summary>
+        private class PageRecorder : PrintController
+        {
+            public readonly List<Bitmap> Pages = new List<Bitmap>();
+            public readonly List<int> Copies = new List<int>();
+
+            public override void OnStartPrint(PrintDocument document, PrintEventArgs e)
+            {
+                Copies.Add(document.PrinterSettings.Copies);
+            }
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                var page = new Bitmap(827, 1169);
+                Pages.Add(page);
+                var g = Graphics.FromImage(page);
+                g.Clear(Color.White);
+                return g;
+            }
+
+            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                e.Graphics.Dispose();
+            }
+        }
+
+        private void WithPrinter(Action<MainForm, WbsForm, InProcessBus, PageRecorder> steps)
+        {
+            var recorder = new PageRecorder();
+            AxCell.PrintController = recorder;
+            try
+            {
+                _server.WithMainWindow((form, bus) =>
+                {
+                    var page = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程");
+                    steps(form, page.Controls.OfType<WbsForm>().Single(), bus, recorder);
+                });
+            }
+            finally
+            {
+                AxCell.PrintController = null;
+            }
+        }
+
+        /// <summary>The printer the dialog offers: the machine's, or a name for the recorder when it has none.</summary>
+        private static void ChoosePrinter(Form dialog)
+        {
+            var printers = Ui.Field<ComboBox>(dialog, "PrinterComboBox");
+            if (printers.Items.Count == 0)
+                printers.Items.Add("recorder");
+            printers.SelectedIndex = 0;
+        }
+
+        private static TreeNode Node(Form dialog, string title)
+        {
+            return TreeNodeUtils.GetAllNodes(Ui.Field<MyTreeView>(dialog, "ProjectTreeListView")).Cast<TreeNode>().First(n => n.Text.StartsWith(title));
+        }
+
+        private static int DarkPixels(Bitmap page, Rectangle area)
+        {
+            int dark = 0;
+            for (int x = area.Left; x < area.Right; x++)
+                for (int y = area.Top; y < area.Bottom; y++)
+                    if (page.GetPixel(x, y).GetBrightness() < 0.3f)
+                        dark++;
+            return dark;
+        }
+
+        [Fact]
+        public void ThePrintMenuPrintsTheTickedTablesWithTheirQrCodeAndMarksThemPrinted()
+        {
+            WithPrinter((form, pane, bus, recorder) =>
+            {
+                Ui.After(300, () =>
+                {
+                    Ui.AnswerMessageBox(DialogResult.No);
+                    Ui.After(300, () =>
+                    {
+                        var dialog = Ui.Open<PrintForm2>();
+                        ChoosePrinter(dialog);
+                        Node(dialog, "砖砌体检验批").Checked = true;
+                        Ui.Field<NumericUpDown>(dialog, "PrintNumUpDown").Value = 2;
+                        Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                        Assert.EndsWith("（已打印）", Node(dialog, "砖砌体检验批").Text);
+                        dialog.Close();
+                    });
+                });
+                ((MenuStrip)form.MainMenuStrip).Items["PrintMenuItem"].PerformClick();
+
+                // The table and its 报验单, two copies each, each page with the QR code at its top right.
+                Assert.Equal(new[] { 2, 2 }, recorder.Copies);
+                Assert.Equal(2, recorder.Pages.Count);
+                Assert.All(recorder.Pages, page => Assert.True(DarkPixels(page, new Rectangle(400, 0, 427, 200)) > 500));
+                var infos = bus.SendAndGetResult(new GetInfosCommand { UnitProjectId = 1 }, m => m.ReturnInfos);
+                Assert.True(infos.Single(i => i.Id == 3).Printed);
+            });
+        }
+
+        /// <summary>Opens a dialog from the WBS tree's menu and plays the steps into it.</summary>
+        private static void FromWbsMenu<T>(WbsForm pane, string item, Action<T> steps) where T : Form
+        {
+            Ui.After(300, () =>
+            {
+                var dialog = Ui.Open<T>();
+                try { steps(dialog); }
+                finally { dialog.Close(); }
+            });
+            Ui.Field<ContextMenuStrip>(pane, "WbsMenu").Items[item].PerformClick();
+        }
+
+        [Fact]
+        public void TheTreesPrintMenuPrintsTheFilteredSheetsMarksThemAndUntickingPrintedLeavesTheRest()
+        {
+            WithPrinter((form, pane, bus, recorder) => FromWbsMenu<PrintForm>(pane, "PrintMenuItem", dialog =>
+            {
+                ChoosePrinter(dialog);
+                Node(dialog, "砖砌体检验批").Checked = true;
+                Node(dialog, "施工日志").Checked = true;
+                // The sheet filter keeps the 报验单 sheets only.
+                Ui.After(300, () =>
+                {
+                    var filter = Ui.Open<PrintSelectPageForm>();
+                    var tables = Ui.Field<CheckedListBox>(filter, "MainTableListBox");
+                    for (int i = 0; i < tables.Items.Count; i++)
+                        tables.SetItemChecked(i, false);
+                    Ui.Field<Button>(filter, "OkButton").PerformClick();
+                });
+                Ui.Call(dialog, "PrintSetLimitedPageButton_Click", null, EventArgs.Empty);
+                Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                Assert.Equal(1, recorder.Pages.Count);
+                Assert.EndsWith("（已打印）", Node(dialog, "施工日志").Text);
+
+                Node(dialog, "钢筋原材料").Checked = true;
+                Ui.Call(dialog, "UnSelectPrintedButton_Click", null, EventArgs.Empty);
+                Assert.False(Node(dialog, "施工日志").Checked);
+                Assert.True(Node(dialog, "钢筋原材料").Checked);
+            }));
+        }
+
+        [Fact]
+        public void TheMarginCheckRefusesATableThatTheMarginsSpreadOverMorePages()
+        {
+            WithPrinter((form, pane, bus, recorder) => FromWbsMenu<PrintForm>(pane, "PrintMenuItem", dialog =>
+            {
+                Node(dialog, "砖砌体检验批").Checked = true;
+                string message = null;
+                Ui.Call(dialog, "PrintMarginCheckButton_Click", null, EventArgs.Empty);
+                Ui.Field<NumericUpDown>(dialog, "PrintMarginLeftNumericUpDown").Value = 99;
+                Ui.Field<NumericUpDown>(dialog, "PrintMarginRightNumericUpDown").Value = 99;
+                Ui.WhenMessageBox(text => message = text);
+                Ui.Call(dialog, "PrintMarginCheckButton_Click", null, EventArgs.Empty);
+                Assert.StartsWith("检查到表格“砖砌体检验批", message);
+            }));
+        }
+    }
+}
