@@ -44,7 +44,7 @@ namespace GarroRa.Forms
         {
             var nodes = ToNodes<ExportXmlDialog.NodeModel>(WbsTreeView.Nodes, (node, type, info, childs) => new ExportXmlDialog.NodeModel
             {
-                NodeType = type, Id = info?.Id ?? 0, Title = node.Text, ChildNodes = childs, IsUser = info != null,
+                NodeType = type, Id = info?.Id ?? 0, Title = info?.Title ?? node.Text, ChildNodes = childs, IsUser = info != null,
                 TableCellFileId = info?.TableCellFileId ?? 0, BaoYanCellFileId = info?.BaoYanCellFileId,
                 YuanShiCellFileId = info?.YuanShiCellFileId, XmlTemplateId = info?.XmlTemplateId
             });

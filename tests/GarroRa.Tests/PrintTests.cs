@@ -181,5 +181,66 @@ namespace GarroRa.Tests
                 Assert.StartsWith("检查到表格“砖砌体检验批", message);
             }));
         }
+
+        /// <summary>Answers the next file dialog with the path, as its OK button would.</summary>
+        private static void AnswerFileDialog(FileDialog fileDialog, string path)
+        {
+            Ui.After(500, () =>
+            {
+                var field = typeof(FileDialog).GetField("fileNameComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                ((ComboBox)field.GetValue(fileDialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(fileDialog)).PerformClick();
+            });
+        }
+
+        [Fact]
+        public void TheLedgerListsTheTickedTablesOverPagesOfTwentyRowsAndExportsToExcel()
+        {
+            WithPrinter((form, pane, bus, recorder) => FromWbsMenu<ExportSummaryDialog>(pane, "ExportSummaryMenuItem", dialog =>
+            {
+                Assert.Throws<SyroRex.Exceptions.BizException>(() => Ui.Call(dialog, "BuildSummaryButton_Click", null, EventArgs.Empty));
+                Ui.Call(dialog, "SelectAllButton_Click", null, EventArgs.Empty);
+                Ui.Call(dialog, "BuildSummaryButton_Click", null, EventArgs.Empty);
+                var ledger = Ui.Field<AxCell>(dialog, "BuildCell");
+                Assert.Equal("1#楼", ledger.GetCellString(2, 2, 0));
+                Assert.Equal(new[] { "1", "钢筋原材料检验批质量验收记录", "1" }, new[] { 1, 3, 5 }.Select(col => ledger.GetCellString(col, 4, 0)));
+                Assert.Equal("4", ledger.GetCellString(1, 7, 0));
+                Assert.Equal(1, ledger.GetTotalSheets());
+
+                var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger-" + Guid.NewGuid() + ".xls");
+                AnswerFileDialog(Ui.Field<SaveFileDialog>(dialog, "SaveSummaryFileDialog"), file);
+                // Mono here cannot open a folder through the shell; the file is written before it tries.
+                try { Ui.Call(dialog, "OutputSummaryButton_Click", null, EventArgs.Empty); }
+                catch (System.ComponentModel.Win32Exception) { }
+                Assert.True(System.IO.File.Exists(file));
+                System.IO.File.Delete(file);
+            }));
+        }
+
+        [Fact]
+        public void ExportXmlWritesEachTickedTableByItsTemplateAndAsPdfNumberingTheSecondOfOneName()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "xml-" + Guid.NewGuid());
+            WithPrinter((form, pane, bus, recorder) => FromWbsMenu<ExportXmlDialog>(pane, "ExportXmlMenuItem", dialog =>
+            {
+                Ui.Call(dialog, "SelectAllButton_Click", null, EventArgs.Empty);
+                Ui.After(500, () =>
+                {
+                    var browser = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "DialogForm");
+                    var owner = browser.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(browser);
+                    typeof(FolderBrowserDialog).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(owner, folder);
+                    browser.DialogResult = DialogResult.OK;
+                    Ui.WhenMessageBox(text => Assert.Equal("导出完成", text));
+                });
+                try { Ui.Call(dialog, "ExportXmlsButton_Click", null, EventArgs.Empty); }
+                catch (System.ComponentModel.Win32Exception) { }
+            }));
+            var tables = System.IO.Path.Combine(folder, "1#楼", "地基与基础", "钢筋");
+            var xml = System.IO.File.ReadAllText(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录.xml"));
+            Assert.Contains("<BGMC>钢筋原材料检验批质量验收记录</BGMC>", xml);
+            Assert.Contains("<ZLSXH>002</ZLSXH>", xml);
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录-1.pdf")));
+            System.IO.Directory.Delete(folder, true);
+        }
     }
 }

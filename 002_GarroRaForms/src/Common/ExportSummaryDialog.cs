@@ -635,6 +635,10 @@ namespace GarroRa.Forms.Common
                 // four areas are indexed with the same row, so each must hold at least this many
                 // cells.
                 int rowCount = tzxhCellPositions.Count;
+                if (rowCount == 0)
+                {
+                    throw new BizException("台账模板没有顺序号区域");
+                }
 
                 int fromSheet = 0;
 

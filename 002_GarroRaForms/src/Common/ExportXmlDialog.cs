@@ -284,7 +284,7 @@ namespace GarroRa.Forms.Common
             }
 
             // The ancestors are reversed so the outermost comes first: a table under folder A then
-            // B yields "A\B".
+            // B yields "A/B" (the system's separator).
             parents.Reverse();
 
             var names = parents
@@ -297,7 +297,7 @@ namespace GarroRa.Forms.Common
                 })
                 .ToArray();
 
-            return string.Join(@"\", names);
+            return Path.Combine(names);
         }
 
         private string ClearFolderNameInvalidChars(string input)
