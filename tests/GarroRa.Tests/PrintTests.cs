@@ -10,8 +10,11 @@ using GarroRa.Commands.Apis.Mb;
 using GarroRa.Utils;
 using GarroRa.Forms;
 using GarroRa.Forms.Common;
+using GarroRa.Handlers;
 using GarroRa.Models;
+using NortaNia;
 using SyroRex.Bus;
+using SyroRex.Logging;
 using SyroRex.WinForm.UserControls;
 using Xunit;
 
@@ -241,6 +244,56 @@ namespace GarroRa.Tests
             Assert.Contains("<ZLSXH>002</ZLSXH>", xml);
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录-1.pdf")));
             System.IO.Directory.Delete(folder, true);
+        }
+
+        /// <summary>A one-sheet table whose cell (2,2) holds the text, linked as the acceptance situation when asked.</summary>
+        private static byte[] Table(string text, bool acceptance)
+        {
+            var cell = CellUtils.GetCell(null);
+            cell.SetCellString(2, 2, 0, text);
+            if (acceptance)
+                cell.SetCellNote(2, 2, 0, PrintHandlers.YuanCheckSituationLinkCode);
+            var content = cell.GetContent();
+            cell.Release();
+            return content;
+        }
+
+        [Fact]
+        public void ThePackagePrintPrintsCollatedCopiesAndLeavesOutTheAcceptanceSituation()
+        {
+            var recorder = new PageRecorder();
+            AxCell.PrintController = recorder;
+            var bus = new InProcessBus(new FileLogFactory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "print-" + Guid.NewGuid() + ".log")));
+            bus.Register(new PrintHandlers("http://127.0.0.1:1", "none"));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    var nodes = new List<PackagePrintForm.NodeModel>
+                    {
+                        new PackagePrintForm.NodeModel { Title = "甲", GetTableCellFunc = () => Table("验收合格合格合格", false) },
+                        new PackagePrintForm.NodeModel { Title = "乙", GetYuanCellFunc = () => Table("验收合格合格合格", true) },
+                    };
+                    using (var dialog = new PackagePrintForm(nodes, bus))
+                    {
+                        dialog.Show();
+                        ChoosePrinter(dialog);
+                        Ui.Field<CheckBox>(dialog, "IncludeAcceptanceCheckBox").Checked = false;
+                        Ui.Field<CheckBox>(dialog, "OneByOneCheckBox").Checked = true;
+                        Ui.Field<NumericUpDown>(dialog, "PrintNumUpDown").Value = 2;
+                        Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                    }
+                });
+            }
+            finally
+            {
+                AxCell.PrintController = null;
+            }
+            // 甲, 乙, 甲, 乙: one copy each; 乙's acceptance text is blanked.
+            Assert.Equal(new[] { 1, 1, 1, 1 }, recorder.Copies);
+            var area = new Rectangle(0, 0, 827, 300);
+            Assert.True(DarkPixels(recorder.Pages[0], area) > 50);
+            Assert.Equal(0, DarkPixels(recorder.Pages[1], area));
         }
     }
 }
