@@ -28,13 +28,7 @@ namespace GarroRa.Forms
 
         private void ShowPrintForm()
         {
-            using (var form = new PrintForm(ToNodes<PrintForm.NodeModel>(WbsTreeView.Nodes, (node, type, info, childs) => new PrintForm.NodeModel
-            {
-                NodeType = type, Id = info?.Id ?? 0, Title = node.Text, ChildNodes = childs, Printed = info?.Printed == true,
-                GetPrimaryCellDataFunc = CellDataFunc(info, InfoCellFileType.Table),
-                GetBaoYanCellDataFunc = CellDataFunc(info, InfoCellFileType.BaoYan),
-                GetYuanShiCellDataFunc = CellDataFunc(info, InfoCellFileType.YuanShi)
-            }), _commandSender))
+            using (var form = new PrintForm(PrintNodeUtils.ToPrintNodes(WbsTreeView.Nodes, NodeTypeOf, InfoOf, RefreshBeforeOpenNode), _commandSender))
             {
                 form.ShowDialog(this);
             }
@@ -42,7 +36,7 @@ namespace GarroRa.Forms
 
         private void ShowExportXmlDialog()
         {
-            var nodes = ToNodes<ExportXmlDialog.NodeModel>(WbsTreeView.Nodes, (node, type, info, childs) => new ExportXmlDialog.NodeModel
+            var nodes = PrintNodeUtils.ToNodes<ExportXmlDialog.NodeModel>(WbsTreeView.Nodes, NodeTypeOf, InfoOf, (node, type, info, childs) => new ExportXmlDialog.NodeModel
             {
                 NodeType = type, Id = info?.Id ?? 0, Title = info?.Title ?? node.Text, ChildNodes = childs, IsUser = info != null,
                 TableCellFileId = info?.TableCellFileId ?? 0, BaoYanCellFileId = info?.BaoYanCellFileId,
@@ -58,7 +52,7 @@ namespace GarroRa.Forms
 
         private void ShowExportSummaryDialog()
         {
-            var nodes = ToNodes<ExportSummaryDialog.NodeModel>(WbsTreeView.Nodes, (node, type, info, childs) => new ExportSummaryDialog.NodeModel
+            var nodes = PrintNodeUtils.ToNodes<ExportSummaryDialog.NodeModel>(WbsTreeView.Nodes, NodeTypeOf, InfoOf, (node, type, info, childs) => new ExportSummaryDialog.NodeModel
             {
                 NodeType = type, Id = info?.Id ?? 0, Title = node.Text, ChildNodes = childs, IsUser = info != null,
                 TableCellFileId = info?.TableCellFileId ?? 0, BaoYanCellFileId = info?.BaoYanCellFileId,
@@ -73,13 +67,7 @@ namespace GarroRa.Forms
 
         void ICommandHandler<GetPrintNodesCommand>.Handle(GetPrintNodesCommand command)
         {
-            command.ReturnNodes = this.Invoke(() => ToNodes<PrintForm2.NodeModel>(WbsTreeView.Nodes, (node, type, info, childs) => new PrintForm2.NodeModel
-            {
-                NodeType = type == MbNodeType.Root ? MbNodeType.Folder : type, Id = info?.Id ?? 0, Title = node.Text, ChildNodes = childs, IsUser = info != null,
-                GetPrimaryCellDataFunc = CellDataFunc(info, InfoCellFileType.Table),
-                GetBaoYanCellDataFunc = CellDataFunc(info, InfoCellFileType.BaoYan),
-                GetYuanShiCellDataFunc = CellDataFunc(info, InfoCellFileType.YuanShi)
-            }));
+            command.ReturnNodes = this.Invoke(() => PrintNodeUtils.ToPrint2Nodes(WbsTreeView.Nodes, NodeTypeOf, InfoOf, RefreshBeforeOpenNode));
         }
 
         void ICommandHandler<ReloadDataCommand>.Handle(ReloadDataCommand command)
@@ -87,40 +75,22 @@ namespace GarroRa.Forms
             this.Invoke(() => ReloadWbs());
         }
 
-        /// <summary>
-        /// The tree as the dialogs' node models: the root (Root), folders (Folder) and tables (their
-        /// template level, with their InfoModel), each with its children.
-        /// </summary>
-        private List<T> ToNodes<T>(TreeNodeCollection treeNodes, Func<TreeNode, MbNodeType, InfoModel, List<T>, T> map)
+        /// <summary>The table a tree node stands for, or null for the root and folders.</summary>
+        private InfoModel InfoOf(TreeNode node)
         {
-            var nodes = new List<T>();
-            foreach (TreeNode node in treeNodes)
-            {
-                var wbsNode = node.Tag as WbsModel;
-                var info = wbsNode?.InfoId == null ? null : _infos.Find(i => i.Id == wbsNode.InfoId.Value);
-                MbNodeType type;
-                if (wbsNode == null)
-                {
-                    type = MbNodeType.Root;
-                }
-                else if (info == null || !Enum.TryParse(node.ImageKey, out type))
-                {
-                    type = info == null ? MbNodeType.Folder : MbNodeType.Shi;
-                }
-                nodes.Add(map(node, type, info, ToNodes<T>(node.Nodes, map)));
-            }
-            return nodes;
+            var infoId = (node.Tag as WbsModel)?.InfoId;
+            return infoId == null ? null : _infos.Find(i => i.Id == infoId.Value);
         }
 
-        /// <summary>The table's content of one kind as it opens (serial number filled), or null when it has none.</summary>
-        private SyroRex.Delegates.XFunc<byte[]> CellDataFunc(InfoModel info, InfoCellFileType type)
+        /// <summary>Root, Folder, or a table's template level (its image key).</summary>
+        private MbNodeType NodeTypeOf(TreeNode node)
         {
-            if (info == null || (type == InfoCellFileType.BaoYan && info.BaoYanCellFileId == null)
-                || (type == InfoCellFileType.YuanShi && info.YuanShiCellFileId == null))
+            MbNodeType type;
+            if (node.Tag == null)
             {
-                return null;
+                return MbNodeType.Root;
             }
-            return () => RefreshBeforeOpenNode(info, type);
+            return InfoOf(node) == null ? MbNodeType.Folder : Enum.TryParse(node.ImageKey, out type) ? type : MbNodeType.Shi;
         }
     }
 }
