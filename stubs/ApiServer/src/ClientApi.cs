@@ -64,6 +64,10 @@ namespace ApiServer
                 { "POST selfMb/CopyNodes", CopySelfMbNodes },
                 { "POST baoYanDan/Copy", CopyBaoYanDans },
                 { "GET page/GetProjects4EnterprisePageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "projects4Enterprise") + "?from=client" } },
+                { "GET info/GetInfo", GetInfo },
+                { "GET info/GetQrCodeContent", GetQrCodeContent },
+                { "POST info/UpdatePrintState", UpdatePrintState },
+                { "GET xmlTemplate/Get", GetXmlTemplate },
             };
         }
 

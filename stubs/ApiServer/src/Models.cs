@@ -33,6 +33,7 @@ namespace ApiServer
 
         /// <summary>The project-information items a cell can be linked to (工程信息: Id, ParentId, Name).</summary>
         public List<LinkRecord> Links { get; set; } = new List<LinkRecord>();
+        public List<XmlTemplateRecord> XmlTemplates { get; set; } = new List<XmlTemplateRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -176,6 +177,18 @@ namespace ApiServer
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        public bool Printed { get; set; }
+
+        public long? XmlTemplateId { get; set; }
+    }
+
+    /// <summary>An XML template of tables: XML with {{NAME}} placeholders.</summary>
+    public class XmlTemplateRecord
+    {
+        public long Id { get; set; }
+
+        public string Content { get; set; }
     }
 
     public class SpaceSelfExampleRecord

@@ -25,6 +25,8 @@ namespace GarroRa.Commands.AppSettings
 
             /// <summary>The mark of a value outside the deviation (BraroRia.Models.FailNumberIconType).</summary>
             public int FailNumberIcon { get; set; } = 1;
+            /// <summary>Exports (PDF) in black and white.</summary>
+            public bool SigleColorPrint { get; set; }
         }
     }
 }

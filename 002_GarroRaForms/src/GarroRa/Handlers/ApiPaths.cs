@@ -169,5 +169,20 @@ namespace GarroRa.Handlers
             /// <summary>→ [LinkNodeModel]: the project-information items a cell can be linked to</summary>
             public const string GetLinks = "link/GetLinks";
         }
+
+        public static class Print
+        {
+            /// <summary>?infoId= → InfoModel</summary>
+            public const string GetInfo = "info/GetInfo";
+
+            /// <summary>?infoId=&amp;cellFileType= → {Content}</summary>
+            public const string GetQrCodeContent = "info/GetQrCodeContent";
+
+            /// <summary>POST {Id, Printed} → true</summary>
+            public const string UpdatePrintState = "info/UpdatePrintState";
+
+            /// <summary>?id= → {Content}: an XML template with {{NAME}} placeholders</summary>
+            public const string GetXmlTemplate = "xmlTemplate/Get";
+        }
     }
 }

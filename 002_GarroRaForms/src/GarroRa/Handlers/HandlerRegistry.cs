@@ -26,6 +26,7 @@ namespace GarroRa.Handlers
             bus.Register(new SelfMbCellHandlers());
             bus.Register(new NYAppCell.Links.LinkHandlers());
             bus.Register(new BraroRia.Handlers.GongLuHandlers());
+            bus.Register(new PrintHandlers(settings.SiteUrl, settings.TokenId));
         }
     }
 }

@@ -52,6 +52,32 @@ namespace NYAppCell.Links
             return GetCellLinkModels(cell).Find(m => m.Sheet == position.Sheet && m.Col == position.Col && m.Row == position.Row);
         }
 
+        /// <summary>The cell's link in place of its own; null removes it.</summary>
+        public static void SetLinkModel(this AxCell cell, CellPosition position, LinkModel link)
+        {
+            var links = GetCellLinkModels(cell);
+            links.RemoveAll(m => m.Sheet == position.Sheet && m.Col == position.Col && m.Row == position.Row);
+            if (link != null)
+            {
+                links.Add(new LinkModel { Sheet = position.Sheet, Col = position.Col, Row = position.Row, Note = link.Note });
+            }
+            SetCellLinkModels(cell, links);
+        }
+
+        /// <summary>The text of the first cell linked with the code that has any; null when none has.</summary>
+        public static string GetFirstContentByLinkCode(this AxCell cell, string code)
+        {
+            foreach (var link in cell.GetCellLinkModels())
+            {
+                var text = link.Note == code ? cell.GetCellString(link.Col, link.Row, link.Sheet) : null;
+                if (!string.IsNullOrEmpty(text))
+                {
+                    return text;
+                }
+            }
+            return null;
+        }
+
         /// <summary>Drops the links of the sheet.</summary>
         public static void ClearSheetLink(this AxCell cell, int sheet)
         {
