@@ -323,7 +323,8 @@ namespace GarroRa.Forms
                 Title = mbNode.Title,
                 OfficialMb = true,
                 NodeType = mbNode.NodeType,
-                CellInfoId = mbNode.CellInfoId
+                CellInfoId = mbNode.CellInfoId,
+                XmlTemplateId = mbNode.XmlTemplateId
             };
         }
 

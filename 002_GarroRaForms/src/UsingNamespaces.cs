@@ -39,3 +39,7 @@ namespace GarroRa.Forms.InfoViewer { }
 namespace GarroRa.Forms.ProjectEdits { }
 namespace GarroRa.Forms.Settings { }
 namespace GarroRa.Commands.CustomerProject { }
+namespace SyroRex.Xml { }
+namespace SyroRex.Xml.Serializers { }
+namespace GarroRa.Forms.Files { }
+namespace GarroRa.Forms.Mbs { }

@@ -34,7 +34,7 @@ using System.Windows.Forms;
 
 namespace GarroRa.Forms
 {
-    public class WbsForm :
+    public partial class WbsForm :
         Form,
         ICommandHandler<ImportDataCommand>,
         IEventHandler<OpenUnitProjectEvent>
@@ -1451,6 +1451,7 @@ namespace GarroRa.Forms
             bool isManager)
         {
             InitializeComponent();
+            AddSubmitMenuItems();
 
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;

@@ -102,7 +102,7 @@ namespace GarroRa.Forms.Common
             // 
             // bsFlow
             // 
-            this.bsFlow.Sort = "SignOrder asc";
+            // Sort "SignOrder asc" is set once bsFlow has its table: Mono's BindingSource refuses a sort before.
             // 
             // TopPanel
             // 

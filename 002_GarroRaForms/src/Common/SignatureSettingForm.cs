@@ -116,18 +116,18 @@ namespace GarroRa.Forms.Common
                     {
                         // Callers read the saved model from Tag after the dialog closes.
                         this.Tag = _signSettingModel;//保存后更新数据
-                        // Code 1 means the save succeeded. Any other status shows the returned
-                        // message, which may be null when no status came back.
+                        // Code 1 means the save succeeded and closes the dialog with OK. Any other
+                        // status shows the returned message (null when none came back) and stays open.
                         if (status?.Code == 1)
                         {
                             MessageBox.Show(this, "保存成功");
+                            this.DialogResult = DialogResult.OK;
+                            this.Close();
                         }
                         else
                         {
                             MessageBox.Show(this, status?.Message);
                         }
-                        this.DialogResult = DialogResult.OK;
-                        this.Close();
                     });
                 }
                 );
@@ -333,6 +333,10 @@ namespace GarroRa.Forms.Common
                     this.Invoke(() =>
                     {
                         bsFlow.DataSource = _flowDt;
+                        bsFlow.Sort = "SignOrder asc";
+                        // Mono binds the grid's columns to the source's fields only when the grid's DataSource is set.
+                        SignatureGridView.DataSource = null;
+                        SignatureGridView.DataSource = bsFlow;
                         tbPath.Text = _signSettingModel.ArchiveCategory.Path;
                     });
                 }

@@ -237,6 +237,9 @@ namespace GarroRa.Forms.Common
                 this.Invoke(() =>
                 {
                     bsSubmitTable.DataSource = _submitDt;
+                    // Mono binds the grid's columns to the source's fields only when the grid's DataSource is set.
+                    SignatureGridView.DataSource = null;
+                    SignatureGridView.DataSource = bsSubmitTable;
                 });
             }, null);
         }
@@ -279,7 +282,7 @@ namespace GarroRa.Forms.Common
                     TemplateUtils.SetValue("BGID", info.Id.ToString().ToGuid());
                     TemplateUtils.SetValue("BGMC", info.Title);
                     // Zero-padded to three digits, so 7 becomes "007".
-                    TemplateUtils.SetValue("ZLSXH", info.SerialNumber.ToString("000"));
+                    TemplateUtils.SetValue("ZLSXH", info.SerialNumber?.ToString("000"));
                     AxCELL50LibU.AxCell cell = CellUtils.GetCell(null);
                     CellUtils.SetContent(cell, _getCellContentFunc(info.Id, InfoCellFileType.Table, info.TableCellFileId));
                     tbXml = TemplateUtils.Build(cell, _getXmlTemplateFunc(nodeM.XmlTemplateId.Value));

@@ -201,6 +201,9 @@ namespace GarroRa.Forms.Common
                 this.Invoke(() =>
                 {
                     bsSubmitTable.DataSource = _submitDt;
+                    // Mono binds the grid's columns to the source's fields only when the grid's DataSource is set.
+                    SignatureGridView.DataSource = null;
+                    SignatureGridView.DataSource = bsSubmitTable;
                 });
             });
         }
@@ -241,7 +244,7 @@ namespace GarroRa.Forms.Common
                     TemplateUtils.SetValue("BGMC", info.Title);
                     // SerialNumber is padded to three digits: 7 becomes "007", and 1234 stays
                     // "1234".
-                    TemplateUtils.SetValue("ZLSXH", info.SerialNumber.ToString("000"));
+                    TemplateUtils.SetValue("ZLSXH", info.SerialNumber?.ToString("000"));
 
                     //表的签章数据
                     var tableCell = CellUtils.GetCell(null);

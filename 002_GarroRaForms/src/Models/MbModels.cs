@@ -52,6 +52,8 @@ namespace GarroRa.Models
         /// <summary>The cell file of a table; null for a folder.</summary>
         public long? CellInfoId { get; set; }
 
+        public long? XmlTemplateId { get; set; }
+
         public List<MbExampleModel> Examples { get; set; }
     }
 
@@ -83,6 +85,9 @@ namespace GarroRa.Models
         public MbNodeType NodeType { get; set; }
 
         public long? CellInfoId { get; set; }
+
+        /// <summary>The XML template a table of this node is exported and submitted by; null for none.</summary>
+        public long? XmlTemplateId { get; set; }
     }
 
     /// <summary>An official example of a template table.</summary>
@@ -127,5 +132,7 @@ namespace GarroRa.Models
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        public InfoState State { get; set; }
     }
 }

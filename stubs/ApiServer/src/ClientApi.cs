@@ -42,6 +42,13 @@ namespace ApiServer
                 { "POST wbs/DeleteNodes", DeleteWbsNodes },
                 { "GET page/GetCenterPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "center") } },
                 { "GET page/GetMbSelectPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "mbSelect") } },
+                { "GET signature/GetCompanys", GetCompanys },
+                { "GET signature/GetArchiveCategories", GetArchiveCategories },
+                { "GET signature/GetSignSetting", GetSignSetting },
+                { "POST signature/SetSignSetting", SetSignSetting },
+                { "GET signature/GetSubmittableStatus", GetSubmittableStatus },
+                { "POST signature/SubmitSign", SubmitSign },
+                { "GET mb/GetXmlTemplate", GetXmlTemplate },
             };
         }
 
@@ -135,6 +142,7 @@ namespace ApiServer
                         n.NodeType,
                         n.SortNo,
                         n.CellInfoId,
+                        n.XmlTemplateId,
                         Examples = data.MbExamples.Where(e => e.MbNodeId == n.Id).Select(e => new { e.Id, e.Title, e.CellInfoId }).ToList()
                     })
                     .ToList();

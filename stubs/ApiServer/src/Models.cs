@@ -28,6 +28,16 @@ namespace ApiServer
         public List<SpaceSelfExampleRecord> SpaceSelfExamples { get; set; } = new List<SpaceSelfExampleRecord>();
 
         public List<WbsNodeRecord> WbsNodes { get; set; } = new List<WbsNodeRecord>();
+
+        public List<CompanyRecord> Companys { get; set; } = new List<CompanyRecord>();
+
+        public List<ArchiveCategoryRecord> ArchiveCategories { get; set; } = new List<ArchiveCategoryRecord>();
+
+        public List<SignSettingRecord> SignSettings { get; set; } = new List<SignSettingRecord>();
+
+        public List<SubmissionRecord> Submissions { get; set; } = new List<SubmissionRecord>();
+
+        public List<XmlTemplateRecord> XmlTemplates { get; set; } = new List<XmlTemplateRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -108,6 +118,9 @@ namespace ApiServer
         public int SortNo { get; set; }
 
         public long? CellInfoId { get; set; }
+
+        /// <summary>The XML template its tables are exported and submitted by.</summary>
+        public long? XmlTemplateId { get; set; }
     }
 
     public class MbExampleRecord
@@ -157,6 +170,9 @@ namespace ApiServer
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        /// <summary>0 not submitted, 1 signing, 2 archived.</summary>
+        public int State { get; set; }
     }
 
     public class SpaceSelfExampleRecord
@@ -188,5 +204,80 @@ namespace ApiServer
         public bool IsFolder { get; set; }
 
         public long? ParentId { get; set; }
+    }
+
+    /// <summary>A company of a project that signs tables; CompanyType is the role (1 建设 … 5 设计).</summary>
+    public class CompanyRecord
+    {
+        public long Id { get; set; }
+
+        public long ProjectId { get; set; }
+
+        public int CompanyType { get; set; }
+
+        public string CompanyName { get; set; }
+    }
+
+    public class ArchiveCategoryRecord
+    {
+        public long Id { get; set; }
+
+        public long? ParentId { get; set; }
+
+        public string Name { get; set; }
+
+        public string Code { get; set; }
+    }
+
+    /// <summary>A table's signing: the companies by their order and the archive category.</summary>
+    public class SignSettingRecord
+    {
+        public long InfoId { get; set; }
+
+        public List<SignFlowItem> SignList { get; set; } = new List<SignFlowItem>();
+
+        public ArchiveCategoryItem ArchiveCategory { get; set; } = new ArchiveCategoryItem();
+
+        public class SignFlowItem
+        {
+            public long CompanyId { get; set; }
+
+            public int SignOrder { get; set; }
+        }
+
+        public class ArchiveCategoryItem
+        {
+            public string Code { get; set; }
+
+            public string Name { get; set; }
+
+            public string Path { get; set; }
+        }
+    }
+
+    /// <summary>A table submitted for archiving, with the signers and category it went with.</summary>
+    public class SubmissionRecord
+    {
+        public long Id { get; set; }
+
+        public long InfoId { get; set; }
+
+        public bool IsSubmitFlow { get; set; }
+
+        public string ArchiveCode { get; set; }
+
+        public List<SignSettingRecord.SignFlowItem> SignList { get; set; }
+
+        public string TbXml { get; set; }
+
+        public System.DateTime Time { get; set; }
+    }
+
+    /// <summary>A table's XML by {NAME} placeholders: values the program sets, else the table's cell variables.</summary>
+    public class XmlTemplateRecord
+    {
+        public long Id { get; set; }
+
+        public string Content { get; set; }
     }
 }

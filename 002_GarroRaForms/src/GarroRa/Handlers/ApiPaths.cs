@@ -98,5 +98,29 @@ namespace GarroRa.Handlers
             /// <summary>?projectId= → {Url}</summary>
             public const string GetMbSelectPageUrl = "page/GetMbSelectPageUrl";
         }
+
+        public static class Signature
+        {
+            /// <summary>?projectId= → [CompanyModel]</summary>
+            public const string GetCompanys = "signature/GetCompanys";
+
+            /// <summary>?infoId= → SignSettingModel</summary>
+            public const string GetSignSetting = "signature/GetSignSetting";
+
+            /// <summary>POST {InfoId, SignSetting} → {Code, Message}</summary>
+            public const string SetSignSetting = "signature/SetSignSetting";
+
+            /// <summary>→ [ArchiveCategoryModel]</summary>
+            public const string GetArchiveCategories = "signature/GetArchiveCategories";
+
+            /// <summary>?unitProjectId=&amp;mbNodeId= → bool</summary>
+            public const string GetSubmittableStatus = "signature/GetSubmittableStatus";
+
+            /// <summary>POST {InfoId, IsSubmitFlow, TbXml} → {Code, Message}</summary>
+            public const string SubmitSign = "signature/SubmitSign";
+
+            /// <summary>?xmlTemplateId= → {Id, Content}</summary>
+            public const string GetXmlTemplate = "mb/GetXmlTemplate";
+        }
     }
 }

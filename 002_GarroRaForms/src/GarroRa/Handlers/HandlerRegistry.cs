@@ -21,6 +21,7 @@ namespace GarroRa.Handlers
             bus.Register(new SettingsHandlers());
             bus.Register(new CellContentHandlers());
             bus.Register(new InfoApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new SignatureApiHandlers(settings.SiteUrl, settings.TokenId));
         }
     }
 }

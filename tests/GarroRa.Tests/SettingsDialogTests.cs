@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GarroRa.Forms;
+using GarroRa.Forms.Common;
+using GarroRa.Models;
+using GarroRa.Utils;
+using SyroRex.Bus;
+using SyroRex.WinForm.UserControls;
+using Xunit;
+
+namespace GarroRa.Tests
+{
+    /// <summary>Submitting for archiving, the settings and the other dialogs the main window opens, against the stand-in.</summary>
+    public class SettingsDialogTests : IClassFixture<ApiServerProcess>
+    {
+        private readonly ApiServerProcess _server;
+
+        public SettingsDialogTests(ApiServerProcess server)
+        {
+            _server = server;
+        }
+
+        /// <summary>Runs then on the UI thread once the condition holds.</summary>
+        private static void When(Func<bool> condition, Action then)
+        {
+            Ui.After(200, () =>
+            {
+                if (condition())
+                    then();
+                else
+                    When(condition, then);
+            });
+        }
+
+        private static DataGridView Grid(Form form)
+        {
+            return Ui.Field<DataGridView>(form, "SignatureGridView");
+        }
+
+        private string Stored(string list)
+        {
+            return File.ReadAllText(Path.Combine(_server.DataFolder, list + ".json"));
+        }
+
+        /// <summary>提交签章归档 or 提交无签章归档 on the WBS table node of the given table.</summary>
+        private void SubmitFromWbs(long infoId, bool isSigned, Action steps)
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                var page = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程");
+                var pane = page.Controls.OfType<WbsForm>().Single();
+                var tree = Ui.Field<MyTreeView>(pane, "WbsTreeView");
+                tree.SetCurrentNode(TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as WbsModel)?.InfoId == infoId), true);
+                steps();
+                Ui.Field<ToolStripMenuItem>(pane, isSigned ? "SubmitSignMenuItem" : "SubmitNotSignMenuItem").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void ASignedSubmissionGoesWithTheSignersAndCategorySetThroughItsRow()
+        {
+            string message = null;
+            SubmitFromWbs(1, true, () => When(() => Ui.Open<SubmitSignatureForm>() != null && Grid(Ui.Open<SubmitSignatureForm>()).Rows.Count == 1, () =>
+            {
+                var submit = Ui.Open<SubmitSignatureForm>();
+                When(() => Ui.Open<SignatureSettingForm>() != null && Ui.Field<System.Data.DataTable>(Ui.Open<SignatureSettingForm>(), "_companyDt").Rows.Count > 0, () =>
+                {
+                    var setting = Ui.Open<SignatureSettingForm>();
+                    Ui.After(500, () =>
+                    {
+                        var body = Ui.Open<SelectBodyForm>();
+                        Ui.Call(body, "OkButton_Click", null, EventArgs.Empty);
+                        Ui.Field<ComboBox>(body, "cbCompanyType").SelectedIndex = 2;
+                        Ui.Call(body, "OkButton_Click", null, EventArgs.Empty);
+                        body.Close();
+                    });
+                    Ui.Call(setting, "AddBodyButton_Click", null, EventArgs.Empty);
+                    // The 施工单位 moves up to the first step.
+                    Grid(setting).CurrentCell = Grid(setting).Rows[1].Cells[0];
+                    Ui.Call(setting, "SignatureGridView_CellClick", Grid(setting), new DataGridViewCellEventArgs(Grid(setting).Columns["SignatureGridView_Up"].Index, 1));
+                    Ui.After(300, () =>
+                    {
+                        var selector = Ui.Open<ArchiveCategorySelectorForm>();
+                        var tree = Ui.Field<TreeView>(selector, "CategoryTreeView");
+                        tree.SelectedNode = tree.Nodes[0].Nodes[1];
+                        Ui.Call(selector, "OkButton_Click", null, EventArgs.Empty);
+                    });
+                    Ui.Call(setting, "SelectArchiveCategoryButton_Click", null, EventArgs.Empty);
+                    Assert.Equal("施工文件/施工质量验收记录", Ui.Field<TextBox>(setting, "tbPath").Text);
+                    Ui.WhenMessageBox(text => Assert.Equal("保存成功", text));
+                    Ui.Call(setting, "SaveButton_Click", null, EventArgs.Empty);
+                });
+                Ui.Call(submit, "SignatureGridView_CellClick", Grid(submit), new DataGridViewCellEventArgs(Grid(submit).Columns["SignatureGridView_Setting"].Index, 0));
+                Assert.Equal(true, Grid(submit).Rows[0].Cells["SignatureGridView_SettingStauts"].Value);
+                Ui.WhenMessageBox(text => message = text);
+                Ui.Call(submit, "SaveButton_Click", null, EventArgs.Empty);
+            }));
+
+            Assert.StartsWith("成功：1份，失败：0份", message);
+            var submission = Newtonsoft.Json.Linq.JArray.Parse(Stored("Submissions")).Single(s => (long)s["InfoId"] == 1);
+            Assert.True((bool)submission["IsSubmitFlow"]);
+            Assert.Equal("C7", (string)submission["ArchiveCode"]);
+            Assert.Equal(new long[] { 8003, 8001 }, submission["SignList"].OrderBy(s => (int)s["SignOrder"]).Select(s => (long)s["CompanyId"]));
+            Assert.Contains("<ZLSXH>001</ZLSXH>", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)submission["TbXml"])));
+        }
+
+        [Fact]
+        public void AnUnsignedSubmissionTakesTheFirstArchiveCategoryWhenNoneIsSet()
+        {
+            string message = null;
+            SubmitFromWbs(2, false, () => When(() => Ui.Open<SubmitNotSignatureForm>() != null && Grid(Ui.Open<SubmitNotSignatureForm>()).Rows.Count == 1, () =>
+            {
+                Ui.WhenMessageBox(text => message = text);
+                Ui.Call(Ui.Open<SubmitNotSignatureForm>(), "SaveNotButton_Click", null, EventArgs.Empty);
+            }));
+
+            Assert.StartsWith("成功：1份，失败：0份", message);
+            var submission = Newtonsoft.Json.Linq.JArray.Parse(Stored("Submissions")).Single(s => (long)s["InfoId"] == 2);
+            Assert.False((bool)submission["IsSubmitFlow"]);
+            Assert.Equal("C", (string)submission["ArchiveCode"]);
+        }
+    }
+}
