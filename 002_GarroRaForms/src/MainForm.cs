@@ -85,6 +85,7 @@ namespace GarroRa.Forms
                 RightSplitContainer.SplitterDistance = RightSplitContainer.Width - 300;
             };
             Shown += (sender, e) => OpenPanes();
+            AddSettingsMenus();
         }
 
         /// <summary>

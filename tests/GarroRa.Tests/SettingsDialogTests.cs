@@ -121,5 +121,43 @@ namespace GarroRa.Tests
             Assert.False((bool)submission["IsSubmitFlow"]);
             Assert.Equal("C", (string)submission["ArchiveCode"]);
         }
+
+        /// <summary>Clicks the main window's menu item of that name; its dialog is driven by the steps set before.</summary>
+        private static void ClickMenu(MainForm form, string name)
+        {
+            form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Name == name).PerformClick();
+        }
+
+        [Fact]
+        public void SoftwareSettingsAreKeptWithEachFontOnItsOwn()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                Ui.After(300, () =>
+                {
+                    var dialog = Ui.Open<SoftwareSettingDialog>();
+                    Ui.Field<CheckBox>(dialog, "AutoFillNumberCheckBox").Checked = false;
+                    Ui.Field<CheckBox>(dialog, "SigleColorPrintCheckBox").Checked = true;
+                    Ui.Field<ComboBox>(dialog, "TableFontComboBox").SelectedIndex = 1;
+                    Ui.Field<ComboBox>(dialog, "UserFontComboBox").SelectedIndex = 2;
+                    Ui.After(300, () =>
+                    {
+                        var editor = Ui.Open<NYAppCommon.Forms.Common.JianCheckRecordFormatSetForm>();
+                        Ui.Field<TextBox>(editor, "FormatTextBox").Text = "共{0}处";
+                        ((Button)editor.Controls.Find("OkButton", true)[0]).PerformClick();
+                    });
+                    Ui.Call(dialog, "JianCheckRecordSetLinkLabel_LinkClicked", null, null);
+                    Ui.Call(dialog, "SaveCommonSettingButton_Click", null, EventArgs.Empty);
+                });
+                ClickMenu(form, "SoftwareSettingMenuItem");
+
+                var setting = bus.SendAndGetResult(new GarroRa.Commands.AppSettings.GetSettingsCommand(), m => m.ReturnSetting);
+                Assert.False(setting.AutoFillTableNumber);
+                Assert.True(setting.SigleColorPrint);
+                Assert.Equal("共{0}处", setting.JianCheckRecordFormat);
+                var fonts = new System.Drawing.Text.InstalledFontCollection().Families;
+                Assert.Equal(new[] { fonts[0].Name, fonts[1].Name }, new[] { setting.TableFont, setting.UserFont });
+            });
+        }
     }
 }

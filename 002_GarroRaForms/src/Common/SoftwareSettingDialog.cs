@@ -90,22 +90,26 @@ namespace GarroRa.Forms.Common
         {
             // The Tag is replaced only when the form returns OK, so cancelling keeps the previous
             // format.
-            using var jianCheckRecordForm = new JianCheckRecordFormatSetForm((string)JianCheckRecordLabel.Tag);
-            jianCheckRecordForm.StartPosition = FormStartPosition.CenterScreen;
-            if (jianCheckRecordForm.ShowDialog(this) == DialogResult.OK)
+            using (var jianCheckRecordForm = new JianCheckRecordFormatSetForm((string)JianCheckRecordLabel.Tag))
             {
-                JianCheckRecordLabel.Tag = jianCheckRecordForm.FormatContent;
+                jianCheckRecordForm.StartPosition = FormStartPosition.CenterScreen;
+                if (jianCheckRecordForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    JianCheckRecordLabel.Tag = jianCheckRecordForm.FormatContent;
+                }
             }
         }
 
         private void JianTFCheckRecordSetLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // This uses the same format form as the plain inspection record, with its own Tag.
-            using var jianCheckRecordForm = new JianCheckRecordFormatSetForm((string)JianTFCheckRecordLabel.Tag);
-            jianCheckRecordForm.StartPosition = FormStartPosition.CenterScreen;
-            if (jianCheckRecordForm.ShowDialog(this) == DialogResult.OK)
+            using (var jianCheckRecordForm = new JianCheckRecordFormatSetForm((string)JianTFCheckRecordLabel.Tag))
             {
-                JianTFCheckRecordLabel.Tag = jianCheckRecordForm.FormatContent;
+                jianCheckRecordForm.StartPosition = FormStartPosition.CenterScreen;
+                if (jianCheckRecordForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    JianTFCheckRecordLabel.Tag = jianCheckRecordForm.FormatContent;
+                }
             }
         }
 
@@ -118,33 +122,39 @@ namespace GarroRa.Forms.Common
         {
             // The current record format is passed in as well, including any edit made in this
             // dialog that is not saved yet.
-            using var formatForm = new JianCheckRecordAllCapacityFormatSetForm((string)JianCheckRecordAllCapacityLabel.Tag, (string)JianCheckRecordLabel.Tag);
-            formatForm.StartPosition = FormStartPosition.CenterScreen;
-            if (formatForm.ShowDialog(this) == DialogResult.OK)
+            using (var formatForm = new JianCheckRecordAllCapacityFormatSetForm((string)JianCheckRecordAllCapacityLabel.Tag, (string)JianCheckRecordLabel.Tag))
             {
-                JianCheckRecordAllCapacityLabel.Tag = formatForm.FormatContent;
+                formatForm.StartPosition = FormStartPosition.CenterScreen;
+                if (formatForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    JianCheckRecordAllCapacityLabel.Tag = formatForm.FormatContent;
+                }
             }
         }
 
         private void JianCheckResultLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             var f = (string)JianCheckResultLabel.Tag;
-            using var formatForm = new JianCheckResultForm(f);
-            formatForm.StartPosition = FormStartPosition.CenterScreen;
-            if (formatForm.ShowDialog(this) == DialogResult.OK)
+            using (var formatForm = new JianCheckResultForm(f))
             {
-                JianCheckResultLabel.Tag = formatForm.FormatContent;
+                formatForm.StartPosition = FormStartPosition.CenterScreen;
+                if (formatForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    JianCheckResultLabel.Tag = formatForm.FormatContent;
+                }
             }
         }
 
         private void YuanCheckResultLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             var f = (string)YuanCheckSituationLinkLabel.Tag;
-            using var formatForm = new YuanCheckSituationFormatSetForm(f);
-            formatForm.StartPosition = FormStartPosition.CenterScreen;
-            if (formatForm.ShowDialog(this) == DialogResult.OK)
+            using (var formatForm = new YuanCheckSituationFormatSetForm(f))
             {
-                YuanCheckSituationLinkLabel.Tag = formatForm.FormatContent;
+                formatForm.StartPosition = FormStartPosition.CenterScreen;
+                if (formatForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    YuanCheckSituationLinkLabel.Tag = formatForm.FormatContent;
+                }
             }
         }
     }
