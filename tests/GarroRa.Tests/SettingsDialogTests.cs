@@ -68,7 +68,7 @@ namespace GarroRa.Tests
                 When(() => Ui.Open<SignatureSettingForm>() != null && Ui.Field<System.Data.DataTable>(Ui.Open<SignatureSettingForm>(), "_companyDt").Rows.Count > 0, () =>
                 {
                     var setting = Ui.Open<SignatureSettingForm>();
-                    Ui.After(500, () =>
+                    When(() => Ui.Open<SelectBodyForm>() != null && Ui.Field<ComboBox>(Ui.Open<SelectBodyForm>(), "cbCompany").Items.Count > 0, () =>
                     {
                         var body = Ui.Open<SelectBodyForm>();
                         Ui.Call(body, "OkButton_Click", null, EventArgs.Empty);
@@ -80,7 +80,7 @@ namespace GarroRa.Tests
                     // The 施工单位 moves up to the first step.
                     Grid(setting).CurrentCell = Grid(setting).Rows[1].Cells[0];
                     Ui.Call(setting, "SignatureGridView_CellClick", Grid(setting), new DataGridViewCellEventArgs(Grid(setting).Columns["SignatureGridView_Up"].Index, 1));
-                    Ui.After(300, () =>
+                    When(() => Ui.Open<ArchiveCategorySelectorForm>() != null, () =>
                     {
                         var selector = Ui.Open<ArchiveCategorySelectorForm>();
                         var tree = Ui.Field<TreeView>(selector, "CategoryTreeView");
@@ -133,14 +133,14 @@ namespace GarroRa.Tests
         {
             _server.WithMainWindow((form, bus) =>
             {
-                Ui.After(300, () =>
+                When(() => Ui.Open<SoftwareSettingDialog>() != null, () =>
                 {
                     var dialog = Ui.Open<SoftwareSettingDialog>();
                     Ui.Field<CheckBox>(dialog, "AutoFillNumberCheckBox").Checked = false;
                     Ui.Field<CheckBox>(dialog, "SigleColorPrintCheckBox").Checked = true;
                     Ui.Field<ComboBox>(dialog, "TableFontComboBox").SelectedIndex = 1;
                     Ui.Field<ComboBox>(dialog, "UserFontComboBox").SelectedIndex = 2;
-                    Ui.After(300, () =>
+                    When(() => Ui.Open<NYAppCommon.Forms.Common.JianCheckRecordFormatSetForm>() != null, () =>
                     {
                         var editor = Ui.Open<NYAppCommon.Forms.Common.JianCheckRecordFormatSetForm>();
                         Ui.Field<TextBox>(editor, "FormatTextBox").Text = "共{0}处";
