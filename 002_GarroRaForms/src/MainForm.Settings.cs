@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using GarroRa.Commands.Apis.Master;
 using GarroRa.Commands.Apis.Signature;
+using GarroRa.Commands.Links;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Forms.Common;
 using SyroRex.Bus;
@@ -17,6 +20,8 @@ namespace GarroRa.Forms
         private void AddSettingsMenus()
         {
             AddMenuItem("设置", "SoftwareSettingMenuItem", "软件设置", ShowSoftwareSetting);
+            AddMenuItem("设置", "ProjectSettingMenuItem", "工程概况", ShowProjectSetting);
+            AddMenuItem("设置", "UnitProjectLinksMenuItem", "工程信息", ShowUnitProjectLinks);
         }
 
         /// <summary>An item under the top menu of that title, the menu strip and the top menu made when missing.</summary>
@@ -37,6 +42,54 @@ namespace GarroRa.Forms
             item.Click += (sender, e) => click();
             menu.DropDownItems.Add(item);
             return item;
+        }
+
+        /// <summary>
+        /// 工程概况: the project's template (通用 or 石油化工) filled with the unit project's link values; OK
+        /// saves the values and the template chosen.
+        /// </summary>
+        private void ShowProjectSetting()
+        {
+            var values = _bus.SendAndGetResult(new GetLinkValuesCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnValues);
+            var type = _bus.SendAndGetResult(new GetProjectInformationTypeCommand { ProjectId = _settings.ProjectId }, m => m.ReturnType);
+            XFunc<string, string> getValue = note =>
+            {
+                string value;
+                return values.TryGetValue(note, out value) ? value : null;
+            };
+            XAction<Form, Dictionary<string, string>> save = (form, tagValues) =>
+            {
+                _bus.Send(new SaveLinkValuesCommand { UnitProjectId = _settings.UnitProjectId, Values = tagValues });
+                _bus.Send(new SaveProjectInformationTypeCommand { ProjectId = _settings.ProjectId, Type = (string)form.Tag == ShiYouHuaGong ? 1 : 0 });
+                form.DialogResult = DialogResult.OK;
+            };
+            using (var dialog = new ProjectSettingDialog(_bus, _bus, _logFactory, "工程概况", getValue, save, type == 1 ? ShiYouHuaGong : "TONG_YONG"))
+            {
+                dialog.ShowDialog(this);
+            }
+        }
+
+        private const string ShiYouHuaGong = "SHI_YOU_HUA_GONG";
+
+        /// <summary>工程信息: the link dictionary's three groups; each edit is saved as the unit project's value.</summary>
+        private void ShowUnitProjectLinks()
+        {
+            var links = _bus.SendAndGetResult(new GetLinksCommand(), m => m.ReturnLinks);
+            var values = _bus.SendAndGetResult(new GetLinkValuesCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnValues);
+            XFunc<string, string> getValue = id =>
+            {
+                string value;
+                return values.TryGetValue(id, out value) ? value : null;
+            };
+            XAction<string, string> save = (id, text) =>
+            {
+                _bus.Send(new SaveLinkValuesCommand { UnitProjectId = _settings.UnitProjectId, Values = new Dictionary<string, string> { { id, text } } });
+                values[id] = text;
+            };
+            using (var dialog = new UnitProjectLinksSettingDialog(links, getValue, save))
+            {
+                dialog.ShowDialog(this);
+            }
         }
 
         private void ShowSoftwareSetting()

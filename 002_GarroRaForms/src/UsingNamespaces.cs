@@ -43,3 +43,8 @@ namespace SyroRex.Xml { }
 namespace SyroRex.Xml.Serializers { }
 namespace GarroRa.Forms.Files { }
 namespace GarroRa.Forms.Mbs { }
+namespace BrilaLin { }
+namespace BrilaLin.Res { }
+namespace NortaNiaV2 { }
+namespace SyroRex.WinForm.ControlSkins { }
+namespace GarroRa.Utils.Forms { }

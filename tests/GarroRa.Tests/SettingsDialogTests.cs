@@ -159,5 +159,62 @@ namespace GarroRa.Tests
                 Assert.Equal(new[] { fonts[0].Name, fonts[1].Name }, new[] { setting.TableFont, setting.UserFont });
             });
         }
+
+        private static System.Collections.Generic.Dictionary<string, string> LinkValues(InProcessBus bus)
+        {
+            return bus.SendAndGetResult(new GarroRa.Commands.Links.GetLinkValuesCommand { UnitProjectId = 1 }, m => m.ReturnValues);
+        }
+
+        [Fact]
+        public void TheProjectOverviewKeepsItsValuesAcrossBothTemplatesAndSavesTheOneShown()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<ProjectSettingDialog>() != null, () =>
+                {
+                    var dialog = Ui.Open<ProjectSettingDialog>();
+                    var cell = Ui.Field<AxCELL50LibU.AxCell>(dialog, "Cell");
+                    var name = NYAppCell.Links.LinkUtils.GetCellLinkModels(cell).First(l => l.Note == "a01");
+                    cell.SetCellString(name.Col, name.Row, name.Sheet, "示范大楼");
+                    Ui.Field<TabControl>(dialog, "ProjectInformationTypeTabControl").SelectedIndex = 1;
+                    var unit = NYAppCell.Links.LinkUtils.GetCellLinkModels(cell).First(l => l.Note == "a10");
+                    Assert.Equal("示范大楼", cell.GetCellString(name.Col, name.Row, name.Sheet));
+                    cell.SetCellString(unit.Col, unit.Row, unit.Sheet, "常减压装置");
+                    Ui.Call(dialog, "OKButton_Click", null, EventArgs.Empty);
+                });
+                ClickMenu(form, "ProjectSettingMenuItem");
+
+                Assert.Equal("示范大楼", LinkValues(bus)["a01"]);
+                Assert.Equal("常减压装置", LinkValues(bus)["a10"]);
+                Assert.Equal(1, bus.SendAndGetResult(new GarroRa.Commands.Links.GetProjectInformationTypeCommand { ProjectId = 1 }, m => m.ReturnType));
+            });
+        }
+
+        [Fact]
+        public void ProjectLinksSaveEachEditOnceOnEveryTab()
+        {
+            Func<int> saves = () => _server.Output.Split('\n').Count(l => l.Contains("POST /clientApi/link/SaveLinkValues"));
+            var before = saves();
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<Form>()?.GetType().Name == "UnitProjectLinksSettingDialog", () =>
+                {
+                    var dialog = Ui.Open<Form>();
+                    Func<string, TreeView> tree = page => (TreeView)((System.Windows.Forms.SplitContainer)Ui.Field<TabPage>(dialog, page).Controls[0]).Panel1.Controls[0];
+                    Func<string, TextBox> box = page => (TextBox)((System.Windows.Forms.SplitContainer)Ui.Field<TabPage>(dialog, page).Controls[0]).Panel2.Controls[0];
+                    tree("TabPageA").SelectedNode = tree("TabPageA").Nodes.Find("a02", true)[0];
+                    box("TabPageA").Text = "示范建设有限公司";
+                    Ui.Field<TabControl>(dialog, "Tab").SelectedIndex = 1;
+                    tree("TabPageB").SelectedNode = tree("TabPageB").Nodes.Find("b01", true)[0];
+                    box("TabPageB").Text = "合格";
+                    dialog.Close();
+                });
+                ClickMenu(form, "UnitProjectLinksMenuItem");
+
+                Assert.Equal("示范建设有限公司", LinkValues(bus)["a02"]);
+                Assert.Equal("合格", LinkValues(bus)["b01"]);
+            });
+            Assert.Equal(before + 2, saves());
+        }
     }
 }

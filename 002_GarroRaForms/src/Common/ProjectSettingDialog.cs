@@ -15,7 +15,7 @@ using SyroRex;
 using GarroRa.Properties;
 using NortaNia;
 using NortaNiaV2;
-using BraroRia.Links;
+using NYAppCell.Links;
 using GarroRa.Utils;
 using BrilaLin;
 

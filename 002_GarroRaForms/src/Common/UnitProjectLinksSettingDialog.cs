@@ -149,6 +149,8 @@ namespace GarroRa.Forms.Common
                 var note = oldContent.Note;
                 var newContent = richTextBox.Text;
                 _saveLinkContentAction(note, newContent);
+                // What is saved is the box's new starting point, so the same edit is not saved again.
+                oldContent.Content = newContent;
             }
         }
 

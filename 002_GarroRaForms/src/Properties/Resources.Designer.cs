@@ -73,5 +73,21 @@ namespace GarroRa.Properties
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>工程概况 (通用): the Cell template of ProjectSettingDialog.</summary>
+        internal static byte[] gb_gcgk {
+            get {
+                object obj = ResourceManager.GetObject("gb_gcgk", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+
+        /// <summary>工程概况 (石油化工): the Cell template of ProjectSettingDialog.</summary>
+        internal static byte[] syhg_gcgk {
+            get {
+                object obj = ResourceManager.GetObject("syhg_gcgk", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
     }
 }

@@ -49,6 +49,10 @@ namespace ApiServer
                 { "GET signature/GetSubmittableStatus", GetSubmittableStatus },
                 { "POST signature/SubmitSign", SubmitSign },
                 { "GET mb/GetXmlTemplate", GetXmlTemplate },
+                { "GET link/GetLinks", GetLinks },
+                { "GET link/GetLinkValues", GetLinkValues },
+                { "POST link/SaveLinkValues", SaveLinkValues },
+                { "GET project/GetProjectInformationType", GetProjectInformationType },
             };
         }
 

@@ -38,6 +38,10 @@ namespace ApiServer
         public List<SubmissionRecord> Submissions { get; set; } = new List<SubmissionRecord>();
 
         public List<XmlTemplateRecord> XmlTemplates { get; set; } = new List<XmlTemplateRecord>();
+
+        public List<LinkRecord> Links { get; set; } = new List<LinkRecord>();
+
+        public List<LinkValueRecord> LinkValues { get; set; } = new List<LinkValueRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -277,6 +281,25 @@ namespace ApiServer
     public class XmlTemplateRecord
     {
         public long Id { get; set; }
+
+        public string Content { get; set; }
+    }
+
+    /// <summary>A node of the link dictionary; the Id's first letter is its group (a 工程概况, b 验收结论, d 分部信息).</summary>
+    public class LinkRecord
+    {
+        public string Id { get; set; }
+
+        public string ParentId { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    public class LinkValueRecord
+    {
+        public long UnitProjectId { get; set; }
+
+        public string LinkId { get; set; }
 
         public string Content { get; set; }
     }

@@ -122,5 +122,20 @@ namespace GarroRa.Handlers
             /// <summary>?xmlTemplateId= → {Id, Content}</summary>
             public const string GetXmlTemplate = "mb/GetXmlTemplate";
         }
+
+        public static class Link
+        {
+            /// <summary>→ [LinkNodeModel]</summary>
+            public const string GetLinks = "link/GetLinks";
+
+            /// <summary>?unitProjectId= → {linkId: value}</summary>
+            public const string GetLinkValues = "link/GetLinkValues";
+
+            /// <summary>POST {UnitProjectId, Values: {linkId: value}} → true</summary>
+            public const string SaveLinkValues = "link/SaveLinkValues";
+
+            /// <summary>?projectId= → int (0 通用, 1 石油化工)</summary>
+            public const string GetProjectInformationType = "project/GetProjectInformationType";
+        }
     }
 }
