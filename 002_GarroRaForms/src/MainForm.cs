@@ -86,6 +86,7 @@ namespace GarroRa.Forms
             };
             Shown += (sender, e) => OpenPanes();
             AddPrintMenu();
+            AddSettingsMenus();
         }
 
         /// <summary>

@@ -48,3 +48,11 @@ namespace GarroRa.Forms.NpOrStandards { }
 namespace NYAppCommon.Statistics.Random { }
 namespace NY.Pdf { }
 namespace NortaNiaV2 { }
+namespace SyroRex.Xml { }
+namespace SyroRex.Xml.Serializers { }
+namespace GarroRa.Forms.Files { }
+namespace GarroRa.Forms.Mbs { }
+namespace BrilaLin { }
+namespace BrilaLin.Res { }
+namespace SyroRex.WinForm.ControlSkins { }
+namespace GarroRa.Utils.Forms { }

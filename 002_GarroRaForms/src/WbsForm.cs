@@ -1452,6 +1452,7 @@ namespace GarroRa.Forms
         {
             InitializeComponent();
             AddPrintMenuItems();
+            AddSubmitMenuItems();
 
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;

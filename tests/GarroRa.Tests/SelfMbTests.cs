@@ -240,12 +240,12 @@ namespace GarroRa.Tests
                     var links = Ui.Field<TreeView>(dialog, "LinkTreeView");
                     links.SelectedNode = links.Nodes.Find("a", false)[0];
                     Assert.Throws<BizException>(() => Ui.Call(dialog, "EnterHandler"));
-                    links.SelectedNode = links.Nodes.Find("a1", true)[0];
+                    links.SelectedNode = links.Nodes.Find("a01", true)[0];
                     Ui.Call(dialog, "EnterHandler");
                 });
                 Ui.Call(manager, "CellLinkSetReLinkButton_Click", null, EventArgs.Empty);
                 Assert.Equal("工程概况→工程名称", status.Text);
-                Assert.Equal(8, cell.GetCellLinkModels().Count(m => m.Note == "a1"));
+                Assert.Equal(8, cell.GetCellLinkModels().Count(m => m.Note == "a01"));
 
                 cell.SelectRange(1, 3, 4, 3);
                 Ui.Call(manager, "CellLinkSetClearButton_Click", null, EventArgs.Empty);

@@ -52,6 +52,8 @@ namespace GarroRa.Models
         /// <summary>The cell file of a table; null for a folder.</summary>
         public long? CellInfoId { get; set; }
 
+        public long? XmlTemplateId { get; set; }
+
         public List<MbExampleModel> Examples { get; set; }
     }
 
@@ -87,6 +89,9 @@ namespace GarroRa.Models
         public MbNodeType NodeType { get; set; }
 
         public long? CellInfoId { get; set; }
+
+        /// <summary>The XML template a table of this node is exported and submitted by; null for none.</summary>
+        public long? XmlTemplateId { get; set; }
     }
 
     /// <summary>An official example of a template table.</summary>
@@ -136,5 +141,6 @@ namespace GarroRa.Models
 
         /// <summary>The XML template the table exports by, if any.</summary>
         public long? XmlTemplateId { get; set; }
+        public InfoState State { get; set; }
     }
 }

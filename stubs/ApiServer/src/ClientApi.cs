@@ -59,7 +59,7 @@ namespace ApiServer
                 { "POST baoYanDan/Down", call => MoveBaoYanDan(call, false) },
                 { "POST baoYanDan/UpGrade", call => RegradeBaoYanDan(call, true) },
                 { "POST baoYanDan/DownGrade", call => RegradeBaoYanDan(call, false) },
-                { "GET link/GetLinks", call => _store.Read(data => data.Links.ToList()) },
+                { "GET link/GetLinks", GetLinks },
                 { "GET common/GetFileUrl2", call => FileUrl(call, OtherProjectFile(call)) },
                 { "POST selfMb/CopyNodes", CopySelfMbNodes },
                 { "POST baoYanDan/Copy", CopyBaoYanDans },
@@ -68,6 +68,15 @@ namespace ApiServer
                 { "GET info/GetQrCodeContent", GetQrCodeContent },
                 { "POST info/UpdatePrintState", UpdatePrintState },
                 { "GET xmlTemplate/Get", GetXmlTemplate },
+                { "GET signature/GetCompanys", GetCompanys },
+                { "GET signature/GetArchiveCategories", GetArchiveCategories },
+                { "GET signature/GetSignSetting", GetSignSetting },
+                { "POST signature/SetSignSetting", SetSignSetting },
+                { "GET signature/GetSubmittableStatus", GetSubmittableStatus },
+                { "POST signature/SubmitSign", SubmitSign },
+                { "GET link/GetLinkValues", GetLinkValues },
+                { "POST link/SaveLinkValues", SaveLinkValues },
+                { "GET project/GetProjectInformationType", GetProjectInformationType },
             };
         }
 
@@ -161,6 +170,7 @@ namespace ApiServer
                         n.NodeType,
                         n.SortNo,
                         n.CellInfoId,
+                        n.XmlTemplateId,
                         Examples = data.MbExamples.Where(e => e.MbNodeId == n.Id).Select(e => new { e.Id, e.Title, e.CellInfoId }).ToList()
                     })
                     .ToList();

@@ -33,7 +33,18 @@ namespace ApiServer
 
         /// <summary>The project-information items a cell can be linked to (工程信息: Id, ParentId, Name).</summary>
         public List<LinkRecord> Links { get; set; } = new List<LinkRecord>();
+
         public List<XmlTemplateRecord> XmlTemplates { get; set; } = new List<XmlTemplateRecord>();
+
+        public List<CompanyRecord> Companys { get; set; } = new List<CompanyRecord>();
+
+        public List<ArchiveCategoryRecord> ArchiveCategories { get; set; } = new List<ArchiveCategoryRecord>();
+
+        public List<SignSettingRecord> SignSettings { get; set; } = new List<SignSettingRecord>();
+
+        public List<SubmissionRecord> Submissions { get; set; } = new List<SubmissionRecord>();
+
+        public List<LinkValueRecord> LinkValues { get; set; } = new List<LinkValueRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -114,6 +125,9 @@ namespace ApiServer
         public int SortNo { get; set; }
 
         public long? CellInfoId { get; set; }
+
+        /// <summary>The XML template its tables are exported and submitted by.</summary>
+        public long? XmlTemplateId { get; set; }
     }
 
     public class MbExampleRecord
@@ -181,6 +195,9 @@ namespace ApiServer
         public bool Printed { get; set; }
 
         public long? XmlTemplateId { get; set; }
+
+        /// <summary>0 not submitted, 1 signing, 2 archived.</summary>
+        public int State { get; set; }
     }
 
     /// <summary>An XML template of tables: XML with {{NAME}} placeholders.</summary>
@@ -240,6 +257,74 @@ namespace ApiServer
         public long? CellCloudFileId { get; set; }
     }
 
+    /// <summary>A company of a project that signs tables; CompanyType is the role (1 建设 … 5 设计).</summary>
+    public class CompanyRecord
+    {
+        public long Id { get; set; }
+
+        public long ProjectId { get; set; }
+
+        public int CompanyType { get; set; }
+
+        public string CompanyName { get; set; }
+    }
+
+    public class ArchiveCategoryRecord
+    {
+        public long Id { get; set; }
+
+        public long? ParentId { get; set; }
+
+        public string Name { get; set; }
+
+        public string Code { get; set; }
+    }
+
+    /// <summary>A table's signing: the companies by their order and the archive category.</summary>
+    public class SignSettingRecord
+    {
+        public long InfoId { get; set; }
+
+        public List<SignFlowItem> SignList { get; set; } = new List<SignFlowItem>();
+
+        public ArchiveCategoryItem ArchiveCategory { get; set; } = new ArchiveCategoryItem();
+
+        public class SignFlowItem
+        {
+            public long CompanyId { get; set; }
+
+            public int SignOrder { get; set; }
+        }
+
+        public class ArchiveCategoryItem
+        {
+            public string Code { get; set; }
+
+            public string Name { get; set; }
+
+            public string Path { get; set; }
+        }
+    }
+
+    /// <summary>A table submitted for archiving, with the signers and category it went with.</summary>
+    public class SubmissionRecord
+    {
+        public long Id { get; set; }
+
+        public long InfoId { get; set; }
+
+        public bool IsSubmitFlow { get; set; }
+
+        public string ArchiveCode { get; set; }
+
+        public List<SignSettingRecord.SignFlowItem> SignList { get; set; }
+
+        public string TbXml { get; set; }
+
+        public System.DateTime Time { get; set; }
+    }
+
+    /// <summary>A node of the link dictionary; the Id's first letter is its group (a 工程概况, b 验收结论, d 分部信息).</summary>
     public class LinkRecord
     {
         public string Id { get; set; }
@@ -247,5 +332,14 @@ namespace ApiServer
         public string ParentId { get; set; }
 
         public string Name { get; set; }
+    }
+
+    public class LinkValueRecord
+    {
+        public long UnitProjectId { get; set; }
+
+        public string LinkId { get; set; }
+
+        public string Content { get; set; }
     }
 }

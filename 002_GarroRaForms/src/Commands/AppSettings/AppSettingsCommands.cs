@@ -25,8 +25,38 @@ namespace GarroRa.Commands.AppSettings
 
             /// <summary>The mark of a value outside the deviation (BraroRia.Models.FailNumberIconType).</summary>
             public int FailNumberIcon { get; set; } = 1;
+
             /// <summary>Exports (PDF) in black and white.</summary>
             public bool SigleColorPrint { get; set; }
+
+            public bool AutoFillCurrentDataTime { get; set; }
+
+            public bool AutoAddQrCodeToPdf { get; set; }
+
+            public bool AutoAddQrCodeToPrint { get; set; }
+
+            public bool CenterPrint { get; set; }
+
+            public string JianCheckRecordFormat { get; set; }
+
+            public string JianTFCheckRecordFormat { get; set; }
+
+            public string JianCheckRecordAllCapacityFormat { get; set; }
+
+            public string JianCheckResultFormat { get; set; }
+
+            public string YuanCheckSituationFormat { get; set; }
+
+            /// <summary>The font family name for the tables' own text; empty keeps each table's font.</summary>
+            public string TableFont { get; set; }
+
+            /// <summary>The font family name for what the user types; empty keeps each table's font.</summary>
+            public string UserFont { get; set; }
         }
+    }
+
+    /// <summary>Replaces the settings with these.</summary>
+    public class SaveSettingsCommand : GetSettingsCommand.Setting
+    {
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using NYAppCell.Models;
 
-// The project-information items a cell can be linked to (LinkApiHandlers).
+// The link dictionary and the unit project's link values (工程概况, 工程信息) on the web service.
 namespace GarroRa.Commands.Links
 {
     public class GetLinksCommand
@@ -17,5 +17,29 @@ namespace GarroRa.Commands.Links
         public string SplitChar { get; set; }
 
         public string ReturnPathString { get; set; }
+    }
+
+    /// <summary>The unit project's values by link Id.</summary>
+    public class GetLinkValuesCommand
+    {
+        public long UnitProjectId { get; set; }
+
+        public Dictionary<string, string> ReturnValues { get; set; }
+    }
+
+    /// <summary>Sets the given link values of the unit project; the others stay.</summary>
+    public class SaveLinkValuesCommand
+    {
+        public long UnitProjectId { get; set; }
+
+        public Dictionary<string, string> Values { get; set; }
+    }
+
+    /// <summary>The project's 工程概况 template: 0 通用 (TONG_YONG), 1 石油化工 (SHI_YOU_HUA_GONG).</summary>
+    public class GetProjectInformationTypeCommand
+    {
+        public long ProjectId { get; set; }
+
+        public int ReturnType { get; set; }
     }
 }

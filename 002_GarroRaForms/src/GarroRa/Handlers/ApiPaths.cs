@@ -168,6 +168,15 @@ namespace GarroRa.Handlers
         {
             /// <summary>→ [LinkNodeModel]: the project-information items a cell can be linked to</summary>
             public const string GetLinks = "link/GetLinks";
+
+            /// <summary>?unitProjectId= → {linkId: value}</summary>
+            public const string GetLinkValues = "link/GetLinkValues";
+
+            /// <summary>POST {UnitProjectId, Values: {linkId: value}} → true</summary>
+            public const string SaveLinkValues = "link/SaveLinkValues";
+
+            /// <summary>?projectId= → int (0 通用, 1 石油化工)</summary>
+            public const string GetProjectInformationType = "project/GetProjectInformationType";
         }
 
         public static class Print
@@ -183,6 +192,27 @@ namespace GarroRa.Handlers
 
             /// <summary>?id= → {Content}: an XML template with {{NAME}} placeholders</summary>
             public const string GetXmlTemplate = "xmlTemplate/Get";
+        }
+
+        public static class Signature
+        {
+            /// <summary>?projectId= → [CompanyModel]</summary>
+            public const string GetCompanys = "signature/GetCompanys";
+
+            /// <summary>?infoId= → SignSettingModel</summary>
+            public const string GetSignSetting = "signature/GetSignSetting";
+
+            /// <summary>POST {InfoId, SignSetting} → {Code, Message}</summary>
+            public const string SetSignSetting = "signature/SetSignSetting";
+
+            /// <summary>→ [ArchiveCategoryModel]</summary>
+            public const string GetArchiveCategories = "signature/GetArchiveCategories";
+
+            /// <summary>?unitProjectId=&amp;mbNodeId= → bool</summary>
+            public const string GetSubmittableStatus = "signature/GetSubmittableStatus";
+
+            /// <summary>POST {InfoId, IsSubmitFlow, TbXml} → {Code, Message}</summary>
+            public const string SubmitSign = "signature/SubmitSign";
         }
     }
 }

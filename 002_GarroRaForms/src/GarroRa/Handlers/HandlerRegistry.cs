@@ -27,6 +27,7 @@ namespace GarroRa.Handlers
             bus.Register(new NYAppCell.Links.LinkHandlers());
             bus.Register(new BraroRia.Handlers.GongLuHandlers());
             bus.Register(new PrintHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new SignatureApiHandlers(settings.SiteUrl, settings.TokenId));
         }
     }
 }

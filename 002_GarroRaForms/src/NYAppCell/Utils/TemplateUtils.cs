@@ -9,7 +9,8 @@ namespace NYAppCell.Utils
 {
     /// <summary>
     /// Fills a table's XML template: each {{NAME}} becomes the value set under NAME, else the text of the
-    /// cell variable NAME, else the first text of the cells linked with code NAME, else nothing.
+    /// cell variable NAME, else the first text of the cells linked with code NAME, else nothing. The
+    /// set values serve the next Build only.
     /// </summary>
     public static class TemplateUtils
     {
@@ -25,21 +26,22 @@ namespace NYAppCell.Utils
 
         public static string Build(AxCell cell, string xmlTemplate)
         {
-            return Regex.Replace(xmlTemplate ?? string.Empty, @"\{\{([^{}]+)\}\}", match =>
+            lock (Values)
             {
-                var name = match.Groups[1].Value.Trim();
-                string value;
-                lock (Values)
+                var xml = Regex.Replace(xmlTemplate ?? string.Empty, @"\{\{([^{}]+)\}\}", match =>
                 {
-                    Values.TryGetValue(name, out value);
-                }
-                if (value == null)
-                {
-                    var position = cell.GetCellPositionByCellVar(name);
-                    value = position != null ? cell.GetCellString(position) : cell.GetFirstContentByLinkCode(name);
-                }
-                return SecurityElement.Escape(value ?? string.Empty);
-            });
+                    var name = match.Groups[1].Value.Trim();
+                    string value;
+                    if (!Values.TryGetValue(name, out value))
+                    {
+                        var position = cell.GetCellPositionByCellVar(name);
+                        value = position != null ? cell.GetCellString(position) : cell.GetFirstContentByLinkCode(name);
+                    }
+                    return SecurityElement.Escape(value ?? string.Empty);
+                });
+                Values.Clear();
+                return xml;
+            }
         }
     }
 }
