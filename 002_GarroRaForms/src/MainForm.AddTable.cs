@@ -1,14 +1,19 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.UnitProjects;
 using GarroRa.Commands.Apis.Wbs;
+using GarroRa.Commands.Links;
 using GarroRa.Commands.Lis;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Models;
 using GarroRa.Utils;
+using NortaNia;
+using NYAppCell.Commands.Links;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
@@ -57,8 +62,8 @@ namespace GarroRa.Forms
 
         /// <summary>
         /// Asks for the title, then makes the table on the service, adds it to the WBS tree and
-        /// has the WBS pane and the template pane's "已做" tree load again. Project information is
-        /// not filled in (FillAllProjectInfo): nothing built here provides it yet.
+        /// has the WBS pane and the template pane's "已做" tree load again. With FillAllProjectInfo the
+        /// unit project's link values (工程概况, 工程信息) go into the table's linked cells first.
         /// </summary>
         private void AddTable(ShowAddTableCommand command)
         {
@@ -104,6 +109,10 @@ namespace GarroRa.Forms
                     {
                         throw new BizException("无法获取表格内容");
                     }
+                    if (command.FillAllProjectInfo)
+                    {
+                        cellData = FillProjectInfo(unitProjectId, cellData);
+                    }
                     var info = _bus.SendAndGetResult(new AddInfoCommand
                     {
                         UnitProjectId = unitProjectId,
@@ -135,6 +144,33 @@ namespace GarroRa.Forms
             var unitProjectName = _bus.SendAndGetResult(new GetUnitProjectNameCommand { UnitProjectId = unitProjectId }, m => m.ReturnName);
             _bus.Publish(new OpenUnitProjectEvent { UnitProjectId = unitProjectId, UnitProjectName = unitProjectName });
             _bus.Publish(new ChangeMbUsedCountEvent());
+        }
+
+        /// <summary>Each linked cell gets the first line of its link's value in the unit project.</summary>
+        private byte[] FillProjectInfo(long unitProjectId, byte[] cellData)
+        {
+            var values = _bus.SendAndGetResult(new GetLinkValuesCommand { UnitProjectId = unitProjectId }, m => m.ReturnValues);
+            var cell = CellUtils.GetCell(cellData);
+            try
+            {
+                _bus.Send(new FillLinkDefaultContentCommand
+                {
+                    Cell = cell,
+                    AllFill = true,
+                    GetLinkFirstValueFunc = code =>
+                    {
+                        string value;
+                        return values != null && values.TryGetValue(code, out value)
+                            ? value?.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault()
+                            : null;
+                    }
+                });
+                return cell.GetContent();
+            }
+            finally
+            {
+                cell.Release();
+            }
         }
 
         /// <summary>

@@ -5,11 +5,15 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GarroRa.Commands.Apis.Info;
+using GarroRa.Commands.Links;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Forms;
 using GarroRa.Models;
 using GarroRa.Utils;
+using NortaNia;
+using NortaNia.Models;
+using NYAppCell.Links;
 using SyroRex.Bus;
 using SyroRex.Exceptions;
 using SyroRex.Logging;
@@ -138,6 +142,40 @@ namespace GarroRa.Tests
                 PumpUntil(() => Infos(bus).Any(i => i.Title == "示例新建的表格"));
 
                 Assert.Equal(mbNode.Id, Infos(bus).Single(i => i.Title == "示例新建的表格").MbNodeId);
+            });
+        }
+
+        [Fact]
+        public void ANewTableGetsTheUnitProjectsInformationInItsLinkedCells()
+        {
+            WithMainWindow((form, bus) =>
+            {
+                var mbNode = OpenFirstTable(form);
+                bus.Send(new SaveLinkValuesCommand { UnitProjectId = 1, Values = new Dictionary<string, string> { { "a01", "示范工程\r\n二期" } } });
+                var template = CellUtils.GetCell(null);
+                template.SetLinkModel(new CellPosition { Col = 2, Row = 2, Sheet = 0 }, new LinkModel { Note = "a01" });
+                var content = template.GetContent();
+                template.Release();
+
+                Ui.After(300, () =>
+                {
+                    var dialog = Ui.Open<EditTextDialog>();
+                    Ui.Field<TextBox>(dialog, "TextBox").Text = "带工程信息的表格";
+                    Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
+                });
+                bus.Send(new ShowAddTableCommand
+                {
+                    GetCellDataFunc = () => content,
+                    MbNode = new UniteMbNodeModel { Id = mbNode.Id, Title = mbNode.Title, OfficialMb = true },
+                    FillAllProjectInfo = true
+                });
+                PumpUntil(() => Infos(bus).Any(i => i.Title == "带工程信息的表格"));
+
+                var info = Infos(bus).Single(i => i.Title == "带工程信息的表格");
+                using (var stored = CellUtils.CreateCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", info.TableCellFileId + ".cell"))))
+                {
+                    Assert.Equal("示范工程", stored.GetCellString(2, 2, 0));
+                }
             });
         }
 

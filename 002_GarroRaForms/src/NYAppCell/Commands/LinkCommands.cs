@@ -1,3 +1,4 @@
+using System;
 using AxCELL50LibU;
 using NortaNia.Models;
 
@@ -24,5 +25,18 @@ namespace NYAppCell.Commands.Links
     public class ClearAllLinkToCellCommand
     {
         public AxCell Cell { get; set; }
+    }
+
+    /// <summary>
+    /// Writes each linked cell's value, GetLinkFirstValueFunc(link code), where it gives one: into
+    /// every linked cell when AllFill, else only into the empty ones.
+    /// </summary>
+    public class FillLinkDefaultContentCommand
+    {
+        public AxCell Cell { get; set; }
+
+        public bool AllFill { get; set; }
+
+        public Func<string, string> GetLinkFirstValueFunc { get; set; }
     }
 }

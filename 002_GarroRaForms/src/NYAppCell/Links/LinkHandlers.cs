@@ -5,11 +5,12 @@ using NYAppCell.Commands.Links;
 
 namespace NYAppCell.Links
 {
-    /// <summary>Sets and clears the links of a table's cells (LinkUtils).</summary>
+    /// <summary>Sets and clears the links of a table's cells (LinkUtils), and fills the linked cells.</summary>
     public class LinkHandlers :
         ICommandHandler<SetLinkToCellAreaCommand>,
         ICommandHandler<ClearLinkToCellCommand>,
-        ICommandHandler<ClearAllLinkToCellCommand>
+        ICommandHandler<ClearAllLinkToCellCommand>,
+        ICommandHandler<FillLinkDefaultContentCommand>
     {
         public void Handle(SetLinkToCellAreaCommand command)
         {
@@ -24,6 +25,19 @@ namespace NYAppCell.Links
         public void Handle(ClearAllLinkToCellCommand command)
         {
             command.Cell.SetCellLinkModels(new List<LinkModel>());
+        }
+
+        public void Handle(FillLinkDefaultContentCommand command)
+        {
+            var cell = command.Cell;
+            foreach (var link in cell.GetCellLinkModels())
+            {
+                var value = command.GetLinkFirstValueFunc(link.Note);
+                if (value != null && (command.AllFill || string.IsNullOrEmpty(cell.GetCellString(link.Col, link.Row, link.Sheet))))
+                {
+                    cell.SetCellString(link.Col, link.Row, link.Sheet, value);
+                }
+            }
         }
 
         private static void SetArea(AxCELL50LibU.AxCell cell, NortaNia.Models.CellArea area, string note)
