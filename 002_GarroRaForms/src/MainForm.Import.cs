@@ -13,8 +13,8 @@ using SyroRex.Extensions;
 namespace GarroRa.Forms
 {
     /// <summary>
-    /// The imports the panes ask for: the unit project's tables into the WBS pane (template mode; the
-    /// work-package import waits for the package pane) or into the custom-project pane.
+    /// The imports the panes ask for: the unit project's tables into the WBS pane (template mode, or
+    /// package mode: the tables made from packages) or into the custom-project pane.
     /// </summary>
     public partial class MainForm :
         ICommandHandler<ImportWbsCommand>,
@@ -22,12 +22,12 @@ namespace GarroRa.Forms
         ICommandHandler<ImportCommand>,
         ICommandHandler<GetImportTemplateNodesCommand>
     {
-        /// <summary>Opens the import dialog; it answers with ImportDataCommand{WbsNodes} for the WBS pane.</summary>
+        /// <summary>Opens the import dialog of the view mode; it answers with ImportDataCommand{WbsNodes} for the WBS pane.</summary>
         void ICommandHandler<ImportWbsCommand>.Handle(ImportWbsCommand command)
         {
             this.Invoke(() =>
             {
-                using (var form = new ImportWbsMbForm(_bus, command.ImportId))
+                using (var form = _isPackageViewMode ? (Form)new ImportWbsPackageForm(_bus, command.ImportId) : new ImportWbsMbForm(_bus, command.ImportId))
                 {
                     form.ShowDialog(this);
                 }

@@ -97,6 +97,7 @@ namespace GarroRa.Forms
             _bus.Register(this);
             _mbForm = new MbForm(_bus, _bus, _logFactory, _settings.ProjectId, _settings.IsManager, false);
             AddPane(LeftTabControl, _mbForm, "模板");
+            OpenPackagePane();
             string unitProjectName = null;
             if (_settings.IsCustomProjectMode)
             {

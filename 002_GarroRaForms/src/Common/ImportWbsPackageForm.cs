@@ -14,6 +14,7 @@ using Newtonsoft.Json;
 using GarroRa.Commands.Wbs;
 using GarroRa.Commands.TablePackage;
 using GarroRa.Commands.UnitProjects;
+using GarroRa.Commands.Mbs;
 
 
 namespace GarroRa.Forms.Common

@@ -31,6 +31,7 @@ using SyroRex.Exceptions;
 using System.Drawing;
 using System.Linq;
 using SyroRex.Utils;
+using NortaNia;
 
 namespace GarroRa.Forms.Default
 {

@@ -1,5 +1,6 @@
 using SyroRex;
 using SyroRex.Bus;
+using Delegates = SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.WinForm;

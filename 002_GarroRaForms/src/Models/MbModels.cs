@@ -32,6 +32,18 @@ namespace GarroRa.Models
         public string Name { get; set; }
 
         public int SortNo { get; set; }
+
+        /// <summary>The library's id, as the package manager names it.</summary>
+        public long MbId
+        {
+            get { return Id; }
+        }
+
+        /// <summary>The province (Province) the library is for.</summary>
+        public int Province { get; set; }
+
+        /// <summary>The profession (Profession) the library is for.</summary>
+        public int Profession { get; set; }
     }
 
     /// <summary>A node of an official template library: a folder or a table with its cell and examples.</summary>
@@ -42,6 +54,12 @@ namespace GarroRa.Models
         public long MbId { get; set; }
 
         public long? ParentId { get; set; }
+
+        /// <summary>ParentId, as the package manager names it.</summary>
+        public long? ParentNodeId
+        {
+            get { return ParentId; }
+        }
 
         public string Title { get; set; }
 
@@ -61,6 +79,12 @@ namespace GarroRa.Models
         public long Id { get; set; }
 
         public long? ParentId { get; set; }
+
+        /// <summary>ParentId, as the package manager names it.</summary>
+        public long? ParentNodeId
+        {
+            get { return ParentId; }
+        }
 
         public string Title { get; set; }
 
@@ -127,5 +151,8 @@ namespace GarroRa.Models
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        /// <summary>The package the table was made from, if any.</summary>
+        public long? TablePackageId { get; set; }
     }
 }

@@ -62,5 +62,24 @@ namespace GarroRa.Utils
         {
             return Path.Combine(DataFolder, "appdatas", "settings.json");
         }
+    
+
+        /// <summary>The ids (JSON list of strings) of the packages the package pane hides.</summary>
+        public static string GetTablePackageIdsFilePath()
+        {
+            return Path.Combine(DataFolder, "appdatas", "tablepackageids.json");
+        }
+
+        /// <summary>The cache of the project's packages at a version of the service (encrypted JSON).</summary>
+        public static string GetTablePackageDataFilePath(long projectId, int version)
+        {
+            return Path.Combine(DataFolder, "tablepackages", projectId + "_" + version + ".dat");
+        }
+
+        /// <summary>A self-built template's cell, by its cell file id.</summary>
+        public static string GetSelfMbCellPath(long cellFileId)
+        {
+            return Path.Combine(DataFolder, "selfmbcells", cellFileId + ".cell");
+        }
     }
 }

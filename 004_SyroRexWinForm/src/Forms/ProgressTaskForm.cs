@@ -187,7 +187,9 @@ namespace SyroRex.WinForm.Forms
             }
             finally
             {
-                Close();
+                // Ending the modal loop through DialogResult: under Mono, Close() does nothing while
+                // another modal window is still the active one (a nested window that has just shut).
+                DialogResult = DialogResult.OK;
             }
         }
 

@@ -43,6 +43,7 @@ namespace ApiServer
                 { "GET page/GetCenterPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "center") } },
                 { "GET page/GetMbSelectPageUrl", call => new { Url = call.PageUrl(ProjectOf(call, call.QueryLong("projectId")).Id, "mbSelect") } },
             };
+            AddPackageRoutes();
         }
 
         public object Handle(string path, ApiCall call)

@@ -52,7 +52,8 @@ namespace ApiServer
                     Title = title,
                     OfficialMb = officialMb,
                     MbNodeId = mbNodeId,
-                    TableCellFileId = ++data.LastId
+                    TableCellFileId = ++data.LastId,
+                    TablePackageId = (long?)body["TablePackageId"]
                 };
                 _store.WriteFile(info.TableCellFileId, content);
                 data.Infos.Add(info);

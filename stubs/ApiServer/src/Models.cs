@@ -28,6 +28,9 @@ namespace ApiServer
         public List<SpaceSelfExampleRecord> SpaceSelfExamples { get; set; } = new List<SpaceSelfExampleRecord>();
 
         public List<WbsNodeRecord> WbsNodes { get; set; } = new List<WbsNodeRecord>();
+
+        /// <summary>The projects' work-process packages; those of project 0 are the official store's.</summary>
+        public List<TablePackageRecord> TablePackages { get; set; } = new List<TablePackageRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -69,6 +72,9 @@ namespace ApiServer
 
         /// <summary>The official template libraries the project has chosen.</summary>
         public List<long> MbIds { get; set; } = new List<long>();
+
+        /// <summary>The version of the project's packages; every change raises it.</summary>
+        public int TablePackageVersion { get; set; }
     }
 
     public class UnitProjectRecord
@@ -157,6 +163,9 @@ namespace ApiServer
         public long? YuanShiCellFileId { get; set; }
 
         public int? SerialNumber { get; set; }
+
+        /// <summary>The package the table was made from, if any.</summary>
+        public long? TablePackageId { get; set; }
     }
 
     public class SpaceSelfExampleRecord
@@ -188,5 +197,39 @@ namespace ApiServer
         public bool IsFolder { get; set; }
 
         public long? ParentId { get; set; }
+    }
+
+    /// <summary>A work-process package: a folder of template tables, in a tree by ParentId.</summary>
+    public class TablePackageRecord
+    {
+        public long Id { get; set; }
+
+        public long ProjectId { get; set; }
+
+        public long? DBTablePackageId { get; set; }
+
+        public string Name { get; set; }
+
+        public string Descript { get; set; }
+
+        public long? ParentId { get; set; }
+
+        public int SortNo { get; set; }
+
+        public bool IsHidden { get; set; }
+
+        public List<TablePackageItemRecord> Items { get; set; } = new List<TablePackageItemRecord>();
+
+        public System.DateTime? PlannedCompletionDate { get; set; }
+    }
+
+    /// <summary>A template table of a package: an official node, or a self-built one (OfficialMb false).</summary>
+    public class TablePackageItemRecord
+    {
+        public bool OfficialMb { get; set; }
+
+        public long MbNodeId { get; set; }
+
+        public string MbFolderName { get; set; }
     }
 }

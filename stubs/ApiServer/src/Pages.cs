@@ -2,7 +2,8 @@
 // The pages the program shows in its browser, plain and small, under /pages/<token>/projects/<id>/:
 //   center[?mode=enterprise|personal]   the project's home page: its unit projects and how many tables each has;
 //   mbSelect                            choose the project's official template libraries (a form posted back here),
-//                                       after which the page asks the program to reload them (window.external.ReloadMbs()).
+//                                       after which the page asks the program to reload them (window.external.ReloadMbs());
+//   tablePackage?id=, tablePackageEdit?id=, packageStore?source=   the package pages (PackagePages.cs).
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +12,7 @@ using System.Text;
 
 namespace ApiServer
 {
-    public class Pages
+    public partial class Pages
     {
         private readonly Store _store;
 
@@ -45,6 +46,10 @@ namespace ApiServer
                         return MbSelectPage(project, true);
                     }
                     return MbSelectPage(project, false);
+                case "tablePackage":
+                case "tablePackageEdit":
+                case "packageStore":
+                    return PackagePage(project, parts[2], call);
                 default:
                     throw new ApiError(404, "没有这个页面：" + path);
             }

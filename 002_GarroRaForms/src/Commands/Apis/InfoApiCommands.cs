@@ -19,5 +19,8 @@ namespace GarroRa.Commands.Apis.Info
         public byte[] CellData { get; set; }
 
         public InfoModel ReturnInfo { get; set; }
+
+        /// <summary>The package the table is made from, if any.</summary>
+        public long? TablePackageId { get; set; }
     }
 }

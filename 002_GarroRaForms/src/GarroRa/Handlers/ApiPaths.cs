@@ -98,5 +98,53 @@ namespace GarroRa.Handlers
             /// <summary>?projectId= → {Url}</summary>
             public const string GetMbSelectPageUrl = "page/GetMbSelectPageUrl";
         }
+
+        public static class TablePackage
+        {
+            /// <summary>?projectId= → {Version}</summary>
+            public const string GetVersion = "tablePackage/GetVersion";
+
+            /// <summary>?projectId= → [TablePackageModel with Items]</summary>
+            public const string GetAll = "tablePackage/GetAll";
+
+            /// <summary>POST {ProjectId, Packages: [{Id, Name, Descript, Items, Children}]} → true</summary>
+            public const string BatchAdd = "tablePackage/BatchAdd";
+
+            /// <summary>POST {ProjectId, TBTablePackageId, Name, SortNo, ParentId, Descript, Items} → {Id}</summary>
+            public const string Add = "tablePackage/Add";
+
+            /// <summary>POST {ProjectId, Id, UserId} → true: the package and its sub-packages go</summary>
+            public const string Delete = "tablePackage/Delete";
+
+            /// <summary>POST {ProjectId, Id, Name} → true</summary>
+            public const string UpdateName = "tablePackage/UpdateName";
+
+            /// <summary>POST {ProjectId, Id} → true</summary>
+            public const string TurnRootHidden = "tablePackage/TurnRootHidden";
+
+            /// <summary>POST {ProjectId, Id} → true: before the previous sibling</summary>
+            public const string Up = "tablePackage/Up";
+
+            /// <summary>POST {ProjectId, Id} → true: after the next sibling</summary>
+            public const string Down = "tablePackage/Down";
+
+            /// <summary>POST {ProjectId, Id} → true: the last child of the grandparent</summary>
+            public const string UpGrade = "tablePackage/UpGrade";
+
+            /// <summary>POST {ProjectId, Id} → true: the last child of the previous sibling</summary>
+            public const string DownGrade = "tablePackage/DownGrade";
+
+            /// <summary>POST {ProjectId, Ids, PlannedCompletionDate} → true</summary>
+            public const string SetPlannedCompletionDate = "tablePackage/SetPlannedCompletionDate";
+
+            /// <summary>?projectId=&amp;tablePackageId= → {Url}</summary>
+            public const string GetDetailsPageUrl = "page/GetTablePackageDetailsPageUrl";
+
+            /// <summary>?projectId=&amp;tablePackageId= → {Url}</summary>
+            public const string GetEditPageUrl = "page/GetTablePackageEditPageUrl";
+
+            /// <summary>?projectId=&amp;source=official|enterprise|project|copy → {Url}</summary>
+            public const string GetStorePageUrl = "page/GetPackageStorePageUrl";
+        }
     }
 }

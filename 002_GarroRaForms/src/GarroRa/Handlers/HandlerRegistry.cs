@@ -21,6 +21,8 @@ namespace GarroRa.Handlers
             bus.Register(new SettingsHandlers());
             bus.Register(new CellContentHandlers());
             bus.Register(new InfoApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new PackageApiHandlers(settings.SiteUrl, settings.TokenId, settings.ProjectId, settings.UnitProjectId));
+            bus.Register(new SelfMbCellHandlers());
         }
     }
 }

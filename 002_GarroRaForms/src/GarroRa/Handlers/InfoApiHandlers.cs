@@ -33,7 +33,8 @@ namespace GarroRa.Handlers
                 command.MbNodeId,
                 command.OfficialMb,
                 command.Title,
-                command.CellData
+                command.CellData,
+                command.TablePackageId
             });
         }
     }
