@@ -285,7 +285,7 @@ namespace GarroRa.Forms
                 if (addAmount >= total || (addAmount - lastReportIndex) >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
 
                 return true;
@@ -406,7 +406,7 @@ namespace GarroRa.Forms
                 if (addAmount >= total || (addAmount - lastReportIndex) >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
 
                 return true;
@@ -459,7 +459,7 @@ namespace GarroRa.Forms
                 if (addAmount >= total || (addAmount - lastReportIndex) >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
 
                 return true;
@@ -1532,8 +1532,8 @@ namespace GarroRa.Forms
         private void PackageTreeView_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             // A node whose only child is the loading placeholder has never been expanded. Children
-            // come from _fillPackages, so only packages of the current fill appear, and the
-            // hidden-id file is not read here. Each sub-package gets its own placeholder, so
+            // come from _fillPackages, so only packages of the current fill appear, less those
+            // the hidden-id file lists. Each sub-package gets its own placeholder, so
             // expansion stays lazy one level at a time.
             if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag.ToString() == "loading")
             {
@@ -1558,7 +1558,9 @@ namespace GarroRa.Forms
                         }
                     }
 
-                    var children = _fillPackages.FindAll(m => m.ParentId == nodeTag.Id).OrderBy(m => m.SortNo, true, m => m.Id, true);
+                    var filePath = PathUtils.GetTablePackageIdsFilePath();
+                    var hiddenIds = JsonUtils.DeserializeObject<List<string>>(File.Exists(filePath) ? File.ReadAllText(filePath) : "");
+                    var children = _fillPackages.FindAll(m => m.ParentId == nodeTag.Id && !(hiddenIds?.Contains(m.Id.ToString()) ?? false)).OrderBy(m => m.SortNo, true, m => m.Id, true);
                     foreach (var child in children)
                     {
                         var node = MappingNodeTreeNode(child);

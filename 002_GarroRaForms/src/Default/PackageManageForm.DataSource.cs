@@ -279,7 +279,7 @@ namespace GarroRa.Forms.Default
                 if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue.Invoke(total, addAmount);
+                    return progressReportAndCheckContinue.Invoke(addAmount, total);
                 }
 
                 return true;
@@ -358,7 +358,7 @@ namespace GarroRa.Forms.Default
                 if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue.Invoke(total, addAmount);
+                    return progressReportAndCheckContinue.Invoke(addAmount, total);
                 }
 
                 return true;
@@ -434,7 +434,7 @@ namespace GarroRa.Forms.Default
                 if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue.Invoke(total, addAmount);
+                    return progressReportAndCheckContinue.Invoke(addAmount, total);
                 }
 
                 return true;

@@ -285,7 +285,7 @@ namespace GarroRa.Forms.Default
                               new DeleteTablePackageCommand { Id = data.Id, UserId = ClientLoginType.UserId });
                           this.Invoke(() =>
                           {
-                              PackageTreeView.Nodes.Remove(cutNode);
+                              cutNode.Remove();
                           });
                       }
                       _isEdit = true;
@@ -398,6 +398,10 @@ namespace GarroRa.Forms.Default
         private void EditPackageNameMenuItem_Click(object sender, EventArgs e)
         {
             var node = PackageTreeView.CurrentNode;
+            if (node == null)
+            {
+                throw new BizException("请选择工序节点");
+            }
             var info = (TablePackageModel)node.Tag;
             using (var form = new EditTextDialog("修改工序名称", "名称", info.Name, newName =>
             {
@@ -487,7 +491,7 @@ namespace GarroRa.Forms.Default
                           new DeleteTablePackageCommand { Id = data.Id, UserId = ClientLoginType.UserId });
                       this.Invoke(() =>
                       {
-                          PackageTreeView.Nodes.Remove(node);
+                          node.Remove();
                       });
                   }
                   _isEdit = true;
@@ -529,6 +533,7 @@ namespace GarroRa.Forms.Default
                 throw new BizException("请选择工序节点");
             }
             _copyDatas = new List<CopyModel>();
+            _isCut = false;
             foreach (var node in nodes)
             {
                 var copyData = GetCopyData(node); 

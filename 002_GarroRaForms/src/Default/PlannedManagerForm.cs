@@ -104,7 +104,7 @@ namespace GarroRa.Forms.Default
                 if (addAmount >= total || (addAmount - lastReportIndex >= percentOneAmount))
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
 
                 return true;
@@ -175,7 +175,7 @@ namespace GarroRa.Forms.Default
                     parent.Items.Add(node);
                 });
                 //节点 下级 无下级目录, 有模板节点
-                foreach (var item in one.Items)
+                foreach (var item in one.Items ?? new List<TablePackageItemModel>())
                 {
                     var mbnode = _commandSender.SendAndGetResult<UniteMbNodeModel, GetMbNodeInfoCommand>(new GetMbNodeInfoCommand()
                     {

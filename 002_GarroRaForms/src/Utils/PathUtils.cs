@@ -64,10 +64,10 @@ namespace GarroRa.Utils
         }
     
 
-        /// <summary>The ids (JSON list of strings) of the packages the package pane hides.</summary>
+        /// <summary>The ids (JSON list of strings) of the packages the package pane hides; its folder exists.</summary>
         public static string GetTablePackageIdsFilePath()
         {
-            return Path.Combine(DataFolder, "appdatas", "tablepackageids.json");
+            return Path.Combine(Directory.CreateDirectory(Path.Combine(DataFolder, "appdatas")).FullName, "tablepackageids.json");
         }
 
         /// <summary>The cache of the project's packages at a version of the service (encrypted JSON).</summary>
