@@ -234,6 +234,71 @@ namespace GarroRa.Tests
             });
         }
 
+        /// <summary>Posts a form of a stand-in page as the user's press on it would.</summary>
+        private static string PostPage(string url, string form)
+        {
+            return new WebClient { Encoding = Encoding.UTF8, Headers = { [HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded" } }.UploadString(url, form);
+        }
+
+        [Fact]
+        public void TheEditPageRemovesAndAddsAPackagesTablesAndTellsTheManager()
+        {
+            WithPackagePane((form, pane, bus) =>
+            {
+                var url = bus.SendAndGetResult(new GetTablePackageEditPageCommand { TablePackageId = 2002 }, m => m.ReturnUrl);
+                List<long> local = null;
+                Ui.After(500, () =>
+                {
+                    var manage = Ui.Open<PackageManageForm>();
+                    var tree = Tree(manage);
+                    var steel = Node(tree, "钢筋工程");
+                    tree.SetCurrentNode(steel, true);
+                    Ui.Call(manage, "PackageTreeView_TreeNodeChanged", steel, EventArgs.Empty);
+                    var script = (PackageManageForm.PackageEditPageWebBrowserScriptExecuter)Ui.Field<WebBrowser>(manage, "PackageEditWebBrowser").ObjectForScripting;
+                    Assert.Contains("window.external.RemoveTablePackageItem(105)", PostPage(url, "action=remove&mbNodeId=105&isSelf=False"));
+                    script.RemoveTablePackageItem(105);
+                    script.NotifyPackageIsEdit();
+                    local = ((TablePackageModel)steel.Tag).Items.Select(i => i.MbNodeId).ToList();
+                    manage.Close();
+                });
+                Ui.Call(pane, "ManageToolButton_Click", null, EventArgs.Empty);
+
+                Assert.Equal(new long[] { 104 }, local);
+                Node(Tree(pane), "地基与基础工序").Expand();
+                Node(Tree(pane), "钢筋工程").Expand();
+                Assert.Equal(new[] { "钢筋原材料检验批质量验收记录" }, Texts(Node(Tree(pane), "钢筋工程").Nodes));
+                PostPage(url, "action=add&mbNodeId=105&isSelf=false");
+                Assert.Equal(new long[] { 104, 105 }, Stored(bus).Single(p => p.Id == 2002).Items.Select(i => i.MbNodeId));
+            });
+        }
+
+        [Fact]
+        public void InEnterpriseModeAPackageCopiedOnTheEnterprisePageJoinsTheTree()
+        {
+            WithPackagePane((form, pane, bus) =>
+            {
+                ClientLoginType.IsEnterpriseMode = true;
+                try
+                {
+                    Ui.After(500, () =>
+                    {
+                        var fetch = Ui.Open<GetPackages4EnterpriseForm>();
+                        var browser = fetch.Controls.Find("PackageTabControl", true)[0].Controls[0].Controls.OfType<WebBrowser>().Single();
+                        var url = bus.SendAndGetResult(new GetTemplatePackagePageCommand(), m => m.ReturnUrl);
+                        Assert.Contains("NotifyPackageIsEdit", PostPage(url, "packageId=2301"));
+                        ((GetPackagesWith3TabsForm.WebBrowserScriptExecuter4NewTwoWebsite)browser.ObjectForScripting).NotifyPackageIsEdit();
+                        fetch.Close();
+                    });
+                    Ui.Call(pane, "GetOfficialPackageToolButton_Click", null, EventArgs.Empty);
+                }
+                finally
+                {
+                    ClientLoginType.IsEnterpriseMode = false;
+                }
+                Assert.NotNull(Node(Tree(pane), "企业标准工序"));
+            });
+        }
+
         [Fact]
         public void UntickedPackagesStayHiddenAlsoOnLazyExpandAndTickingAllDeletesTheFilter()
         {
