@@ -78,6 +78,7 @@ namespace ApiServer
                 { "POST link/SaveLinkValues", SaveLinkValues },
                 { "GET project/GetProjectInformationType", GetProjectInformationType },
             };
+            AddPackageRoutes();
         }
 
         public object Handle(string path, ApiCall call)

@@ -4,6 +4,7 @@
 //   mbSelect                            choose the project's official template libraries (a form posted back here),
 //                                       after which the page asks the program to reload them (window.external.ReloadMbs());
 //   projects4Enterprise                 the user's enterprise projects, one chosen through window.external.SelectProject(json).
+//   tablePackage?id=, tablePackageEdit?id=, packageStore?source=   the package pages (PackagePages.cs).
 using System;
 using System.IO;
 using System.Linq;
@@ -12,7 +13,7 @@ using System.Text;
 
 namespace ApiServer
 {
-    public class Pages
+    public partial class Pages
     {
         private readonly Store _store;
 
@@ -48,6 +49,10 @@ namespace ApiServer
                     return MbSelectPage(project, false);
                 case "projects4Enterprise":
                     return EnterpriseProjectsPage(call.User);
+                case "tablePackage":
+                case "tablePackageEdit":
+                case "packageStore":
+                    return PackagePage(project, parts[2], call);
                 default:
                     throw new ApiError(404, "没有这个页面：" + path);
             }

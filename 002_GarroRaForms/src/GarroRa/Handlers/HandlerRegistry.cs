@@ -28,6 +28,7 @@ namespace GarroRa.Handlers
             bus.Register(new BraroRia.Handlers.GongLuHandlers());
             bus.Register(new PrintHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new SignatureApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new PackageApiHandlers(settings.SiteUrl, settings.TokenId, settings.ProjectId, settings.UnitProjectId));
         }
     }
 }
