@@ -146,6 +146,12 @@ namespace GarroRa.Tests
                 Menu(manager, "乙目录", "ToolMoveUp_Click");
                 var folders = Stored("SelfMbNodes").Where(n => (string)n["Title"] == "甲目录" || (string)n["Title"] == "乙目录").OrderBy(n => (int)n["SortNo"]);
                 Assert.Equal(new[] { "乙目录", "甲目录" }, folders.Select(n => (string)n["Title"]));
+                Func<string, JToken> folder = title => Stored("SelfMbNodes").Single(n => (string)n["Title"] == title);
+                Menu(manager, "甲目录", "ToolMoveRight_Click");
+                Assert.Equal((long)folder("乙目录")["Id"], (long)folder("甲目录")["ParentId"]);
+                Assert.Same(Node(tree, "乙目录"), Node(tree, "甲目录").Parent);
+                Menu(manager, "甲目录", "ToolMoveLeft_Click");
+                Assert.Equal(JTokenType.Null, folder("甲目录")["ParentId"].Type);
 
                 When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () => Ui.AnswerMessageBox(DialogResult.OK));
                 Menu(manager, "甲目录", "DeleteMenuItem_Click");
@@ -404,7 +410,8 @@ namespace GarroRa.Tests
                     }
                     When(() => Ui.Open<ImportFromProject4EnterpriseForm>() != null, () =>
                     {
-                        When(() => Ui.Open<SelectSelfMbForm>() != null && Ui.Field<MyTreeView>(Ui.Open<SelectSelfMbForm>(), "MBTreeView").Nodes.Count > 0, () =>
+                        When(() => Ui.Open<SelectSelfMbForm>() != null && Ui.Field<MyTreeView>(Ui.Open<SelectSelfMbForm>(), "MBTreeView").Visible
+                            && Ui.Field<MyTreeView>(Ui.Open<SelectSelfMbForm>(), "MBTreeView").Nodes.Count > 0, () =>
                         {
                             var select = Ui.Open<SelectSelfMbForm>();
                             Node(Ui.Field<MyTreeView>(select, "MBTreeView"), "企业标准表格").Checked = true;
