@@ -26,6 +26,7 @@ using GarroRa.Events.UnitProjects;
 using GarroRa.Forms.Common;
 using GarroRa.Models;
 using GarroRa.Utils;
+using SelfMbCells = GarroRa.Commands.MbCellCache.SelfMbCells;
 
 namespace GarroRa.Forms
 {
@@ -568,21 +569,27 @@ namespace GarroRa.Forms
         }
 
         /// <summary>
-        /// 得到个人模板节点的模板单元格数据: downloaded from the file's address every time (there is
-        /// no local cache of self-built cells yet). Plain data passes DecryptCell unchanged.
+        /// 得到个人模板节点的模板单元格数据: from the self-built templates' local cache the managers
+        /// keep, else downloaded from the file's address and cached (encrypted, as the managers store
+        /// it). Plain data passes DecryptCell unchanged.
         /// </summary>
         private byte[] GetSelfMbNodeCellData(long cellFileId)
         {
-            var url = _commandSender.SendAndGetResult<string, GetFileUrlCommand>(
-                new GetFileUrlCommand { FileId = cellFileId }, m => m.ReturnFileUrl);
-            if (string.IsNullOrEmpty(url))
+            var cellData = _commandSender.SendAndGetResult<byte[], SelfMbCells.GetCellCommand>(
+                new SelfMbCells.GetCellCommand { CellFileId = cellFileId }, m => m.ReturnCellData);
+            if (cellData == null)
             {
-                throw new BizException("模板表格文件不存在！");
-            }
-            byte[] cellData;
-            using (var w = new WebClient())
-            {
-                cellData = w.DownloadData(url);
+                var url = _commandSender.SendAndGetResult<string, GetFileUrlCommand>(
+                    new GetFileUrlCommand { FileId = cellFileId }, m => m.ReturnFileUrl);
+                if (string.IsNullOrEmpty(url))
+                {
+                    throw new BizException("模板表格文件不存在！");
+                }
+                using (var w = new WebClient())
+                {
+                    cellData = w.DownloadData(url);
+                }
+                _commandSender.Send(new SelfMbCells.SaveCellCommand { CellFileId = cellFileId, CellData = SecurityHelper.EncryptCell(cellData) });
             }
             return SecurityHelper.DecryptCell(cellData);
         }
