@@ -34,6 +34,11 @@ namespace AxCELL50LibU
         private bool _updatingScrollBars;
         /// <summary>Set while a page is drawn in one colour (PrintPara singlecolor).</summary>
         private bool _paintGray;
+        /// <summary>
+        /// Set while a page is drawn for a printer: Mono's printer graphics lose text drawn into a layout
+        /// rectangle that clips, so the text is drawn unclipped inside a clip of the cell.
+        /// </summary>
+        private bool _paintForPrinter;
         private readonly Dictionary<string, Font> _fonts = new Dictionary<string, Font>();
 
         private void InitializeView()
@@ -667,6 +672,12 @@ namespace AxCELL50LibU
             using (StringFormat format = CellFormat(cell, isNumber, style))
             using (SolidBrush brush = new SolidBrush(PaintColor(cell.TextColor)))
             {
+                GraphicsState state = g.Save();
+                if (_paintForPrinter)
+                {
+                    format.FormatFlags |= StringFormatFlags.NoClip;
+                    g.IntersectClip(inner);
+                }
                 Font font = GetFont(FontName(FontIndexOf(cell)), size * scale, cell.FontStyle);
                 if (cell.AutoZoom != 0)
                 {
@@ -684,9 +695,21 @@ namespace AxCELL50LibU
                 if (cell.SubSup && SubSupPattern.IsMatch(text))
                 {
                     PaintSubSup(g, text, font, brush, inner, format);
-                    return;
                 }
-                g.DrawString(text, font, brush, inner, format);
+                else if (_paintForPrinter)
+                {
+                    // The outlines of the text, in the page's 96-dpi units.
+                    using (GraphicsPath path = new GraphicsPath())
+                    {
+                        path.AddString(text, font.FontFamily, (int)font.Style, font.SizeInPoints * 96f / 72f, inner, format);
+                        g.FillPath(brush, path);
+                    }
+                }
+                else
+                {
+                    g.DrawString(text, font, brush, inner, format);
+                }
+                g.Restore(state);
             }
         }
 

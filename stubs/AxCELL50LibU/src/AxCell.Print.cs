@@ -287,7 +287,15 @@ namespace AxCELL50LibU
                     g.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
                 }
                 g.ScaleTransform(100f / 96f, 100f / 96f);
-                RenderPage(g, pages[next]);
+                _paintForPrinter = !(document.PrintController is PreviewPrintController);
+                try
+                {
+                    RenderPage(g, pages[next]);
+                }
+                finally
+                {
+                    _paintForPrinter = false;
+                }
                 next++;
                 e.HasMorePages = next < pages.Count;
             };
