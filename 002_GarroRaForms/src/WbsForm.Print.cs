@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GarroRa.Commands.Apis.Info;
+using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Forms.Common;
 using GarroRa.Models;
@@ -12,7 +13,7 @@ namespace GarroRa.Forms
 {
     /// <summary>
     /// Printing and export of the unit project's tables: the tree's menu opens 打印 (PrintForm), 导出XML
-    /// and 表格台账; the pane answers PrintForm2's GetPrintNodesCommand and reloads on ReloadDataCommand.
+    /// and 表格台账; the pane answers PrintForm2's GetPrintNodesCommand and reloads its tables on ReloadDataCommand.
     /// </summary>
     public partial class WbsForm :
         ICommandHandler<GetPrintNodesCommand>,
@@ -70,9 +71,10 @@ namespace GarroRa.Forms
             command.ReturnNodes = this.Invoke(() => PrintNodeUtils.ToPrint2Nodes(WbsTreeView.Nodes, NodeTypeOf, InfoOf, RefreshBeforeOpenNode));
         }
 
+        /// <summary>The tables again from the service, with their printed marks, for the next print.</summary>
         void ICommandHandler<ReloadDataCommand>.Handle(ReloadDataCommand command)
         {
-            this.Invoke(() => ReloadWbs());
+            _infos = _commandSender.SendAndGetResult(new GetInfosCommand { UnitProjectId = _unitProjectId }, m => m.ReturnInfos);
         }
 
         /// <summary>The table a tree node stands for, or null for the root and folders.</summary>
