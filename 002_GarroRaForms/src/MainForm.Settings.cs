@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GarroRa.Commands.Apis.Master;
+using GarroRa.Commands.Axes;
 using GarroRa.Commands.Apis.Signature;
 using GarroRa.Commands.Links;
 using GarroRa.Commands.UnitProjects;
@@ -22,6 +23,7 @@ namespace GarroRa.Forms
             AddMenuItem("设置", "SoftwareSettingMenuItem", "软件设置", ShowSoftwareSetting);
             AddMenuItem("设置", "ProjectSettingMenuItem", "工程概况", ShowProjectSetting);
             AddMenuItem("设置", "UnitProjectLinksMenuItem", "工程信息", ShowUnitProjectLinks);
+            AddMenuItem("设置", "AxesMenuItem", "轴线", ShowAxes);
         }
 
         /// <summary>An item under the top menu of that title, the menu strip and the top menu made when missing.</summary>
@@ -89,6 +91,19 @@ namespace GarroRa.Forms
             using (var dialog = new UnitProjectLinksSettingDialog(links, getValue, save))
             {
                 dialog.ShowDialog(this);
+            }
+        }
+
+        /// <summary>轴线: the unit project's axes, kept by the web service.</summary>
+        private void ShowAxes()
+        {
+            using (var form = new AxesManageForm4CloudEdition(
+                () => _bus.SendAndGetResult(new GetAxesCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnAxes),
+                model => _bus.Send(new DeleteAxisCommand { AxisId = model.AxisId }),
+                model => model.ReturnAxisId = _bus.SendAndGetResult(new AddAxisCommand { UnitProjectId = _settings.UnitProjectId, AxisName = model.AxisName }, m => m.ReturnAxisId),
+                model => _bus.Send(new UpdateAxisCommand { AxisId = model.AxisId, AxisItemNames = model.AxisItemNames })))
+            {
+                form.ShowDialog(this);
             }
         }
 

@@ -216,5 +216,47 @@ namespace GarroRa.Tests
             });
             Assert.Equal(before + 2, saves());
         }
+
+        /// <summary>Types the name into the next name dialog and submits it.</summary>
+        private static void NameAs(string name)
+        {
+            When(() => Ui.Open<SyroRex.WinForm.Dialogs.EditTextDialog>() != null, () =>
+            {
+                var dialog = Ui.Open<SyroRex.WinForm.Dialogs.EditTextDialog>();
+                Ui.Field<TextBox>(dialog, "TextBox").Text = name;
+                Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void AxesAreAddedEditedRenamedAndDeletedWithoutEmptyItems()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<AxesManageForm4CloudEdition>() != null, () =>
+                {
+                    var dialog = Ui.Open<AxesManageForm4CloudEdition>();
+                    var tree = Ui.Field<TreeView>(dialog, "AxesTreeView");
+                    NameAs("横轴");
+                    ((Button)dialog.Controls.Find("AddButton", true)[0]).PerformClick();
+                    Ui.Field<TextBox>(dialog, "AxesListContentTextBox").Text = "1\r\n2\r\n";
+                    NameAs("纵轴");
+                    ((Button)dialog.Controls.Find("AddButton", true)[0]).PerformClick();
+                    tree.SelectedNode = tree.Nodes[0];
+                    Assert.Equal("1\r\n2\r\n", Ui.Field<TextBox>(dialog, "AxesListContentTextBox").Text);
+                    NameAs("A轴");
+                    ((Button)dialog.Controls.Find("RenameButton", true)[0]).PerformClick();
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "纵轴");
+                    When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () => Ui.AnswerMessageBox(DialogResult.OK));
+                    ((Button)dialog.Controls.Find("DeleteButton", true)[0]).PerformClick();
+                    dialog.Close();
+                });
+                ClickMenu(form, "AxesMenuItem");
+
+                var axis = bus.SendAndGetResult(new GarroRa.Commands.Axes.GetAxesCommand { UnitProjectId = 1 }, m => m.ReturnAxes).Single();
+                Assert.Equal("A轴", axis.AxisName);
+                Assert.Equal(new[] { "1", "2" }, axis.AxisItems);
+            });
+        }
     }
 }

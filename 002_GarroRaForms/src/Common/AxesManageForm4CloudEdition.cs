@@ -250,16 +250,15 @@ namespace GarroRa.Forms.Common
         {
             System.Collections.Generic.List<string> returnItems = new System.Collections.Generic.List<string>();
 
-            // Null or empty text yields a list holding one empty string, not an empty list.
+            // Null or empty text yields an empty list.
             if (textContent == null || textContent == "")
             {
-                returnItems.Add("");
                 return returnItems;
             }
 
             // Splitting on '\n' and then dropping '\r' accepts both CRLF and LF input.
-            // "1\r\n2\r\n" gives "1", "2" and a trailing "".
-            string[] strTemp = textContent.Split('\n');
+            // "1\r\n2\r\n" gives "1", "2": the line end of the last item makes no empty item.
+            string[] strTemp = textContent.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
             foreach (string str in strTemp)
             {

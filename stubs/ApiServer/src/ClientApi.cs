@@ -53,6 +53,10 @@ namespace ApiServer
                 { "GET link/GetLinkValues", GetLinkValues },
                 { "POST link/SaveLinkValues", SaveLinkValues },
                 { "GET project/GetProjectInformationType", GetProjectInformationType },
+                { "GET axis/GetAxes", GetAxes },
+                { "POST axis/AddAxis", AddAxis },
+                { "POST axis/DeleteAxis", DeleteAxis },
+                { "POST axis/UpdateAxis", UpdateAxis },
             };
         }
 

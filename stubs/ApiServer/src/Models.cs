@@ -42,6 +42,8 @@ namespace ApiServer
         public List<LinkRecord> Links { get; set; } = new List<LinkRecord>();
 
         public List<LinkValueRecord> LinkValues { get; set; } = new List<LinkValueRecord>();
+
+        public List<AxisRecord> Axes { get; set; } = new List<AxisRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -302,5 +304,16 @@ namespace ApiServer
         public string LinkId { get; set; }
 
         public string Content { get; set; }
+    }
+
+    public class AxisRecord
+    {
+        public long AxisId { get; set; }
+
+        public long UnitProjectId { get; set; }
+
+        public string AxisName { get; set; }
+
+        public List<string> AxisItems { get; set; } = new List<string>();
     }
 }

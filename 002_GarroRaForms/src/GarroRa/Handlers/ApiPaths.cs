@@ -137,5 +137,20 @@ namespace GarroRa.Handlers
             /// <summary>?projectId= → int (0 通用, 1 石油化工)</summary>
             public const string GetProjectInformationType = "project/GetProjectInformationType";
         }
+
+        public static class Axis
+        {
+            /// <summary>?unitProjectId= → [{AxisId, AxisName, AxisItems}]</summary>
+            public const string GetAxes = "axis/GetAxes";
+
+            /// <summary>POST {UnitProjectId, AxisName} → {AxisId}</summary>
+            public const string AddAxis = "axis/AddAxis";
+
+            /// <summary>POST {AxisId} → {}</summary>
+            public const string DeleteAxis = "axis/DeleteAxis";
+
+            /// <summary>POST {AxisId, AxisItemNames} → {}</summary>
+            public const string UpdateAxis = "axis/UpdateAxis";
+        }
     }
 }
