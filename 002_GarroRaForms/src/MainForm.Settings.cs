@@ -1,10 +1,20 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using AxCELL50LibU;
+using GarroRa.Commands.Apis.Common;
+using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.Master;
 using GarroRa.Commands.Axes;
 using GarroRa.Commands.Apis.Signature;
+using GarroRa.Commands.InfoCells;
 using GarroRa.Commands.Links;
+using GarroRa.Commands.Mains;
+using GarroRa.Models;
+using GarroRa.Utils;
+using NortaNia;
+using SyroRex.Securitys;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Forms.Common;
 using SyroRex.Bus;
@@ -24,6 +34,8 @@ namespace GarroRa.Forms
             AddMenuItem("设置", "ProjectSettingMenuItem", "工程概况", ShowProjectSetting);
             AddMenuItem("设置", "UnitProjectLinksMenuItem", "工程信息", ShowUnitProjectLinks);
             AddMenuItem("设置", "AxesMenuItem", "轴线", ShowAxes);
+            AddMenuItem("工具", "SetDateMenuItem", "调整报验日期", ShowSetDate);
+            AddMenuItem("工具", "TextReplaceMenuItem", "替换表格内容", ShowTextReplace);
         }
 
         /// <summary>An item under the top menu of that title, the menu strip and the top menu made when missing.</summary>
@@ -104,6 +116,170 @@ namespace GarroRa.Forms
                 model => _bus.Send(new UpdateAxisCommand { AxisId = model.AxisId, AxisItemNames = model.AxisItemNames })))
             {
                 form.ShowDialog(this);
+            }
+        }
+
+        /// <summary>The cell variable of a table that holds its date (报验日期).</summary>
+        public const string DateVarName = "日期";
+
+        private const string DateFormat = "yyyy年M月d日";
+
+        /// <summary>
+        /// 调整报验日期: the unit project's tables with the dates their main tables hold; the chosen
+        /// dates go into the date cell of the kinds ticked (主表, 报验单, 原始记录) that have one.
+        /// </summary>
+        private void ShowSetDate()
+        {
+            var infos = UnitProjectInfos();
+            var items = infos.Select(info =>
+            {
+                DateTime date;
+                var text = ReadTableVar(info.TableCellFileId, DateVarName);
+                return new SetDateForm.ItemModel
+                {
+                    Id = info.Id.ToString(),
+                    Name = info.Title,
+                    Date = DateTime.TryParseExact(text, DateFormat, null, System.Globalization.DateTimeStyles.None, out date) ? date : (DateTime?)null
+                };
+            }).ToList();
+            using (var form = new SetDateForm(items))
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return;
+                var changed = 0;
+                foreach (var item in form.Result.Dates.Where(m => m.Date.HasValue))
+                {
+                    var info = infos.First(m => m.Id.ToString() == item.Id);
+                    foreach (var fileId in TableFiles(info, form.Result.Primary, form.Result.BaoYan, form.Result.YuanShi))
+                    {
+                        if (ChangeTable(fileId, cell =>
+                        {
+                            int col = 0, row = 0, sheet = 0;
+                            if (!cell.GetCellVar(DateVarName, ref col, ref row, ref sheet))
+                                return false;
+                            cell.SetCellString(col, row, sheet, item.Date.Value.ToString(DateFormat));
+                            return true;
+                        }))
+                            changed++;
+                    }
+                }
+                _bus.Send(new ShowNotifyCommand("已调整" + changed + "份表格的日期"));
+            }
+        }
+
+        private readonly List<string> _replaceKeywords = new List<string>();
+        private readonly List<string> _replaceTexts = new List<string>();
+
+        /// <summary>
+        /// 替换表格内容: the keyword is replaced in every sheet of the unit project's tables (主表, 报验单,
+        /// 原始记录): inside any text (fuzzy) or where a cell holds just the keyword (exact).
+        /// </summary>
+        private void ShowTextReplace()
+        {
+            using (var form = new TextReplaceForm(_replaceKeywords.ToList(), _replaceTexts.ToList()))
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return;
+                var result = form.ReturnResult;
+                _replaceKeywords.Remove(result.Keywords);
+                _replaceKeywords.Insert(0, result.Keywords);
+                _replaceTexts.Remove(result.ReplaceText);
+                _replaceTexts.Insert(0, result.ReplaceText);
+                var changed = 0;
+                foreach (var info in UnitProjectInfos())
+                {
+                    foreach (var fileId in TableFiles(info, true, true, true))
+                    {
+                        if (ChangeTable(fileId, cell => ReplaceText(cell, result.Keywords, result.ReplaceText ?? "", result.IsExactMatch)))
+                            changed++;
+                    }
+                }
+                _bus.Send(new ShowNotifyCommand("已替换" + changed + "份表格的内容"));
+            }
+        }
+
+        private static bool ReplaceText(AxCell cell, string keyword, string replaceText, bool isExactMatch)
+        {
+            var replaced = false;
+            for (var sheet = 0; sheet < cell.GetTotalSheets(); sheet++)
+            {
+                for (var row = 1; row < cell.GetRows(sheet); row++)
+                {
+                    for (var col = 1; col < cell.GetCols(sheet); col++)
+                    {
+                        var text = cell.GetCellString(col, row, sheet);
+                        if (isExactMatch ? text != keyword : text == null || !text.Contains(keyword))
+                            continue;
+                        cell.SetCellString(col, row, sheet, isExactMatch ? replaceText : text.Replace(keyword, replaceText));
+                        replaced = true;
+                    }
+                }
+            }
+            return replaced;
+        }
+
+        private List<InfoModel> UnitProjectInfos()
+        {
+            return _bus.SendAndGetResult(new GetInfosCommand { UnitProjectId = _settings.UnitProjectId }, m => m.ReturnInfos) ?? new List<InfoModel>();
+        }
+
+        private static IEnumerable<long> TableFiles(InfoModel info, bool primary, bool baoYan, bool yuanShi)
+        {
+            if (primary)
+                yield return info.TableCellFileId;
+            if (baoYan && info.BaoYanCellFileId.HasValue)
+                yield return info.BaoYanCellFileId.Value;
+            if (yuanShi && info.YuanShiCellFileId.HasValue)
+                yield return info.YuanShiCellFileId.Value;
+        }
+
+        /// <summary>The table file's content: the local copy, else the service's (kept locally).</summary>
+        private byte[] ReadTable(long fileId)
+        {
+            var data = _bus.SendAndGetResult(new GetFileDataCommand { FileId = fileId }, m => m.ReturnFileData);
+            if (data == null)
+            {
+                var url = _bus.SendAndGetResult(new GetFileUrlCommand { FileId = fileId }, m => m.ReturnFileUrl);
+                using (var client = new System.Net.WebClient())
+                {
+                    data = client.DownloadData(url);
+                }
+                if (!ClientLoginType.ReadOnly)
+                    _bus.Send(new SaveFileDataCommand { FileId = fileId, FileData = SecurityHelper.EncryptCell(data, SecurityHelper.EncryptCellVersion.OfficialVersion2) });
+            }
+            return SecurityHelper.DecryptCell(data);
+        }
+
+        private string ReadTableVar(long fileId, string name)
+        {
+            var cell = CellUtils.GetCell(ReadTable(fileId));
+            try
+            {
+                int col = 0, row = 0, sheet = 0;
+                return cell.GetCellVar(name, ref col, ref row, ref sheet) ? cell.GetCellString(col, row, sheet) : null;
+            }
+            finally
+            {
+                CellUtils.Release(cell);
+            }
+        }
+
+        /// <summary>Opens the table file, lets change edit it and, when it did, saves it locally and to the service.</summary>
+        private bool ChangeTable(long fileId, Func<AxCell, bool> change)
+        {
+            var cell = CellUtils.GetCell(ReadTable(fileId));
+            try
+            {
+                if (!change(cell))
+                    return false;
+                var content = CellUtils.GetContent(cell);
+                _bus.Send(new UploadFileDataCommand { FileId = fileId, FileData = content });
+                _bus.Send(new SaveFileDataCommand { FileId = fileId, FileData = SecurityHelper.EncryptCell(content, SecurityHelper.EncryptCellVersion.OfficialVersion2) });
+                return true;
+            }
+            finally
+            {
+                CellUtils.Release(cell);
             }
         }
 

@@ -258,5 +258,88 @@ namespace GarroRa.Tests
                 Assert.Equal(new[] { "1", "2" }, axis.AxisItems);
             });
         }
+
+        /// <summary>The text of a cell of the table file as the stand-in keeps it.</summary>
+        private string StoredCell(long fileId, int col, int row)
+        {
+            var cell = NortaNia.CellUtils.GetCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", fileId + ".cell")));
+            try
+            {
+                return cell.GetCellString(col, row, 0);
+            }
+            finally
+            {
+                NortaNia.CellUtils.Release(cell);
+            }
+        }
+
+        [Fact]
+        public void DatesAreSetForManyTablesAtOnceOnTheKindsTicked()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<SetDateForm>() != null, () =>
+                {
+                    var dialog = Ui.Open<SetDateForm>();
+                    Ui.Field<CheckBox>(dialog, "BaoYanCheckBox").Checked = false;
+                    Ui.Field<CheckBox>(dialog, "PrimaryCheckBox").Checked = false;
+                    Ui.Field<CheckBox>(dialog, "YuanCheckBox").Checked = false;
+                    Assert.Throws<SyroRex.Exceptions.BizException>(() => Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty));
+                    Ui.Field<CheckBox>(dialog, "BaoYanCheckBox").Checked = true;
+                    Ui.Call(dialog, "ALLSelectLable_LinkClicked", null, null);
+                    When(() => Ui.Open<SelectDateForm>() != null, () =>
+                    {
+                        var calendar = Ui.Field<MonthCalendar>(Ui.Open<SelectDateForm>(), "Calendar");
+                        calendar.SetDate(new DateTime(2026, 1, 5));
+                        ((Button)Ui.Open<SelectDateForm>().Controls.Find("OkButton", true)[0]).PerformClick();
+                    });
+                    Ui.Call(dialog, "BatchSetDateLabel_LinkClicked", null, null);
+                    Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                });
+                ClickMenu(form, "SetDateMenuItem");
+
+                Assert.Equal("2026年1月5日", StoredCell(4004, 2, 9));
+                Assert.Equal("", StoredCell(4003, 2, 9));
+            });
+        }
+
+        [Fact]
+        public void TextIsReplacedInTheTablesExactlyOrWithinAndAnEmptyKeywordIsRefused()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                Action<string, string, bool> replace = (keyword, text, exact) =>
+                {
+                    When(() => Ui.Open<TextReplaceForm>() != null, () =>
+                    {
+                        var dialog = Ui.Open<TextReplaceForm>();
+                        Ui.Field<ComboBox>(dialog, "ReplaceKeywordsComboBox").Text = keyword;
+                        Ui.Field<ComboBox>(dialog, "ReplaceToWrodsComboBox").Text = text;
+                        Ui.Field<RadioButton>(dialog, exact ? "ReplaceMatchFullRadioButton" : "ReplaceMatchFuzzyRadioButton").Checked = true;
+                        Ui.Call(dialog, "OKButton_Click", null, EventArgs.Empty);
+                    });
+                    ClickMenu(form, "TextReplaceMenuItem");
+                };
+                string refused = null;
+                When(() => Ui.Open<TextReplaceForm>() != null, () =>
+                {
+                    Ui.WhenMessageBox(message =>
+                    {
+                        refused = message;
+                        Ui.Open<TextReplaceForm>().Close();
+                    });
+                    Ui.Field<ComboBox>(Ui.Open<TextReplaceForm>(), "ReplaceKeywordsComboBox").Text = "  ";
+                    Ui.Call(Ui.Open<TextReplaceForm>(), "OKButton_Click", null, EventArgs.Empty);
+                });
+                ClickMenu(form, "TextReplaceMenuItem");
+                Assert.Equal("请输入原内容", refused);
+
+                replace("部", "位置", true);
+                replace("示范项目", "演示项目", false);
+            });
+            Assert.Equal("部位", StoredCell(4001, 1, 3));
+            Assert.Equal("演示项目1#楼", StoredCell(4001, 2, 2));
+            Assert.Equal("演示项目1#楼", StoredCell(4005, 2, 2));
+        }
     }
 }

@@ -24,6 +24,7 @@ namespace GarroRa.Handlers
             bus.Register(new SignatureApiHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new LinkApiHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new AxisApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new FileUploadHandlers(bus));
         }
     }
 }
