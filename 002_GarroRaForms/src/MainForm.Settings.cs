@@ -36,6 +36,13 @@ namespace GarroRa.Forms
             AddMenuItem("设置", "AxesMenuItem", "轴线", ShowAxes);
             AddMenuItem("工具", "SetDateMenuItem", "调整报验日期", ShowSetDate);
             AddMenuItem("工具", "TextReplaceMenuItem", "替换表格内容", ShowTextReplace);
+            AddMenuItem("帮助", "NewTeachingMenuItem", "新手教学", () =>
+            {
+                using (var dialog = new NewTeachingDialog())
+                {
+                    dialog.ShowDialog(this);
+                }
+            });
         }
 
         /// <summary>An item under the top menu of that title, the menu strip and the top menu made when missing.</summary>

@@ -341,5 +341,40 @@ namespace GarroRa.Tests
             Assert.Equal("演示项目1#楼", StoredCell(4001, 2, 2));
             Assert.Equal("演示项目1#楼", StoredCell(4005, 2, 2));
         }
+
+        [Fact]
+        public void TheTeachingVideosArePlayedAsChosenFromTheList()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "teacher-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "01 新建工程.mp4"), "");
+            File.WriteAllText(Path.Combine(folder, "02 填写表格.mp4"), "");
+            try
+            {
+                _server.WithMainWindow((form, bus) =>
+                {
+                    When(() => Ui.Open<NewTeachingDialog>() != null, () =>
+                    {
+                        var dialog = Ui.Open<NewTeachingDialog>();
+                        var list = Ui.Field<ListBox>(dialog, "lstNewTeacherPlayList");
+                        var player = Ui.Field<AxWMPLib.AxWindowsMediaPlayer>(dialog, "awmNewTeacher");
+                        // The files of the teacher folder, as the dialog lists them from beside the program.
+                        foreach (var file in new DirectoryInfo(folder).GetFiles().OrderBy(f => f.Name))
+                            Ui.Call(dialog, "AddSongsToList", file);
+                        var item = list.GetItemRectangle(list.Items.Count - 1);
+                        Ui.Call(dialog, "LstNewTeacherPlayList_MouseDoubleClick", list, new MouseEventArgs(MouseButtons.Left, 2, item.X + 2, item.Y + 2, 0));
+                        Assert.Equal(list.Items.Count, player.currentPlaylist.count);
+                        Assert.True(player.IsPlaying);
+                        Assert.Equal("02 填写表格", player.currentMedia.name);
+                        dialog.Close();
+                    });
+                    ClickMenu(form, "NewTeachingMenuItem");
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

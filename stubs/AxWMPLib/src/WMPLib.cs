@@ -1,0 +1,28 @@
+// Stand-in for the Windows Media Player ActiveX control, written for this program: the media, playlist
+// and controls interfaces of WMPLib that the program calls.
+namespace WMPLib
+{
+    /// <summary>A media item: a file and the name shown for it.</summary>
+    public interface IWMPMedia
+    {
+        string name { get; }
+
+        string sourceURL { get; }
+    }
+
+    public interface IWMPPlaylist
+    {
+        int count { get; }
+
+        IWMPMedia get_Item(int lIndex);
+
+        void appendItem(IWMPMedia pIWMPMedia);
+    }
+
+    public interface IWMPControls
+    {
+        void play();
+
+        void stop();
+    }
+}
