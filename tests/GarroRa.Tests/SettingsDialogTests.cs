@@ -216,5 +216,165 @@ namespace GarroRa.Tests
             });
             Assert.Equal(before + 2, saves());
         }
+
+        /// <summary>Types the name into the next name dialog and submits it.</summary>
+        private static void NameAs(string name)
+        {
+            When(() => Ui.Open<SyroRex.WinForm.Dialogs.EditTextDialog>() != null, () =>
+            {
+                var dialog = Ui.Open<SyroRex.WinForm.Dialogs.EditTextDialog>();
+                Ui.Field<TextBox>(dialog, "TextBox").Text = name;
+                Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void AxesAreAddedEditedRenamedAndDeletedWithoutEmptyItems()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<AxesManageForm4CloudEdition>() != null, () =>
+                {
+                    var dialog = Ui.Open<AxesManageForm4CloudEdition>();
+                    var tree = Ui.Field<TreeView>(dialog, "AxesTreeView");
+                    NameAs("横轴");
+                    ((Button)dialog.Controls.Find("AddButton", true)[0]).PerformClick();
+                    Ui.Field<TextBox>(dialog, "AxesListContentTextBox").Text = "1\r\n2\r\n";
+                    NameAs("纵轴");
+                    ((Button)dialog.Controls.Find("AddButton", true)[0]).PerformClick();
+                    tree.SelectedNode = tree.Nodes[0];
+                    Assert.Equal("1\r\n2\r\n", Ui.Field<TextBox>(dialog, "AxesListContentTextBox").Text);
+                    NameAs("A轴");
+                    ((Button)dialog.Controls.Find("RenameButton", true)[0]).PerformClick();
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "纵轴");
+                    When(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), () => Ui.AnswerMessageBox(DialogResult.OK));
+                    ((Button)dialog.Controls.Find("DeleteButton", true)[0]).PerformClick();
+                    dialog.Close();
+                });
+                ClickMenu(form, "AxesMenuItem");
+
+                var axis = bus.SendAndGetResult(new GarroRa.Commands.Axes.GetAxesCommand { UnitProjectId = 1 }, m => m.ReturnAxes).Single();
+                Assert.Equal("A轴", axis.AxisName);
+                Assert.Equal(new[] { "1", "2" }, axis.AxisItems);
+            });
+        }
+
+        /// <summary>The text of a cell of the table file as the stand-in keeps it.</summary>
+        private string StoredCell(long fileId, int col, int row)
+        {
+            var cell = NortaNia.CellUtils.GetCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", fileId + ".cell")));
+            try
+            {
+                return cell.GetCellString(col, row, 0);
+            }
+            finally
+            {
+                NortaNia.CellUtils.Release(cell);
+            }
+        }
+
+        [Fact]
+        public void DatesAreSetForManyTablesAtOnceOnTheKindsTicked()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                When(() => Ui.Open<SetDateForm>() != null, () =>
+                {
+                    var dialog = Ui.Open<SetDateForm>();
+                    Ui.Field<CheckBox>(dialog, "BaoYanCheckBox").Checked = false;
+                    Ui.Field<CheckBox>(dialog, "PrimaryCheckBox").Checked = false;
+                    Ui.Field<CheckBox>(dialog, "YuanCheckBox").Checked = false;
+                    Assert.Throws<SyroRex.Exceptions.BizException>(() => Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty));
+                    Ui.Field<CheckBox>(dialog, "BaoYanCheckBox").Checked = true;
+                    Ui.Call(dialog, "ALLSelectLable_LinkClicked", null, null);
+                    When(() => Ui.Open<SelectDateForm>() != null, () =>
+                    {
+                        var calendar = Ui.Field<MonthCalendar>(Ui.Open<SelectDateForm>(), "Calendar");
+                        calendar.SetDate(new DateTime(2026, 1, 5));
+                        ((Button)Ui.Open<SelectDateForm>().Controls.Find("OkButton", true)[0]).PerformClick();
+                    });
+                    Ui.Call(dialog, "BatchSetDateLabel_LinkClicked", null, null);
+                    Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                });
+                ClickMenu(form, "SetDateMenuItem");
+
+                Assert.Equal("2026年1月5日", StoredCell(4004, 2, 9));
+                Assert.Equal("", StoredCell(4003, 2, 9));
+            });
+        }
+
+        [Fact]
+        public void TextIsReplacedInTheTablesExactlyOrWithinAndAnEmptyKeywordIsRefused()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                Action<string, string, bool> replace = (keyword, text, exact) =>
+                {
+                    When(() => Ui.Open<TextReplaceForm>() != null, () =>
+                    {
+                        var dialog = Ui.Open<TextReplaceForm>();
+                        Ui.Field<ComboBox>(dialog, "ReplaceKeywordsComboBox").Text = keyword;
+                        Ui.Field<ComboBox>(dialog, "ReplaceToWrodsComboBox").Text = text;
+                        Ui.Field<RadioButton>(dialog, exact ? "ReplaceMatchFullRadioButton" : "ReplaceMatchFuzzyRadioButton").Checked = true;
+                        Ui.Call(dialog, "OKButton_Click", null, EventArgs.Empty);
+                    });
+                    ClickMenu(form, "TextReplaceMenuItem");
+                };
+                string refused = null;
+                When(() => Ui.Open<TextReplaceForm>() != null, () =>
+                {
+                    Ui.WhenMessageBox(message =>
+                    {
+                        refused = message;
+                        Ui.Open<TextReplaceForm>().Close();
+                    });
+                    Ui.Field<ComboBox>(Ui.Open<TextReplaceForm>(), "ReplaceKeywordsComboBox").Text = "  ";
+                    Ui.Call(Ui.Open<TextReplaceForm>(), "OKButton_Click", null, EventArgs.Empty);
+                });
+                ClickMenu(form, "TextReplaceMenuItem");
+                Assert.Equal("请输入原内容", refused);
+
+                replace("部", "位置", true);
+                replace("示范项目", "演示项目", false);
+            });
+            Assert.Equal("部位", StoredCell(4001, 1, 3));
+            Assert.Equal("演示项目1#楼", StoredCell(4001, 2, 2));
+            Assert.Equal("演示项目1#楼", StoredCell(4005, 2, 2));
+        }
+
+        [Fact]
+        public void TheTeachingVideosArePlayedAsChosenFromTheList()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "teacher-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "01 新建工程.mp4"), "");
+            File.WriteAllText(Path.Combine(folder, "02 填写表格.mp4"), "");
+            try
+            {
+                _server.WithMainWindow((form, bus) =>
+                {
+                    When(() => Ui.Open<NewTeachingDialog>() != null, () =>
+                    {
+                        var dialog = Ui.Open<NewTeachingDialog>();
+                        var list = Ui.Field<ListBox>(dialog, "lstNewTeacherPlayList");
+                        var player = Ui.Field<AxWMPLib.AxWindowsMediaPlayer>(dialog, "awmNewTeacher");
+                        // The files of the teacher folder, as the dialog lists them from beside the program.
+                        foreach (var file in new DirectoryInfo(folder).GetFiles().OrderBy(f => f.Name))
+                            Ui.Call(dialog, "AddSongsToList", file);
+                        var item = list.GetItemRectangle(list.Items.Count - 1);
+                        Ui.Call(dialog, "LstNewTeacherPlayList_MouseDoubleClick", list, new MouseEventArgs(MouseButtons.Left, 2, item.X + 2, item.Y + 2, 0));
+                        Assert.Equal(list.Items.Count, player.currentPlaylist.count);
+                        Assert.True(player.IsPlaying);
+                        Assert.Equal("02 填写表格", player.currentMedia.name);
+                        dialog.Close();
+                    });
+                    ClickMenu(form, "NewTeachingMenuItem");
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

@@ -48,6 +48,8 @@ namespace ApiServer
 
         /// <summary>The projects' work-process packages; those of project 0 are the official store's.</summary>
         public List<TablePackageRecord> TablePackages { get; set; } = new List<TablePackageRecord>();
+
+        public List<AxisRecord> Axes { get; set; } = new List<AxisRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -384,5 +386,16 @@ namespace ApiServer
         public long MbNodeId { get; set; }
 
         public string MbFolderName { get; set; }
+    }
+
+    public class AxisRecord
+    {
+        public long AxisId { get; set; }
+
+        public long UnitProjectId { get; set; }
+
+        public string AxisName { get; set; }
+
+        public List<string> AxisItems { get; set; } = new List<string>();
     }
 }

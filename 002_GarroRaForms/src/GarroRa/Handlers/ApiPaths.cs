@@ -262,5 +262,20 @@ namespace GarroRa.Handlers
             /// <summary>?projectId=&amp;source=official|enterprise|project|copy → {Url}</summary>
             public const string GetStorePageUrl = "page/GetPackageStorePageUrl";
         }
+
+        public static class Axis
+        {
+            /// <summary>?unitProjectId= → [{AxisId, AxisName, AxisItems}]</summary>
+            public const string GetAxes = "axis/GetAxes";
+
+            /// <summary>POST {UnitProjectId, AxisName} → {AxisId}</summary>
+            public const string AddAxis = "axis/AddAxis";
+
+            /// <summary>POST {AxisId} → {}</summary>
+            public const string DeleteAxis = "axis/DeleteAxis";
+
+            /// <summary>POST {AxisId, AxisItemNames} → {}</summary>
+            public const string UpdateAxis = "axis/UpdateAxis";
+        }
     }
 }

@@ -29,6 +29,8 @@ namespace GarroRa.Handlers
             bus.Register(new PrintHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new SignatureApiHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new PackageApiHandlers(settings.SiteUrl, settings.TokenId, settings.ProjectId, settings.UnitProjectId));
+            bus.Register(new AxisApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new FileUploadHandlers(bus));
         }
     }
 }
