@@ -435,13 +435,20 @@ namespace GarroRa.Forms
                     }
                 }
 
-                if (!BindChildTreeViewAndContinue(parentNode, infos, addOneReportAndCheckContinume, null))
+                if (!BindChildTreeViewAndContinue(parentNode, infos, addOneReportAndCheckContinume, ReadHiddenPackageIds()))
                 {
                     return;
                 }
             }
 
 
+        }
+
+        /// <summary>The ids of the packages the hidden-id file lists (PackageSetting writes it); null without the file.</summary>
+        private static List<string> ReadHiddenPackageIds()
+        {
+            var filePath = PathUtils.GetTablePackageIdsFilePath();
+            return JsonUtils.DeserializeObject<List<string>>(File.Exists(filePath) ? File.ReadAllText(filePath) : "");
         }
 
         /// <summary>
@@ -1304,7 +1311,7 @@ namespace GarroRa.Forms
                             currentNode.Nodes.Clear();
                         }));
 
-                        // Rebuilds the current node's full subtree without the hidden-id filter.
+                        // Rebuilds the current node's full subtree, less the hidden packages.
                         // The progress total is the whole _fillPackages count, not the size of the
                         // subtree.
                         this.BindChildTreeView(currentNode, this._fillPackages, delegate (int current, int total)
@@ -1558,8 +1565,7 @@ namespace GarroRa.Forms
                         }
                     }
 
-                    var filePath = PathUtils.GetTablePackageIdsFilePath();
-                    var hiddenIds = JsonUtils.DeserializeObject<List<string>>(File.Exists(filePath) ? File.ReadAllText(filePath) : "");
+                    var hiddenIds = ReadHiddenPackageIds();
                     var children = _fillPackages.FindAll(m => m.ParentId == nodeTag.Id && !(hiddenIds?.Contains(m.Id.ToString()) ?? false)).OrderBy(m => m.SortNo, true, m => m.Id, true);
                     foreach (var child in children)
                     {

@@ -95,6 +95,9 @@ namespace GarroRa.Tests
                 File.WriteAllText(cache, SecurityHelper.Encrypt(SecurityHelper.Decrypt(text).Replace("地基与基础工序", "缓存的工序")), Encoding.UTF8);
                 bus.Publish(new RefreshDataEvent { Mode = RefreshDataEvent.ViewMode.Package });
                 Assert.Contains("缓存的工序", Texts(Tree(pane).Nodes));
+                Ui.Call(pane, "ReladToolButton_Click", null, EventArgs.Empty);
+                Assert.Equal("云上资料", ((TabControl)form.Controls.Find("CenterTabControl", true)[0]).TabPages[0].Text);
+                Assert.Contains("缓存的工序", Texts(Tree(pane).Nodes));
             });
         }
 
@@ -322,6 +325,13 @@ namespace GarroRa.Tests
                 Assert.Null(Node(Tree(pane), "资料管理"));
                 Node(Tree(pane), "地基与基础工序").Expand();
                 Assert.Equal(new[] { "混凝土工程" }, Texts(Node(Tree(pane), "地基与基础工序").Nodes));
+                var root = Node(Tree(pane), "地基与基础工序");
+                Tree(pane).SetCurrentNode(root, true);
+                Ui.Call(pane, "ExpandPackageTreeNodeButton_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "混凝土工程" }, Texts(root.Nodes));
+                Assert.True(root.Nodes[0].IsExpanded);
+                Ui.Call(pane, "CollapsePackageTreeNodeButton_Click", null, EventArgs.Empty);
+                Assert.False(root.IsExpanded);
 
                 filter(tree => TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().ToList().ForEach(n => n.Checked = true));
                 Assert.False(File.Exists(PathUtils.GetTablePackageIdsFilePath()));
