@@ -366,7 +366,7 @@ namespace GarroRa.Tests
                 plan(false);
 
                 Assert.Equal(new[] { "2027年03月01日", "2027年03月01日" }, shown);
-                Assert.Equal(new DateTime(2027, 3, 1), Stored(bus).Single(p => p.Id == 2005).PlannedCompletionDate.Value.Date);
+                Assert.Equal(new DateTime(2027, 3, 1), Stored(bus).Single(p => p.Id == 2005).PlannedCompletionDate);
             });
         }
 

@@ -240,9 +240,8 @@ namespace GarroRa.Forms.Default
             }
 
             var ids = new List<long>();
-            // Value also carries a time of day, so the comparison below is on the full DateTime,
-            // not only the date shown.
-            var time = PlannedDateTimePicker.Value;
+            // The date alone, as shown; Value also carries the time of day.
+            var time = PlannedDateTimePicker.Value.Date;
             // Only packages whose date actually changes are collected. If nothing changes, no
             // command is sent.
             if (!package.PlannedCompletionDate.HasValue || package.PlannedCompletionDate.Value != time)
