@@ -128,8 +128,9 @@ namespace GarroRa.Tests
                 Assert.Equal((long)Stored("SelfMbNodes").Single(n => (string)n["Title"] == "甲目录")["Id"], (long)added["ParentId"]);
                 Assert.True(File.Exists(PathUtils.GetSelfMbCellPath((long)added["CellFileId"])));
 
-                // An edit is uploaded when another node is chosen.
+                // The editor takes input inside the modal manager; an edit is uploaded when another node is chosen.
                 var cell = Ui.Field<EditFormV3>(manager, "_cellForm").GetCell();
+                Assert.True(cell.Enabled);
                 cell.SetCellString(1, 1, 0, "改过");
                 Select(manager, "施工日志");
                 var saved = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "新表");
