@@ -218,6 +218,12 @@ namespace GarroRa.Tests
 
                 Menu(manager, "新报验单", "RenameMenuItem_Click", () => EditNode<NodeEditForm2>("改名报验单"));
                 Assert.Equal("改名报验单", (string)Stored("BaoYanDans").Single(n => (long)n["Id"] == (long)added["Id"])["Title"]);
+                Func<JToken> renamed = () => Stored("BaoYanDans").Single(n => (long)n["Id"] == (long)added["Id"]);
+                Menu(manager, "改名报验单", "ToolMoveUp_Click");
+                Assert.Equal(new[] { "改名报验单", "工程报验申请表" }, Stored("BaoYanDans").Where(n => n["ParentId"].Type != JTokenType.Null && (long)n["ParentId"] == 921)
+                    .OrderBy(n => (int)n["SortNo"]).Select(n => (string)n["Title"]));
+                Menu(manager, "改名报验单", "ToolMoveLeft_Click");
+                Assert.Equal(JTokenType.Null, renamed()["ParentId"].Type);
 
                 Menu(manager, "工程报验申请表", "CopyMenuItem_Click");
                 Menu(manager, null, "PasteMenuItem_Click");
