@@ -128,8 +128,9 @@ namespace GarroRa.Tests
                 Assert.Equal((long)Stored("SelfMbNodes").Single(n => (string)n["Title"] == "甲目录")["Id"], (long)added["ParentId"]);
                 Assert.True(File.Exists(PathUtils.GetSelfMbCellPath((long)added["CellFileId"])));
 
-                // An edit is uploaded when another node is chosen.
+                // The editor takes input inside the modal manager; an edit is uploaded when another node is chosen.
                 var cell = Ui.Field<EditFormV3>(manager, "_cellForm").GetCell();
+                Assert.True(cell.Enabled);
                 cell.SetCellString(1, 1, 0, "改过");
                 Select(manager, "施工日志");
                 var saved = Stored("SelfMbNodes").Single(n => (string)n["Title"] == "新表");
@@ -217,6 +218,12 @@ namespace GarroRa.Tests
 
                 Menu(manager, "新报验单", "RenameMenuItem_Click", () => EditNode<NodeEditForm2>("改名报验单"));
                 Assert.Equal("改名报验单", (string)Stored("BaoYanDans").Single(n => (long)n["Id"] == (long)added["Id"])["Title"]);
+                Func<JToken> renamed = () => Stored("BaoYanDans").Single(n => (long)n["Id"] == (long)added["Id"]);
+                Menu(manager, "改名报验单", "ToolMoveUp_Click");
+                Assert.Equal(new[] { "改名报验单", "工程报验申请表" }, Stored("BaoYanDans").Where(n => n["ParentId"].Type != JTokenType.Null && (long)n["ParentId"] == 921)
+                    .OrderBy(n => (int)n["SortNo"]).Select(n => (string)n["Title"]));
+                Menu(manager, "改名报验单", "ToolMoveLeft_Click");
+                Assert.Equal(JTokenType.Null, renamed()["ParentId"].Type);
 
                 Menu(manager, "工程报验申请表", "CopyMenuItem_Click");
                 Menu(manager, null, "PasteMenuItem_Click");
