@@ -295,5 +295,29 @@ namespace GarroRa.Tests
             Assert.True(DarkPixels(recorder.Pages[0], area) > 50);
             Assert.Equal(0, DarkPixels(recorder.Pages[1], area));
         }
+
+        [Fact]
+        public void ALedgerOfMoreTablesThanRowsGoesOnOverPagesThatKeepTheHeader()
+        {
+            WithPrinter((form, pane, bus, recorder) =>
+            {
+                var tables = Enumerable.Range(0, 21).Select(i => new ExportSummaryDialog.NodeModel
+                {
+                    NodeType = MbNodeType.Shi, Id = 3, Title = "砖砌体", IsUser = true, Checked = true, TableCellFileId = 4003
+                }).ToList();
+                using (var dialog = new ExportSummaryDialog(bus, bus, new FileLogFactory(System.IO.Path.GetTempFileName()), tables,
+                    (id, type, fileId) => (byte[])Ui.Call(pane, "GetFileData", id, type, fileId), tag => tag == "UnitProjectName" ? "1#楼" : null))
+                {
+                    dialog.Show();
+                    Application.DoEvents();
+                    Ui.Call(dialog, "BuildSummaryButton_Click", null, EventArgs.Empty);
+                    var ledger = Ui.Field<AxCell>(dialog, "BuildCell");
+                    Assert.Equal(new[] { "第1页", "第2页" }, Enumerable.Range(0, ledger.GetTotalSheets()).Select(ledger.GetSheetLabel));
+                    Assert.Equal("21", ledger.GetCellString(1, 4, 1));
+                    Assert.Equal("", ledger.GetCellString(1, 5, 1));
+                    Assert.Equal("1#楼", ledger.GetCellString(2, 2, 1));
+                }
+            });
+        }
     }
 }
