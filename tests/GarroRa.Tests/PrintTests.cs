@@ -319,5 +319,25 @@ namespace GarroRa.Tests
                 }
             });
         }
+
+        [Fact]
+        public void AutoScaleShrinksATableThatWideMarginsWouldSpreadOverMorePages()
+        {
+            WithPrinter((form, pane, bus, recorder) => FromWbsMenu<PrintForm>(pane, "PrintMenuItem", dialog =>
+            {
+                ChoosePrinter(dialog);
+                Node(dialog, "砖砌体检验批").Checked = true;
+                Ui.Field<CheckBox>(dialog, "PageMarginSetCheckBox").Checked = true;
+                Ui.Field<NumericUpDown>(dialog, "PrintMarginLeftNumericUpDown").Value = 60;
+                Ui.Field<NumericUpDown>(dialog, "PrintMarginRightNumericUpDown").Value = 60;
+                Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                var spread = recorder.Pages.Count;
+                Ui.Field<CheckBox>(dialog, "PrintAutoScaleCheckBox").Checked = true;
+                Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                // The table and its 报验单 on one page each.
+                Assert.True(spread > 2);
+                Assert.Equal(spread + 2, recorder.Pages.Count);
+            }));
+        }
     }
 }
