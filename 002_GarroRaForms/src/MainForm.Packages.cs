@@ -12,6 +12,7 @@ using GarroRa.Commands.Wbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Forms.Common;
+using GarroRa.Forms.Common.Package;
 using GarroRa.Models;
 using GarroRa.Utils;
 using SyroRex.Bus;
@@ -70,8 +71,9 @@ namespace GarroRa.Forms
 
         /// <summary>
         /// The package's tables (all of them for a package, those of the chosen table's type for a
-        /// table) become tables of the unit project, titled as their templates, under the WBS pane's
-        /// current folder; then the WBS pane and the "已做" trees load again.
+        /// table) that the user ticks in the part builder become tables of the unit project, one for
+        /// each part (部位) given there, titled "template(part)", under the WBS pane's current folder;
+        /// then the WBS pane and the "已做" trees load again.
         /// </summary>
         private void AddPackageTables(ShowAddPackageCommand command)
         {
@@ -82,6 +84,22 @@ namespace GarroRa.Forms
             }
             var package = command.TablePackage;
             var parentId = GetWbsFolderId();
+            var tables = (package.Items ?? new List<TablePackageItemModel>())
+                .Select(item => _bus.SendAndGetResult(new GetMbNodeInfoCommand { MbNodeId = item.MbNodeId, OfficialMb = item.OfficialMb }, m => m.ReturnInfo))
+                .Where(mbNode => mbNode != null && (command.MbType == MbNodeType.Folder || mbNode.NodeType == command.MbType)).ToList();
+            if (tables.Count == 0)
+            {
+                throw new BizException("该工序未包含表格");
+            }
+            PartBuilderDialog4Package.ResultModel result;
+            using (var dialog = new PartBuilderDialog4Package(PartBuilderDialog4Package.PackageHandleMode.Create, package, tables))
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                result = dialog.ReturnResult;
+            }
             var added = false;
             _bus.Send(new StartAddingPackageCommand { Enabled = false });
             try
@@ -90,13 +108,10 @@ namespace GarroRa.Forms
                 {
                     p(-1, "");
                     var infoIds = new List<long>();
-                    foreach (var item in package.Items ?? new List<TablePackageItemModel>())
+                    foreach (var part in result.Parts)
+                    foreach (var item in result.PackageCheckedItemTables)
                     {
-                        var mbNode = _bus.SendAndGetResult(new GetMbNodeInfoCommand { MbNodeId = item.MbNodeId, OfficialMb = item.OfficialMb }, m => m.ReturnInfo);
-                        if (mbNode == null || (command.MbType != MbNodeType.Folder && mbNode.NodeType != command.MbType))
-                        {
-                            continue;
-                        }
+                        var mbNode = tables.First(m => m.Id == item.MbNodeId && m.OfficialMb == item.OfficialMb);
                         var cellData = _bus.SendAndGetResult(new GetMbNodeCellDataCommand { MbNodeId = mbNode.Id, OfficialMb = mbNode.OfficialMb }, m => m.ReturnCellData);
                         if (cellData == null)
                         {
@@ -107,9 +122,10 @@ namespace GarroRa.Forms
                             UnitProjectId = unitProjectId,
                             MbNodeId = mbNode.Id,
                             OfficialMb = mbNode.OfficialMb,
-                            Title = mbNode.Title,
+                            Title = mbNode.Title + "(" + part + ")",
                             CellData = cellData,
-                            TablePackageId = package.Id
+                            TablePackageId = package.Id,
+                            PartName = part
                         }, m => m.ReturnInfo).Id);
                     }
                     if (infoIds.Count == 0)
@@ -157,7 +173,7 @@ namespace GarroRa.Forms
                     Id = -info.Id,
                     ParentId = parent?.Id ?? 0,
                     InfoId = info.Id,
-                    Title = mbNode == null ? info.Title : mbNode.Title + "(" + info.Title + ")",
+                    Title = mbNode == null || info.PartName != null ? info.Title : mbNode.Title + "(" + info.Title + ")",
                     NodeType = mbNode == null || mbNode.NodeType == MbNodeType.Folder || mbNode.NodeType == MbNodeType.Root || mbNode.NodeType == MbNodeType.MbName ? MbNodeType.Shi : mbNode.NodeType,
                     IsUser = true,
                     TableCellFileId = info.TableCellFileId,

@@ -323,6 +323,7 @@ namespace GarroRa.Forms
             {
                 Id = mbNode.Id,
                 Title = mbNode.Title,
+                TableName = mbNode.Title,
                 OfficialMb = true,
                 NodeType = mbNode.NodeType,
                 CellInfoId = mbNode.CellInfoId,
@@ -339,6 +340,7 @@ namespace GarroRa.Forms
             {
                 Id = mbNode.Id,
                 Title = mbNode.Title,
+                TableName = mbNode.TableName,
                 OfficialMb = false,
                 NodeType = mbNode.NodeType
             };

@@ -1453,6 +1453,7 @@ namespace GarroRa.Forms
             InitializeComponent();
             AddPrintMenuItems();
             AddSubmitMenuItems();
+            AddGongLuMenuItems();
 
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;

@@ -15,6 +15,7 @@ using GarroRa.Events.Mains;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Forms;
 using GarroRa.Forms.Common;
+using GarroRa.Forms.Common.Package;
 using GarroRa.Forms.Default;
 using GarroRa.Models;
 using GarroRa.Utils;
@@ -62,6 +63,17 @@ namespace GarroRa.Tests
         private static List<GetAllTablePackageCommand.TablePackageModel> Stored(InProcessBus bus)
         {
             return bus.SendAndGetResult(new GetAllTablePackageCommand(), m => m.ReturnList);
+        }
+
+        /// <summary>The part builder that 新建工序表格 opens makes the tables for this one part.</summary>
+        private static void AnswerPartBuilder(string part)
+        {
+            Ui.After(500, () =>
+            {
+                var parts = Ui.Open<PartBuilderDialog4Package>();
+                Ui.Field<TextBox>(parts, "PartTextBox").Text = part;
+                Ui.Call(parts, "SubmitButton_Click", null, EventArgs.Empty);
+            });
         }
 
         private static void PumpUntil(Func<bool> done)
@@ -122,6 +134,7 @@ namespace GarroRa.Tests
                 tree.SetCurrentNode(Node(tree, "混凝土工程"), true);
                 Func<List<InfoModel>> fromPackage = () => bus.SendAndGetResult(new GetInfosCommand { UnitProjectId = 1 }, m => m.ReturnInfos).Where(i => i.TablePackageId == 2003).ToList();
                 var before = fromPackage().Count;
+                AnswerPartBuilder("一层");
                 Ui.Call(pane, "AddTableMenu_Click", null, EventArgs.Empty);
                 PumpUntil(() => fromPackage().Count == before + 2);
                 Assert.Equal(new long[] { 107, 121 }, fromPackage().Skip(before).Select(i => i.MbNodeId).OrderBy(id => id));
@@ -415,6 +428,7 @@ namespace GarroRa.Tests
                 var tabs = (TabControl)form.Controls.Find("LeftTabControl", true)[0];
                 tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "工序");
                 var package = new TablePackageModel { Id = 2006, Name = "日常记录", Items = new List<TablePackageItemModel> { new TablePackageItemModel { MbNodeId = 903 } } };
+                AnswerPartBuilder("一层");
                 bus.Send(new ShowAddPackageCommand { TablePackage = package, MbType = MbNodeType.Folder });
                 PumpUntil(() => bus.SendAndGetResult(new GetInfosCommand { UnitProjectId = 1 }, m => m.ReturnInfos).Any(i => i.TablePackageId == 2006));
 
@@ -428,7 +442,7 @@ namespace GarroRa.Tests
                 bus.Send(new ImportWbsCommand());
                 Assert.Contains("资料管理", offered);
                 Assert.Contains("日常记录", offered);
-                Assert.Contains("技术交底记录(技术交底记录)", offered);
+                Assert.Contains("技术交底记录(一层)", offered);
             });
         }
     }

@@ -106,6 +106,9 @@ namespace GarroRa.Models
 
         public MbNodeType NodeType { get; set; }
 
+        /// <summary>The name a table of this node carries on its pages.</summary>
+        public string TableName { get; set; }
+
         public long? CellInfoId { get; set; }
 
         /// <summary>The XML template a table of this node is exported and submitted by; null for none.</summary>
@@ -162,5 +165,8 @@ namespace GarroRa.Models
         public InfoState State { get; set; }
         /// <summary>The package the table was made from, if any.</summary>
         public long? TablePackageId { get; set; }
+
+        /// <summary>The part (部位) the table was made for from its package, if any.</summary>
+        public string PartName { get; set; }
     }
 }

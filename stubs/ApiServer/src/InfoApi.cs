@@ -53,7 +53,8 @@ namespace ApiServer
                     OfficialMb = officialMb,
                     MbNodeId = mbNodeId,
                     TableCellFileId = ++data.LastId,
-                    TablePackageId = (long?)body["TablePackageId"]
+                    TablePackageId = (long?)body["TablePackageId"],
+                    PartName = (string)body["PartName"]
                 };
                 _store.WriteFile(info.TableCellFileId, content);
                 data.Infos.Add(info);

@@ -209,6 +209,9 @@ namespace ApiServer
 
         /// <summary>The package the table was made from, if any.</summary>
         public long? TablePackageId { get; set; }
+
+        /// <summary>The part (部位) the table was made for, if any.</summary>
+        public string PartName { get; set; }
     }
 
     /// <summary>An XML template of tables: XML with {{NAME}} placeholders.</summary>

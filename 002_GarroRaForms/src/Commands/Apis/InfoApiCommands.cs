@@ -22,5 +22,8 @@ namespace GarroRa.Commands.Apis.Info
 
         /// <summary>The package the table is made from, if any.</summary>
         public long? TablePackageId { get; set; }
+
+        /// <summary>The part (部位) the table is made for, if any.</summary>
+        public string PartName { get; set; }
     }
 }

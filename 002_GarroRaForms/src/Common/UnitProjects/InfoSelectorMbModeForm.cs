@@ -161,7 +161,7 @@ namespace GarroRa.Forms.Common.UnitProjects
             {
                 CollectionUtils.EachChildsDo<TreeNode>(currentNode, node => node.Nodes, node =>
                 {
-                    node.Checked = check;
+                    if (node.Checked != check) node.Checked = check;
                 });
             }
         }
@@ -176,9 +176,9 @@ namespace GarroRa.Forms.Common.UnitProjects
             {
                 CollectionUtils.EachChildsDo<TreeNode>(topNode, node => node.Nodes, node =>
                 {
-                    node.Checked = check;
+                    if (node.Checked != check) node.Checked = check;
                 });
-                topNode.Checked = check;
+                if (topNode.Checked != check) topNode.Checked = check;
             }
         }
 

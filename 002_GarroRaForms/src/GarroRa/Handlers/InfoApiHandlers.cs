@@ -34,7 +34,8 @@ namespace GarroRa.Handlers
                 command.OfficialMb,
                 command.Title,
                 command.CellData,
-                command.TablePackageId
+                command.TablePackageId,
+                command.PartName
             });
         }
     }

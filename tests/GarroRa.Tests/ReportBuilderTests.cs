@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using AxCELL50LibU;
+using BraroRia.Utils;
+using GarroRa.Commands.Apis.Info;
+using GarroRa.Commands.Apis.Wbs;
+using GarroRa.Commands.Mbs;
+using GarroRa.Commands.UnitProjects;
+using GarroRa.Events.UnitProjects;
+using GarroRa.Forms;
+using GarroRa.Forms.Common.Package;
+using GarroRa.Forms.Common.UnitProjects;
+using GarroRa.Models;
+using GarroRa.Models.UnitProjects;
+using GarroRa.Utils;
+using Newtonsoft.Json.Linq;
+using NortaNia;
+using SyroRex.Bus;
+using SyroRex.WinForm.UserControls;
+using Xunit;
+
+namespace GarroRa.Tests
+{
+    /// <summary>The report builders and selectors in the main window, against the stand-in service's road library (204 report sheet, 205 evaluation table).</summary>
+    public class ReportBuilderTests : IClassFixture<ApiServerProcess>
+    {
+        private readonly ApiServerProcess _server;
+
+        public ReportBuilderTests(ApiServerProcess server)
+        {
+            _server = server;
+        }
+
+        private static void PumpUntil(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.True(done(), "the window did not finish in time");
+        }
+
+        private static List<InfoModel> Infos(InProcessBus bus)
+        {
+            return bus.SendAndGetResult(new GetInfosCommand { UnitProjectId = 1 }, m => m.ReturnInfos);
+        }
+
+        private static string CellVarText(AxCell cell, string name)
+        {
+            var position = cell.GetCellPositionByCellVar(name);
+            return position == null ? null : cell.GetCellString(position);
+        }
+
+        [Fact]
+        public void APackagesTickedTablesAreMadeOncePerBuiltPart()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                var package = new TablePackageModel { Id = 2101, Name = "路基", Items = new List<TablePackageItemModel> { new TablePackageItemModel { OfficialMb = true, MbNodeId = 204 }, new TablePackageItemModel { OfficialMb = true, MbNodeId = 205 } } };
+                string[] lines = null;
+                Ui.After(500, () =>
+                {
+                    var dialog = Ui.Open<PartBuilderDialog4Package>();
+                    Ui.Field<NumericUpDown>(dialog, "BuildNameForFloorEnd").Value = 2;
+                    Ui.Field<TextBox>(dialog, "BuildNameForPart").Text = "路基";
+                    Ui.Call(dialog, "BuildNameButton_Click", null, EventArgs.Empty);
+                    Ui.Field<NumericUpDown>(dialog, "RoadKEndNumericUpDown").Value = 0;
+                    Ui.Field<NumericUpDown>(dialog, "RoadBEndNumericUpDown").Value = 150;
+                    Ui.Call(dialog, "BuildRoadPartButton_Click", null, EventArgs.Empty);
+                    Ui.Field<NumericUpDown>(dialog, "WellOnePartLongNumericUpDown").Value = 3;
+                    Ui.Call(dialog, "BuildWellPartButton_Click", null, EventArgs.Empty);
+                    lines = Ui.Field<TextBox>(dialog, "PartTextBox").Text.Split('\n');
+                    Ui.Field<MyTreeView>(dialog, "AssociatedTableTreeView").Nodes[0].Nodes[1].Checked = false;
+                    Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                });
+                bus.Send(new ShowAddPackageCommand { TablePackage = package, MbType = MbNodeType.Folder });
+
+                PumpUntil(() => lines != null);
+                Assert.Equal(new[] { "1层路基", "2层路基", "K0+000～K0+100", "K0+100～K0+150", "W1～W3", "W4～W6", "W7～W9", "W10～W10" }, lines);
+                PumpUntil(() => Infos(bus).Count(i => i.TablePackageId == 2101) == lines.Length);
+                var made = Infos(bus).Where(i => i.TablePackageId == 2101).ToList();
+                Assert.All(made, i => Assert.Equal(204, i.MbNodeId));
+                Assert.Equal(lines, made.Select(i => i.PartName));
+                Assert.Equal("土方路基压实度检测报告单(W10～W10)", made.Last().Title);
+            });
+        }
+
+        [Fact]
+        public void TheReportSheetIsBuiltFromItsPageAndTheEvaluationTableTakesItThroughTheSelector()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                var pane = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程").Controls.OfType<WbsForm>().Single();
+                var tables = new[] { 204L, 205L }.Select(id => bus.SendAndGetResult(new AddInfoCommand
+                {
+                    UnitProjectId = 1, MbNodeId = id, OfficialMb = true, Title = "路基" + id, TablePackageId = 2102, PartName = "K1",
+                    CellData = bus.SendAndGetResult(new GetMbNodeCellDataCommand { MbNodeId = id, OfficialMb = true }, m => m.ReturnCellData)
+                }, m => m.ReturnInfo)).ToList();
+                bus.Send(new AddInfoNodesCommand { UnitProjectId = 1, InfoIds = tables.Select(t => t.Id).ToList() });
+                bus.Publish(new OpenUnitProjectEvent { UnitProjectId = 1, UnitProjectName = "1#楼" });
+                Func<InfoModel, TreeNode> node = info => TreeNodeUtils.GetAllNodes(Ui.Field<MyTreeView>(pane, "WbsTreeView")).Cast<TreeNode>().FirstOrDefault(n => (n.Tag as WbsModel)?.InfoId == info.Id);
+                PumpUntil(() => node(tables[1]) != null);
+                Func<InfoModel, AxCell> stored = info => CellUtils.GetCell(bus.SendAndGetResult(new GetInfoCellDataCommand { InfoId = info.Id, FileId = info.TableCellFileId, CellFileType = InfoCellFileType.Table }, m => m.ReturnCellData));
+
+                // The report sheet: capacities in, point counts by the template's rules out, the sheet built.
+                JObject empty = null, computed = null, built = null;
+                Ui.After(300, () =>
+                {
+                    var design = Ui.Open<ParameterDesignForm>();
+                    var page = Ui.Field<object>(design, "_baoGaoDangWebBrowserScriptExecuter");
+                    Assert.Equal(0, (int)JObject.Parse((string)Ui.Call(page, "LoadUserData"))["code"]);
+                    empty = JObject.Parse((string)Ui.Call(page, "ComputeCapacity", "[{\"name\":\"长度(m)\"}]"));
+                    computed = JObject.Parse((string)Ui.Call(page, "ComputeCapacity", "[{\"name\":\"长度(m)\",\"amount\":400},{\"name\":\"面积(m²)\",\"amount\":500}]"));
+                    var model = (JObject)computed["data"].DeepClone();
+                    model["projects"][0]["designValue"] = 96;
+                    model["projects"][1]["designValue"] = 200;
+                    model["projects"][1]["randomSetting"] = JObject.Parse("{\"min\":-5,\"max\":5,\"isPercenty\":false}");
+                    built = JObject.Parse((string)Ui.Call(page, "BuildTable", model.ToString()));
+                    design.Close();
+                });
+                Ui.Call(pane, "ShowParameterDesignForm", node(tables[0]));
+                Assert.Equal("数量不能全为空", (string)empty["message"]);
+                Assert.Equal(new[] { 2, 5 }, computed["data"]["projects"].Select(p => (int)p["amount"]));
+                Assert.Equal(0, (int)built["code"]);
+                var sheet = stored(tables[0]);
+                var values = GongLuUtils.GetBaoGaoDangUserValueData(sheet).Projects;
+                CellUtils.Release(sheet);
+                Assert.Equal(new[] { 2, 5 }, values.Select(p => p.Values.Count));
+
+                // The evaluation table: the report sheet picked in the selector (single choice) fills it and closes the selector.
+                Ui.After(300, () =>
+                {
+                    var design = Ui.Open<ParameterDesignForm>();
+                    Ui.Call(Ui.Field<object>(design, "_pingDingBiaoWebBrowserScriptExecuter"), "ShowBaoGaoDangSelector");
+                    var selector = Ui.Open<InfoSelectorForm>();
+                    var mbMode = selector.Controls.Find("MbTabPage", true)[0].Controls.OfType<InfoSelectorMbModeForm>().Single();
+                    var tree = Ui.Field<MyTreeView>(mbMode, "InfoTreeListView");
+                    PumpUntil(() => tree.Visible);
+                    var all = TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().ToList();
+                    all.Single(n => ((InfoSelectorNodeModel)n.Tag).Info?.Id == tables[1].Id).Checked = true;
+                    all.Single(n => ((InfoSelectorNodeModel)n.Tag).Info?.Id == tables[0].Id).Checked = true;
+                    Assert.Equal(1, all.Count(n => n.Checked));
+                    Ui.Call(mbMode, "SubmitButton_Click", null, EventArgs.Empty);
+                    Assert.Null(Ui.Open<InfoSelectorForm>());
+                    design.Close();
+                });
+                Ui.Call(pane, "ShowParameterDesignForm", node(tables[1]));
+                var table = stored(tables[1]);
+                Assert.Equal("96", CellVarText(table, "1.设计值"));
+                Assert.Equal("200", CellVarText(table, "2.设计值"));
+                CellUtils.Release(table);
+            });
+        }
+    }
+}
