@@ -72,7 +72,7 @@ namespace GarroRa.Forms
         /// <summary>
         /// The package's tables (all of them for a package, those of the chosen table's type for a
         /// table) that the user ticks in the part builder become tables of the unit project, one for
-        /// each part (部位) given there, titled "template(part)", under the WBS pane's current folder;
+        /// each part (部位) given there, titled as the part, under the WBS pane's current folder;
         /// then the WBS pane and the "已做" trees load again.
         /// </summary>
         private void AddPackageTables(ShowAddPackageCommand command)
@@ -122,7 +122,7 @@ namespace GarroRa.Forms
                             UnitProjectId = unitProjectId,
                             MbNodeId = mbNode.Id,
                             OfficialMb = mbNode.OfficialMb,
-                            Title = mbNode.Title + "(" + part + ")",
+                            Title = part,
                             CellData = cellData,
                             TablePackageId = package.Id,
                             PartName = part
@@ -173,7 +173,7 @@ namespace GarroRa.Forms
                     Id = -info.Id,
                     ParentId = parent?.Id ?? 0,
                     InfoId = info.Id,
-                    Title = mbNode == null || info.PartName != null ? info.Title : mbNode.Title + "(" + info.Title + ")",
+                    Title = mbNode == null ? info.Title : mbNode.Title + "(" + info.Title + ")",
                     NodeType = mbNode == null || mbNode.NodeType == MbNodeType.Folder || mbNode.NodeType == MbNodeType.Root || mbNode.NodeType == MbNodeType.MbName ? MbNodeType.Shi : mbNode.NodeType,
                     IsUser = true,
                     TableCellFileId = info.TableCellFileId,

@@ -85,7 +85,7 @@ namespace GarroRa.Tests
                 var made = Infos(bus).Where(i => i.TablePackageId == 2101).ToList();
                 Assert.All(made, i => Assert.Equal(204, i.MbNodeId));
                 Assert.Equal(lines, made.Select(i => i.PartName));
-                Assert.Equal("土方路基压实度检测报告单(W10～W10)", made.Last().Title);
+                Assert.Equal("W10～W10", made.Last().Title);
             });
         }
 
