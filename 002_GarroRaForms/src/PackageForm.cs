@@ -1950,11 +1950,11 @@ namespace GarroRa.Forms
         void ICommandHandler<GetCurrentTablePackageCommand>.Handle(GetCurrentTablePackageCommand command)
         {
             var currentNode = this.PackageTreeView.CurrentNode;
-            if (currentNode.Tag is TablePackageModel)
+            if (currentNode?.Tag is TablePackageModel)
             {
                 command.ReturnValue = (TablePackageModel)currentNode.Tag;
             }
-            else if (currentNode.Tag is UniteMbNodeModel)
+            else if (currentNode?.Tag is UniteMbNodeModel)
             {
                 // ReturnValue stays unset if a table node has no package parent.
                 if (currentNode.Parent != null && currentNode.Parent.Tag is TablePackageModel)

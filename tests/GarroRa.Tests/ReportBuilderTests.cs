@@ -97,7 +97,7 @@ namespace GarroRa.Tests
                 var pane = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程").Controls.OfType<WbsForm>().Single();
                 var tables = new[] { 204L, 205L }.Select(id => bus.SendAndGetResult(new AddInfoCommand
                 {
-                    UnitProjectId = 1, MbNodeId = id, OfficialMb = true, Title = "路基" + id, TablePackageId = 2102, PartName = "K1",
+                    UnitProjectId = 1, MbNodeId = id, OfficialMb = true, Title = "路基" + id, TablePackageId = 2003, PartName = "K1",
                     CellData = bus.SendAndGetResult(new GetMbNodeCellDataCommand { MbNodeId = id, OfficialMb = true }, m => m.ReturnCellData)
                 }, m => m.ReturnInfo)).ToList();
                 bus.Send(new AddInfoNodesCommand { UnitProjectId = 1, InfoIds = tables.Select(t => t.Id).ToList() });
@@ -131,20 +131,29 @@ namespace GarroRa.Tests
                 CellUtils.Release(sheet);
                 Assert.Equal(new[] { 2, 5 }, values.Select(p => p.Values.Count));
 
-                // The evaluation table: the report sheet picked in the selector (single choice) fills it and closes the selector.
+                // The evaluation table, from the package view with its package current: the selector opens on
+                // the package tab with the part's report sheet ticked (single choice); it fills the table and closes.
+                var tabs = (TabControl)form.Controls.Find("LeftTabControl", true)[0];
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "工序");
+                var packages = Ui.Field<MyTreeView>(tabs.SelectedTab.Controls.OfType<PackageForm>().Single(), "PackageTreeView");
+                Func<string, TreeNode> package = text => TreeNodeUtils.GetAllNodes(packages).Cast<TreeNode>().FirstOrDefault(n => n.Text == text);
+                PumpUntil(() => package("地基与基础工序") != null);
+                package("地基与基础工序").Expand();
+                packages.SetCurrentNode(package("混凝土工程"), true);
                 Ui.After(300, () =>
                 {
                     var design = Ui.Open<ParameterDesignForm>();
                     Ui.Call(Ui.Field<object>(design, "_pingDingBiaoWebBrowserScriptExecuter"), "ShowBaoGaoDangSelector");
                     var selector = Ui.Open<InfoSelectorForm>();
-                    var mbMode = selector.Controls.Find("MbTabPage", true)[0].Controls.OfType<InfoSelectorMbModeForm>().Single();
-                    var tree = Ui.Field<MyTreeView>(mbMode, "InfoTreeListView");
+                    var byPackage = selector.Controls.Find("PackageTabPage", true)[0].Controls.OfType<InfoSelectorPackageModeForm>().Single();
+                    var tree = Ui.Field<MyTreeView>(byPackage, "InfoTreeListView");
                     PumpUntil(() => tree.Visible);
                     var all = TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().ToList();
+                    Assert.Equal(new[] { tables[0].Id }, all.Where(n => n.Checked).Select(n => ((InfoSelectorNodeModel)n.Tag).Info.Id));
                     all.Single(n => ((InfoSelectorNodeModel)n.Tag).Info?.Id == tables[1].Id).Checked = true;
                     all.Single(n => ((InfoSelectorNodeModel)n.Tag).Info?.Id == tables[0].Id).Checked = true;
                     Assert.Equal(1, all.Count(n => n.Checked));
-                    Ui.Call(mbMode, "SubmitButton_Click", null, EventArgs.Empty);
+                    Ui.Call(byPackage, "SubmitButton_Click", null, EventArgs.Empty);
                     Assert.Null(Ui.Open<InfoSelectorForm>());
                     design.Close();
                 });
