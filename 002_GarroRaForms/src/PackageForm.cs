@@ -109,6 +109,7 @@ namespace GarroRa.Forms
             {
                 PackageMenu.Enabled = false;
             }
+            AddPrintMenuItem();
         }
 
         /// <summary>

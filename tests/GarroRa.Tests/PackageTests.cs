@@ -132,6 +132,26 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void PrintInThePackageMenuListsThePackagesTables()
+        {
+            WithPackagePane((form, pane, bus) =>
+            {
+                var tree = Tree(pane);
+                Node(tree, "地基与基础工序").Expand();
+                tree.SetCurrentNode(Node(tree, "钢筋工程"), true);
+                List<string> listed = null;
+                Ui.After(500, () =>
+                {
+                    var print = Ui.Open<PackagePrintForm>();
+                    listed = Ui.Field<CheckedListBox>(print, "NodeCheckedListBox").Items.Cast<object>().Select(i => i.ToString()).ToList();
+                    print.Close();
+                });
+                Ui.Field<ContextMenuStrip>(pane, "PackageMenu").Items["PrintMenuItem"].PerformClick();
+                Assert.Equal(new[] { "钢筋原材料检验批质量验收记录", "钢筋加工检验批质量验收记录" }, listed);
+            });
+        }
+
+        [Fact]
         public void ManagersMakeRenameAndDeletePackagesAndThePaneReloads()
         {
             WithPackagePane((form, pane, bus) =>
