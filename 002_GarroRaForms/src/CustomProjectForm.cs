@@ -47,7 +47,7 @@ using GarroRa.Views;
 using GarroRa.Commands.CustomerProject;
 
 namespace GarroRa.Forms{
-    public class CustomProjectForm : Form, ICommandHandler<ImportDataCommand>{
+    public partial class CustomProjectForm : Form, ICommandHandler<ImportDataCommand>{
         /// <summary>
         /// Ids of the sheets opened for a form node.
         /// </summary>
@@ -97,6 +97,7 @@ namespace GarroRa.Forms{
         public CustomProjectForm(ICommandSender commandSender, IEventPublisher eventPublisher, ILogFactory logFactory,
             bool isManager, bool isTemplate){
             InitializeComponent();
+            AddSubmitMenuItems();
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;
             _logFactory = logFactory;

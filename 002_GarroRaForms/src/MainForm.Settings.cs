@@ -18,6 +18,7 @@ using SyroRex.Securitys;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Forms.Common;
 using SyroRex.Bus;
+using SyroRex.Exceptions;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 
@@ -300,12 +301,18 @@ namespace GarroRa.Forms
 
         void ICommandHandler<ShowSubmitCommand>.Handle(ShowSubmitCommand command)
         {
+            var infos = command.Infos ?? UnitProjectInfos().FindAll(m => m.TableCellFileId == command.TableCellFileId);
+            if (infos.Count == 0)
+            {
+                throw new BizException("表格不存在或已被删除！");
+            }
+            var infoId = command.Infos == null ? infos[0].Id : command.InfoId;
             this.Invoke(() =>
             {
                 XFunc<string, long> getXmlTemplate = id => _bus.SendAndGetResult(new GetXmlTemplateCommand { XmlTemplateId = id }, m => m.ReturnXmlTemplate);
                 using (var form = command.IsSigned
-                    ? (Form)new SubmitSignatureForm(_bus, _logFactory, _settings.ProjectId, _settings.UnitProjectId, command.Infos, command.IsMbViewMode, command.GetCellContentFunc, getXmlTemplate)
-                    : new SubmitNotSignatureForm(_bus, _logFactory, _settings.ProjectId, _settings.UnitProjectId, command.Infos, command.IsMbViewMode, command.InfoId, command.GetCellContentFunc, getXmlTemplate))
+                    ? (Form)new SubmitSignatureForm(_bus, _logFactory, _settings.ProjectId, _settings.UnitProjectId, infos, command.IsMbViewMode, command.GetCellContentFunc, getXmlTemplate)
+                    : new SubmitNotSignatureForm(_bus, _logFactory, _settings.ProjectId, _settings.UnitProjectId, infos, command.IsMbViewMode, infoId, command.GetCellContentFunc, getXmlTemplate))
                 {
                     form.ShowDialog(this);
                 }

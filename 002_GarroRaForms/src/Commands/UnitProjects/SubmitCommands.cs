@@ -12,6 +12,9 @@ namespace GarroRa.Commands.UnitProjects
     {
         public List<InfoModel> Infos { get; set; }
 
+        /// <summary>Without Infos: the unit project's table that has this cell file (a custom-project form).</summary>
+        public long? TableCellFileId { get; set; }
+
         public long InfoId { get; set; }
 
         public bool IsSigned { get; set; }
