@@ -10,22 +10,9 @@ namespace GarroRa.Forms
     /// <summary>提交归档 on a table node of the WBS tree: signed or unsigned.</summary>
     public partial class WbsForm
     {
-        private ToolStripMenuItem SubmitSignMenuItem;
-
-        private ToolStripMenuItem SubmitNotSignMenuItem;
-
         private void AddSubmitMenuItems()
         {
-            SubmitSignMenuItem = new ToolStripMenuItem { Name = "SubmitSignMenuItem", Text = "提交签章归档", Visible = false };
-            SubmitNotSignMenuItem = new ToolStripMenuItem { Name = "SubmitNotSignMenuItem", Text = "提交无签章归档", Visible = false };
-            SubmitSignMenuItem.Click += (sender, e) => ShowSubmit(true);
-            SubmitNotSignMenuItem.Click += (sender, e) => ShowSubmit(false);
-            WbsMenu.Items.AddRange(new ToolStripItem[] { SubmitSignMenuItem, SubmitNotSignMenuItem });
-            WbsMenu.Opening += (sender, e) =>
-            {
-                var selectNode = WbsTreeView.CurrentNode?.Tag as WbsModel;
-                SubmitSignMenuItem.Visible = SubmitNotSignMenuItem.Visible = selectNode != null && !selectNode.IsFolder;
-            };
+            SubmitMenu.Add(WbsMenu, () => (WbsTreeView.CurrentNode?.Tag as WbsModel)?.IsFolder == false, ShowSubmit);
         }
 
         private void ShowSubmit(bool isSigned)
@@ -44,6 +31,21 @@ namespace GarroRa.Forms
                 IsMbViewMode = false,
                 GetCellContentFunc = GetFileData
             });
+        }
+    }
+
+    /// <summary>The 提交签章归档 and 提交无签章归档 items of a unit-project tree's menu.</summary>
+    internal static class SubmitMenu
+    {
+        /// <summary>The two items, shown while isTable holds for the node the menu opens on; each calls show(isSigned).</summary>
+        public static void Add(ContextMenuStrip menu, Func<bool> isTable, Action<bool> show)
+        {
+            var signItem = new ToolStripMenuItem { Name = "SubmitSignMenuItem", Text = "提交签章归档", Visible = false };
+            var notSignItem = new ToolStripMenuItem { Name = "SubmitNotSignMenuItem", Text = "提交无签章归档", Visible = false };
+            signItem.Click += (sender, e) => show(true);
+            notSignItem.Click += (sender, e) => show(false);
+            menu.Items.AddRange(new ToolStripItem[] { signItem, notSignItem });
+            menu.Opening += (sender, e) => signItem.Visible = notSignItem.Visible = isTable();
         }
     }
 }

@@ -54,7 +54,7 @@ namespace GarroRa.Tests
                 var tree = Ui.Field<MyTreeView>(pane, "WbsTreeView");
                 tree.SetCurrentNode(TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as WbsModel)?.InfoId == infoId), true);
                 steps();
-                Ui.Field<ToolStripMenuItem>(pane, isSigned ? "SubmitSignMenuItem" : "SubmitNotSignMenuItem").PerformClick();
+                Ui.Field<ContextMenuStrip>(pane, "WbsMenu").Items[isSigned ? "SubmitSignMenuItem" : "SubmitNotSignMenuItem"].PerformClick();
             });
         }
 
