@@ -107,6 +107,30 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void ARefusedSignatureSaveKeepsTheSettingsOpen()
+        {
+            string message = null;
+            SubmitFromWbs(3, true, () => When(() => Ui.Open<SubmitSignatureForm>() != null && Grid(Ui.Open<SubmitSignatureForm>()).Rows.Count == 1, () =>
+            {
+                var submit = Ui.Open<SubmitSignatureForm>();
+                When(() => Ui.Open<SignatureSettingForm>() != null && Ui.Field<System.Data.DataTable>(Ui.Open<SignatureSettingForm>(), "_companyDt").Rows.Count > 0, () =>
+                {
+                    var setting = Ui.Open<SignatureSettingForm>();
+                    ClientLoginType.ReadOnly = true;
+                    Ui.WhenMessageBox(text => message = text);
+                    Ui.Call(setting, "SaveButton_Click", null, EventArgs.Empty);
+                    ClientLoginType.ReadOnly = false;
+                    Assert.True(setting.Visible);
+                    Assert.NotEqual(DialogResult.OK, setting.DialogResult);
+                    setting.Close();
+                });
+                Ui.Call(submit, "SignatureGridView_CellClick", Grid(submit), new DataGridViewCellEventArgs(Grid(submit).Columns["SignatureGridView_Setting"].Index, 0));
+                submit.Close();
+            }));
+            Assert.Equal("只读登录不能修改数据", message);
+        }
+
+        [Fact]
         public void AnUnsignedSubmissionTakesTheFirstArchiveCategoryWhenNoneIsSet()
         {
             string message = null;
