@@ -118,8 +118,14 @@ namespace GarroRa.Tests
                     var setting = Ui.Open<SignatureSettingForm>();
                     ClientLoginType.ReadOnly = true;
                     Ui.WhenMessageBox(text => message = text);
-                    Ui.Call(setting, "SaveButton_Click", null, EventArgs.Empty);
-                    ClientLoginType.ReadOnly = false;
+                    try
+                    {
+                        Ui.Call(setting, "SaveButton_Click", null, EventArgs.Empty);
+                    }
+                    finally
+                    {
+                        ClientLoginType.ReadOnly = false;
+                    }
                     Assert.True(setting.Visible);
                     Assert.NotEqual(DialogResult.OK, setting.DialogResult);
                     setting.Close();
