@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using NortaNia.Models;
@@ -1309,12 +1310,12 @@ namespace GarroRa.Forms
             AddTable((_menuTreeView ?? MbTreeView).CurrentNode);
         }
 
-        /// <summary>
-        /// 生成汇总 waits for ExportSummaryDialog, which is not built yet; MBMenu_Opening keeps the
-        /// item disabled.
-        /// </summary>
+        /// <summary>生成汇总: the ledger of the unit project's tables made from the menu's template.</summary>
         private void CollectionMenu_Click(object sender, EventArgs e)
         {
+            var node = (_menuTreeView ?? MbTreeView).CurrentNode;
+            var mb = node.Tag as MbNodeModel;
+            this._commandSender.Send(new ShowExportSummaryCommand { MbNodeId = mb?.Id ?? ((SelfMbNodeModel)node.Tag).Id, OfficialMb = mb != null });
         }
 
         private void ManageSelfMbMenuItem_Click(object sender, EventArgs e)
@@ -1332,16 +1333,61 @@ namespace GarroRa.Forms
             this._commandSender.Send(new ShowSelectMbManagerTypeFormCommand());
         }
 
-        /// <summary>
-        /// Adding a template to the self-built templates needs a self-built-template API that does
-        /// not exist yet; MBMenu_Opening keeps the items disabled.
-        /// </summary>
+        /// <summary>The official table of the menu's node goes into the self-built tables (表格), at their top level, last.</summary>
         private void AddToTemplateTableToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            var mb = (MbNodeModel)(_menuTreeView ?? MbTreeView).CurrentNode.Tag;
+            ProgressTaskForm.Start("添加到自建模板", false, (p, c, f) =>
+            {
+                p(-1, "");
+                var cellData = GetMbNodeCellData(true, mb.Id);
+                var sortNo = FetchSelfNodes().Where(m => m.ParentNodeId == null).Select(m => m.SortNo).DefaultIfEmpty(0).Max() + 1;
+                var result = _commandSender.SendAndGetResult<GarroRa.Commands.Apis.SelfMbs.AddNodeCommand.ResultModel, GarroRa.Commands.Apis.SelfMbs.AddNodeCommand>(new GarroRa.Commands.Apis.SelfMbs.AddNodeCommand
+                {
+                    NodeType = MbNodeType.Shi,
+                    Title = mb.Title,
+                    SortNo = sortNo,
+                    CellFilePath = UploadCellData(cellData)
+                }, m => m.ReturnResult);
+                if (result.CellFileId != null)
+                {
+                    _commandSender.Send(new SelfMbCells.SaveCellCommand { CellFileId = result.CellFileId.Value, CellData = cellData.EncryptCell() });
+                }
+                p(100, "");
+            }, f =>
+            {
+                _commandSender.Send(new ReloadSelfMbCommand());
+                _commandSender.Send(new ShowNotifyCommand("已添加到自建模板"));
+            }, null, null, _log);
         }
 
+        /// <summary>The official table of the menu's node becomes a self-built 报验单, at the top level, last.</summary>
         private void AddToTemplateBydToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            var mb = (MbNodeModel)(_menuTreeView ?? MbTreeView).CurrentNode.Tag;
+            ProgressTaskForm.Start("添加到自建报验单", false, (p, c, f) =>
+            {
+                p(-1, "");
+                var cellData = GetMbNodeCellData(true, mb.Id);
+                var list = _commandSender.SendAndGetResult<List<BaoYanDanModel>, GarroRa.Commands.Apis.BaoYanDanMbs.GetBaoYanDanListCommand>(new GarroRa.Commands.Apis.BaoYanDanMbs.GetBaoYanDanListCommand(), m => m.ReturnBaoYanDanList);
+                var sortNo = (list ?? new List<BaoYanDanModel>()).Where(m => m.ParentId == null).Select(m => m.SortNo).DefaultIfEmpty(0).Max() + 1;
+                _commandSender.SendAndGetResult<GarroRa.Commands.Apis.BaoYanDanMbs.AddBaoYanDanCommand.ResultModel, GarroRa.Commands.Apis.BaoYanDanMbs.AddBaoYanDanCommand>(new GarroRa.Commands.Apis.BaoYanDanMbs.AddBaoYanDanCommand
+                {
+                    Type = BaoYanDanType.BaoYanDan,
+                    Title = mb.Title,
+                    SortNo = sortNo,
+                    CellFilePath = UploadCellData(cellData)
+                }, m => m.ReturnResult);
+                p(100, "");
+            }, f => _commandSender.Send(new ShowNotifyCommand("已添加到自建报验单")), null, null, _log);
+        }
+
+        /// <summary>The upload target is asked for the exact length; its FilePath is what the add commands take.</summary>
+        private string UploadCellData(byte[] data)
+        {
+            var uploadInfo = _commandSender.SendAndGetResult<GetTempFileUploadInfoCommand.ResultModel, GetTempFileUploadInfoCommand>(new GetTempFileUploadInfoCommand { FileName = "cell.data", FileLength = data.Length }, m => m.ReturnResult);
+            QCloudUtils.Put(uploadInfo.PutUrl, uploadInfo.Authorization, data);
+            return uploadInfo.FilePath;
         }
 
         /// <summary>
@@ -1367,14 +1413,10 @@ namespace GarroRa.Forms
 
             AddTableMenu.Visible = isTable;
             CollectionMenu.Visible = isTable;
-            // Waits for ExportSummaryDialog (a later part of the work).
-            CollectionMenu.Enabled = false;
             AddOfficialMbMenuItem.Visible = ClientLoginType.IsManager;
             ManageSelfMbMenuItem.Visible = ClientLoginType.IsManager;
             ManageSelfBYDMbMenuItem.Visible = ClientLoginType.IsManager;
             AddToTemplateToolStripMenuItem.Visible = isOfficialTable && ClientLoginType.IsManager;
-            // Waits for the API that adds a template to the self-built templates.
-            AddToTemplateToolStripMenuItem.Enabled = false;
 
             if (!isTable && !ClientLoginType.IsManager)
             {

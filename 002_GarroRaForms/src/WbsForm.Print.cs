@@ -13,10 +13,11 @@ namespace GarroRa.Forms
 {
     /// <summary>
     /// Printing and export of the unit project's tables: the tree's menu opens 打印 (PrintForm), 导出XML
-    /// and 表格台账; the pane answers PrintForm2's GetPrintNodesCommand and reloads its tables on ReloadDataCommand.
+    /// and 表格台账 (also for the template pane's 生成汇总); the pane answers PrintForm2's GetPrintNodesCommand and reloads its tables on ReloadDataCommand.
     /// </summary>
     public partial class WbsForm :
         ICommandHandler<GetPrintNodesCommand>,
+        ICommandHandler<ShowExportSummaryCommand>,
         ICommandHandler<ReloadDataCommand>
     {
         private void AddPrintMenuItems()
@@ -51,9 +52,10 @@ namespace GarroRa.Forms
             }
         }
 
-        private void ShowExportSummaryDialog()
+        /// <summary>The ledger over the given tables; without them, over the whole tree.</summary>
+        private void ShowExportSummaryDialog(List<ExportSummaryDialog.NodeModel> nodes = null)
         {
-            var nodes = PrintNodeUtils.ToNodes<ExportSummaryDialog.NodeModel>(WbsTreeView.Nodes, NodeTypeOf, InfoOf, (node, type, info, childs) => new ExportSummaryDialog.NodeModel
+            nodes = nodes ?? PrintNodeUtils.ToNodes<ExportSummaryDialog.NodeModel>(WbsTreeView.Nodes, NodeTypeOf, InfoOf, (node, type, info, childs) => new ExportSummaryDialog.NodeModel
             {
                 NodeType = type, Id = info?.Id ?? 0, Title = node.Text, ChildNodes = childs, IsUser = info != null,
                 TableCellFileId = info?.TableCellFileId ?? 0, BaoYanCellFileId = info?.BaoYanCellFileId,
@@ -64,6 +66,18 @@ namespace GarroRa.Forms
             {
                 dialog.ShowDialog(this);
             }
+        }
+
+        /// <summary>生成汇总 of the template pane: the ledger over the unit project's tables made from the template.</summary>
+        void ICommandHandler<ShowExportSummaryCommand>.Handle(ShowExportSummaryCommand command)
+        {
+            var nodes = _infos.FindAll(i => i.MbNodeId == command.MbNodeId && i.OfficialMb == command.OfficialMb).ConvertAll(info => new ExportSummaryDialog.NodeModel
+            {
+                NodeType = MbNodeType.Shi, Id = info.Id, Title = info.Title, IsUser = true,
+                TableCellFileId = info.TableCellFileId, BaoYanCellFileId = info.BaoYanCellFileId,
+                YuanShiCellFileId = info.YuanShiCellFileId, XmlTemplateId = info.XmlTemplateId
+            });
+            this.Invoke(() => ShowExportSummaryDialog(nodes));
         }
 
         void ICommandHandler<GetPrintNodesCommand>.Handle(GetPrintNodesCommand command)

@@ -199,6 +199,28 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void TheTemplatePanesSummaryTakesTheTablesMadeFromTheTemplate()
+        {
+            WithPrinter((form, pane, bus, recorder) =>
+            {
+                var templates = Ui.Field<MbForm>(form, "_mbForm");
+                var tree = Ui.Field<MyTreeView>(templates, "MbTreeView");
+                tree.SetCurrentNode(tree.Nodes[0], true);
+                Ui.Call(templates, "ExpandTreeNodeButton_Click", null, EventArgs.Empty);
+                tree.SetCurrentNode(TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as MbNodeModel)?.Id == 104), false);
+                List<long> listed = null;
+                Ui.After(300, () =>
+                {
+                    var dialog = Ui.Open<ExportSummaryDialog>();
+                    listed = Ui.Field<List<ExportSummaryDialog.NodeModel>>(dialog, "_infos").Select(n => n.Id).ToList();
+                    dialog.Close();
+                });
+                Ui.Call(templates, "CollectionMenu_Click", null, EventArgs.Empty);
+                Assert.Equal(new long[] { 1, 2 }, listed);
+            });
+        }
+
+        [Fact]
         public void TheLedgerListsTheTickedTablesOverPagesOfTwentyRowsAndExportsToExcel()
         {
             WithPrinter((form, pane, bus, recorder) => FromWbsMenu<ExportSummaryDialog>(pane, "ExportSummaryMenuItem", dialog =>

@@ -115,6 +115,30 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void AnOfficialTableIsAddedToTheSelfBuiltTablesAndBaoYanDans()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                var pane = Ui.Field<MbForm>(form, "_mbForm");
+                var tree = Ui.Field<MyTreeView>(pane, "MbTreeView");
+                foreach (TreeNode library in tree.Nodes.Cast<TreeNode>().ToList())
+                {
+                    tree.SetCurrentNode(library, true);
+                    Ui.Call(pane, "ExpandTreeNodeButton_Click", null, EventArgs.Empty);
+                }
+                var table = TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as MbNodeModel)?.CellInfoId != null);
+                tree.SetCurrentNode(table, false);
+                Ui.Call(pane, "AddToTemplateTableToolStripMenuItem_Click", null, EventArgs.Empty);
+                Ui.Call(pane, "AddToTemplateBydToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                var added = Stored("SelfMbNodes").Last();
+                Assert.Equal(table.Text, (string)added["Title"]);
+                Assert.True(File.Exists(Path.Combine(_server.DataFolder, "files", added["CellFileId"] + ".cell")));
+                Assert.Equal(table.Text, (string)Stored("BaoYanDans").Last()["Title"]);
+            });
+        }
+
+        [Fact]
         public void TableManagerAddsEditsRenamesMovesAndDeletesOnTheService()
         {
             WithManager<UserTableMbManager>("UserTableMbManagerOption_Click", (manager, bus) =>

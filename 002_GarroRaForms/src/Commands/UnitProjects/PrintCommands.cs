@@ -5,6 +5,14 @@ using GarroRa.Models;
 // What printing and export ask of the open unit project.
 namespace GarroRa.Commands.UnitProjects
 {
+    /// <summary>The ledger (表格台账) over the unit project's tables made from the template; the WBS pane opens it.</summary>
+    public class ShowExportSummaryCommand
+    {
+        public long MbNodeId { get; set; }
+
+        public bool OfficialMb { get; set; }
+    }
+
     /// <summary>The unit project's pane answers with its tree for PrintForm2, each table with its three cell contents.</summary>
     public class GetPrintNodesCommand
     {
