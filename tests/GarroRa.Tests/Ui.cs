@@ -43,7 +43,13 @@ namespace GarroRa.Tests
                 catch (Exception ex) { error = ex; }
                 finally { done.Set(); }
             }));
-            Assert.True(done.WaitOne(TimeSpan.FromSeconds(timeoutSeconds)), "the UI did not finish in time");
+            if (!done.WaitOne(TimeSpan.FromSeconds(timeoutSeconds)))
+            {
+                // The windows a stuck test left open are closed, so the next test gets the loop back.
+                _host.BeginInvoke(new Action(() => Application.OpenForms.Cast<Form>().Where(f => f != _host).ToList().ForEach(f => f.Close())));
+                done.WaitOne(TimeSpan.FromSeconds(10));
+                Assert.True(false, "the UI did not finish in time");
+            }
             error = _stepError ?? error;
             if (error != null)
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
