@@ -98,6 +98,7 @@ namespace GarroRa.Forms{
             bool isManager, bool isTemplate){
             InitializeComponent();
             AddPrintMenuItems();
+            AddSubmitMenuItems();
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;
             _logFactory = logFactory;

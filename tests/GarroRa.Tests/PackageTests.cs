@@ -68,9 +68,14 @@ namespace GarroRa.Tests
         /// <summary>The part builder that 新建工序表格 opens makes the tables for this one part.</summary>
         private static void AnswerPartBuilder(string part)
         {
-            Ui.After(500, () =>
+            Ui.After(300, () =>
             {
                 var parts = Ui.Open<PartBuilderDialog4Package>();
+                if (parts == null || !parts.Visible)
+                {
+                    AnswerPartBuilder(part);
+                    return;
+                }
                 Ui.Field<TextBox>(parts, "PartTextBox").Text = part;
                 Ui.Call(parts, "SubmitButton_Click", null, EventArgs.Empty);
             });
@@ -141,6 +146,26 @@ namespace GarroRa.Tests
                 Assert.Equal(before + 2, bus.SendAndGetResult(new GetTablePackageUsedCountCommand { TablePackeageId = 2003 }, m => m.ReturnCount));
                 Assert.Contains(2003L, bus.SendAndGetResult(new GetInfoTablePackageIdsCommand(), m => m.ReturnTablePackageIds));
                 Assert.True(Ui.Field<Control>(pane, "PackageSplitContainer").Enabled);
+            });
+        }
+
+        [Fact]
+        public void PrintInThePackageMenuListsThePackagesTables()
+        {
+            WithPackagePane((form, pane, bus) =>
+            {
+                var tree = Tree(pane);
+                Node(tree, "地基与基础工序").Expand();
+                tree.SetCurrentNode(Node(tree, "钢筋工程"), true);
+                List<string> listed = null;
+                Ui.After(500, () =>
+                {
+                    var print = Ui.Open<PackagePrintForm>();
+                    listed = Ui.Field<CheckedListBox>(print, "NodeCheckedListBox").Items.Cast<object>().Select(i => i.ToString()).ToList();
+                    print.Close();
+                });
+                Ui.Field<ContextMenuStrip>(pane, "PackageMenu").Items["PrintMenuItem"].PerformClick();
+                Assert.Equal(new[] { "钢筋原材料检验批质量验收记录", "钢筋加工检验批质量验收记录" }, listed);
             });
         }
 

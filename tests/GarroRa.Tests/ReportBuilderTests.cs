@@ -44,6 +44,19 @@ namespace GarroRa.Tests
             Assert.True(done(), "the window did not finish in time");
         }
 
+        /// <summary>Runs the step on the window once it is open (it opens when the loop gets to it).</summary>
+        private static void WhenOpen<T>(Action<T> step) where T : Form
+        {
+            Ui.After(200, () =>
+            {
+                var form = Ui.Open<T>();
+                if (form != null && form.Visible)
+                    step(form);
+                else
+                    WhenOpen(step);
+            });
+        }
+
         private static List<InfoModel> Infos(InProcessBus bus)
         {
             return bus.SendAndGetResult(new GetInfosCommand { UnitProjectId = 1 }, m => m.ReturnInfos);
@@ -62,9 +75,8 @@ namespace GarroRa.Tests
             {
                 var package = new TablePackageModel { Id = 2101, Name = "路基", Items = new List<TablePackageItemModel> { new TablePackageItemModel { OfficialMb = true, MbNodeId = 204 }, new TablePackageItemModel { OfficialMb = true, MbNodeId = 205 } } };
                 string[] lines = null;
-                Ui.After(500, () =>
+                WhenOpen<PartBuilderDialog4Package>(dialog =>
                 {
-                    var dialog = Ui.Open<PartBuilderDialog4Package>();
                     Ui.Field<NumericUpDown>(dialog, "BuildNameForFloorEnd").Value = 2;
                     Ui.Field<TextBox>(dialog, "BuildNameForPart").Text = "路基";
                     Ui.Call(dialog, "BuildNameButton_Click", null, EventArgs.Empty);
@@ -108,9 +120,8 @@ namespace GarroRa.Tests
 
                 // The report sheet: capacities in, point counts by the template's rules out, the sheet built.
                 JObject empty = null, computed = null, built = null;
-                Ui.After(300, () =>
+                WhenOpen<ParameterDesignForm>(design =>
                 {
-                    var design = Ui.Open<ParameterDesignForm>();
                     var page = Ui.Field<object>(design, "_baoGaoDangWebBrowserScriptExecuter");
                     Assert.Equal(0, (int)JObject.Parse((string)Ui.Call(page, "LoadUserData"))["code"]);
                     empty = JObject.Parse((string)Ui.Call(page, "ComputeCapacity", "[{\"name\":\"长度(m)\"}]"));
@@ -140,9 +151,8 @@ namespace GarroRa.Tests
                 PumpUntil(() => package("地基与基础工序") != null);
                 package("地基与基础工序").Expand();
                 packages.SetCurrentNode(package("混凝土工程"), true);
-                Ui.After(300, () =>
+                WhenOpen<ParameterDesignForm>(design =>
                 {
-                    var design = Ui.Open<ParameterDesignForm>();
                     Ui.Call(Ui.Field<object>(design, "_pingDingBiaoWebBrowserScriptExecuter"), "ShowBaoGaoDangSelector");
                     var selector = Ui.Open<InfoSelectorForm>();
                     var byPackage = selector.Controls.Find("PackageTabPage", true)[0].Controls.OfType<InfoSelectorPackageModeForm>().Single();

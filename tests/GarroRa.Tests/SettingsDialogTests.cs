@@ -54,7 +54,7 @@ namespace GarroRa.Tests
                 var tree = Ui.Field<MyTreeView>(pane, "WbsTreeView");
                 tree.SetCurrentNode(TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as WbsModel)?.InfoId == infoId), true);
                 steps();
-                Ui.Field<ToolStripMenuItem>(pane, isSigned ? "SubmitSignMenuItem" : "SubmitNotSignMenuItem").PerformClick();
+                Ui.Field<ContextMenuStrip>(pane, "WbsMenu").Items[isSigned ? "SubmitSignMenuItem" : "SubmitNotSignMenuItem"].PerformClick();
             });
         }
 
@@ -104,6 +104,36 @@ namespace GarroRa.Tests
             Assert.Equal("C7", (string)submission["ArchiveCode"]);
             Assert.Equal(new long[] { 8003, 8001 }, submission["SignList"].OrderBy(s => (int)s["SignOrder"]).Select(s => (long)s["CompanyId"]));
             Assert.Contains("<ZLSXH>001</ZLSXH>", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)submission["TbXml"])));
+        }
+
+        [Fact]
+        public void ARefusedSignatureSaveKeepsTheSettingsOpen()
+        {
+            string message = null;
+            SubmitFromWbs(3, true, () => When(() => Ui.Open<SubmitSignatureForm>() != null && Grid(Ui.Open<SubmitSignatureForm>()).Rows.Count == 1, () =>
+            {
+                var submit = Ui.Open<SubmitSignatureForm>();
+                When(() => Ui.Open<SignatureSettingForm>() != null && Ui.Field<System.Data.DataTable>(Ui.Open<SignatureSettingForm>(), "_companyDt").Rows.Count > 0, () =>
+                {
+                    var setting = Ui.Open<SignatureSettingForm>();
+                    ClientLoginType.ReadOnly = true;
+                    Ui.WhenMessageBox(text => message = text);
+                    try
+                    {
+                        Ui.Call(setting, "SaveButton_Click", null, EventArgs.Empty);
+                    }
+                    finally
+                    {
+                        ClientLoginType.ReadOnly = false;
+                    }
+                    Assert.True(setting.Visible);
+                    Assert.NotEqual(DialogResult.OK, setting.DialogResult);
+                    setting.Close();
+                });
+                Ui.Call(submit, "SignatureGridView_CellClick", Grid(submit), new DataGridViewCellEventArgs(Grid(submit).Columns["SignatureGridView_Setting"].Index, 0));
+                submit.Close();
+            }));
+            Assert.Equal("只读登录不能修改数据", message);
         }
 
         [Fact]
