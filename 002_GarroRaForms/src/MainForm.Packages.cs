@@ -72,7 +72,8 @@ namespace GarroRa.Forms
         /// <summary>
         /// The package's tables (all of them for a package, those of the chosen table's type for a
         /// table) that the user ticks in the part builder become tables of the unit project, one for
-        /// each part (部位) given there, titled as the part, under the WBS pane's current folder;
+        /// each part (部位) given there (or for the part checked for the package's new tables), titled
+        /// as the part, under the WBS pane's current folder;
         /// then the WBS pane and the "已做" trees load again.
         /// </summary>
         private void AddPackageTables(ShowAddPackageCommand command)
@@ -92,7 +93,10 @@ namespace GarroRa.Forms
                 throw new BizException("该工序未包含表格");
             }
             PartBuilderDialog4Package.ResultModel result;
-            using (var dialog = new PartBuilderDialog4Package(PartBuilderDialog4Package.PackageHandleMode.Create, package, tables))
+            var made = command.PartName == null ? null : _bus.SendAndGetResult(new QueryInfoPackageCommand { TablePackageId = package.Id }, m => m.ReturnValue).Find(m => m.PartName == command.PartName);
+            using (var dialog = made == null
+                ? new PartBuilderDialog4Package(PartBuilderDialog4Package.PackageHandleMode.Create, package, tables)
+                : new PartBuilderDialog4Package(PartBuilderDialog4Package.PackageHandleMode.Check, package, tables, made, made.PartName))
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
@@ -100,6 +104,7 @@ namespace GarroRa.Forms
                 }
                 result = dialog.ReturnResult;
             }
+            var parts = result.Parts ?? new List<string> { made.PartName };
             var added = false;
             _bus.Send(new StartAddingPackageCommand { Enabled = false });
             try
@@ -108,7 +113,7 @@ namespace GarroRa.Forms
                 {
                     p(-1, "");
                     var infoIds = new List<long>();
-                    foreach (var part in result.Parts)
+                    foreach (var part in parts)
                     foreach (var item in result.PackageCheckedItemTables)
                     {
                         var mbNode = tables.First(m => m.Id == item.MbNodeId && m.OfficialMb == item.OfficialMb);

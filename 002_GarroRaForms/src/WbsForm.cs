@@ -1454,6 +1454,7 @@ namespace GarroRa.Forms
             AddPrintMenuItems();
             AddSubmitMenuItems();
             AddGongLuMenuItems();
+            AddPackageMenuItems();
 
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;

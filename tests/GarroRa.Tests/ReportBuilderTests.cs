@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using AxCELL50LibU;
 using BraroRia.Utils;
 using GarroRa.Commands.Apis.Info;
+using GarroRa.Commands.Apis.TablePackages;
 using GarroRa.Commands.Apis.Wbs;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
@@ -69,11 +70,13 @@ namespace GarroRa.Tests
         }
 
         [Fact]
-        public void APackagesTickedTablesAreMadeOncePerBuiltPart()
+        public void APackagesTickedTablesAreMadeOncePerBuiltPartAndAPartTakesThePackagesOthersLater()
         {
             _server.WithMainWindow((form, bus) =>
             {
-                var package = new TablePackageModel { Id = 2101, Name = "路基", Items = new List<TablePackageItemModel> { new TablePackageItemModel { OfficialMb = true, MbNodeId = 204 }, new TablePackageItemModel { OfficialMb = true, MbNodeId = 205 } } };
+                var items = new[] { 204L, 205L }.Select(id => new TablePackageItemModel { OfficialMb = true, MbNodeId = id }).ToList();
+                var package = new TablePackageModel { Name = "路基", Items = items };
+                package.Id = bus.SendAndGetResult(new AddTablePackageCommand { Name = package.Name, Items = items.Select(i => new AddTablePackageCommand.ItemModel { OfficialMb = true, MbNodeId = i.MbNodeId }).ToList() }, m => m.ReturnId);
                 string[] lines = null;
                 WhenOpen<PartBuilderDialog4Package>(dialog =>
                 {
@@ -93,11 +96,26 @@ namespace GarroRa.Tests
 
                 PumpUntil(() => lines != null);
                 Assert.Equal(new[] { "1层路基", "2层路基", "K0+000～K0+100", "K0+100～K0+150", "W1～W3", "W4～W6", "W7～W9", "W10～W10" }, lines);
-                PumpUntil(() => Infos(bus).Count(i => i.TablePackageId == 2101) == lines.Length);
-                var made = Infos(bus).Where(i => i.TablePackageId == 2101).ToList();
+                PumpUntil(() => Infos(bus).Count(i => i.TablePackageId == package.Id) == lines.Length);
+                var made = Infos(bus).Where(i => i.TablePackageId == package.Id).ToList();
                 Assert.All(made, i => Assert.Equal(204, i.MbNodeId));
                 Assert.Equal(lines, made.Select(i => i.PartName));
                 Assert.Equal("W10～W10", made.Last().Title);
+
+                // 检查工序新增并更新 on the first part's table in the WBS pane offers the table it lacks.
+                var wbs = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程").Controls.OfType<WbsForm>().Single();
+                Func<TreeNode> node = () => TreeNodeUtils.GetAllNodes(Ui.Field<MyTreeView>(wbs, "WbsTreeView")).Cast<TreeNode>().FirstOrDefault(n => (n.Tag as WbsModel)?.InfoId == made[0].Id);
+                PumpUntil(() => node() != null);
+                List<string> offered = null;
+                WhenOpen<PartBuilderDialog4Package>(dialog =>
+                {
+                    offered = Ui.Field<MyTreeView>(dialog, "AssociatedTableTreeView").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
+                    Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                });
+                Ui.Call(wbs, "CheckPackageTables", node());
+                PumpUntil(() => Infos(bus).Count(i => i.PartName == "1层路基") == 2);
+                Assert.Equal(new[] { "土方路基质量检验评定表" }, offered);
+                Assert.Equal(205, Infos(bus).Last(i => i.PartName == "1层路基").MbNodeId);
             });
         }
 

@@ -206,6 +206,9 @@ namespace GarroRa.Commands.UnitProjects
         public TablePackageModel TablePackage { get; set; }
 
         public MbNodeType MbType { get; set; }
+
+        /// <summary>A part made before: the package's tables it lacks are offered (检查工序新增并更新); null for new parts.</summary>
+        public string PartName { get; set; }
     }
 
     /// <summary>How many tables of the unit project were made from the package (and the template node).</summary>
