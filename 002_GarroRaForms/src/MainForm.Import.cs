@@ -106,7 +106,7 @@ namespace GarroRa.Forms
                     ParentId = parent?.Id ?? 0,
                     InfoId = info.Id,
                     Title = mbNode == null ? info.Title : mbNode.Title + "(" + info.Title + ")",
-                    NodeType = mbNode == null || mbNode.NodeType == MbNodeType.Folder || mbNode.NodeType == MbNodeType.Root || mbNode.NodeType == MbNodeType.MbName ? MbNodeType.Shi : mbNode.NodeType,
+                    NodeType = TableNodeType(mbNode?.NodeType),
                     IsUser = true,
                     TableCellFileId = info.TableCellFileId,
                     BaoYanCellFileId = info.BaoYanCellFileId,
@@ -115,6 +115,12 @@ namespace GarroRa.Forms
                 (parent == null ? roots : parent.ChildNodes).Add(leaf);
             }
             return roots;
+        }
+
+        /// <summary>A table's level as its template names it; a table from no template, or from a folder level, is a 实 table.</summary>
+        private static MbNodeType TableNodeType(MbNodeType? type)
+        {
+            return type == null || type == MbNodeType.Folder || type == MbNodeType.Root || type == MbNodeType.MbName ? MbNodeType.Shi : type.Value;
         }
 
         /// <summary>The folder of a template node, made with the folders above it the first time it is asked for.</summary>

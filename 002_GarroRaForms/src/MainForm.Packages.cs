@@ -179,7 +179,7 @@ namespace GarroRa.Forms
                     ParentId = parent?.Id ?? 0,
                     InfoId = info.Id,
                     Title = mbNode == null ? info.Title : mbNode.Title + "(" + info.Title + ")",
-                    NodeType = mbNode == null || mbNode.NodeType == MbNodeType.Folder || mbNode.NodeType == MbNodeType.Root || mbNode.NodeType == MbNodeType.MbName ? MbNodeType.Shi : mbNode.NodeType,
+                    NodeType = TableNodeType(mbNode?.NodeType),
                     IsUser = true,
                     TableCellFileId = info.TableCellFileId,
                     BaoYanCellFileId = info.BaoYanCellFileId,
