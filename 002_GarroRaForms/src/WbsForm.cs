@@ -1455,6 +1455,7 @@ namespace GarroRa.Forms
             AddSubmitMenuItems();
             AddGongLuMenuItems();
             AddPackageMenuItems();
+            AddBydMenuItems();
 
             _commandSender = commandSender;
             _eventPublisher = eventPublisher;

@@ -144,6 +144,11 @@ namespace NortaNia
             cell.MoveToCell(col, row);
         }
 
+        public static void Goto(this AxCell cell, CellPosition position)
+        {
+            Goto(cell, position.Sheet, position.Col, position.Row);
+        }
+
         public static CellPosition GetCurrentPosition(this AxCell cell)
         {
             return new CellPosition { Col = cell.GetCurrentCol(), Row = cell.GetCurrentRow(), Sheet = cell.GetCurSheet() };

@@ -10,7 +10,10 @@ using GarroRa.Commands.Apis.Wbs;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Events.UnitProjects;
+using GarroRa.Commands.AppSettings;
 using GarroRa.Forms;
+using GarroRa.Forms.Common;
+using GarroRa.Forms.Common.BaoYanDataSettings;
 using GarroRa.Forms.Common.Package;
 using GarroRa.Forms.Common.UnitProjects;
 using GarroRa.Models;
@@ -18,6 +21,7 @@ using GarroRa.Models.UnitProjects;
 using GarroRa.Utils;
 using Newtonsoft.Json.Linq;
 using NortaNia;
+using NYAppCell.Links;
 using SyroRex.Bus;
 using SyroRex.WinForm.UserControls;
 using Xunit;
@@ -192,5 +196,50 @@ namespace GarroRa.Tests
                 CellUtils.Release(table);
             });
         }
+
+        [Fact]
+        public void ATablesBaoYanDanIsChosenAutoFilledAndStoredAsItsBaoYanDan()
+        {
+            _server.WithMainWindow((form, bus) =>
+            {
+                var pane = ((TabControl)form.Controls.Find("LeftTabControl", true)[0]).TabPages.Cast<TabPage>().Single(p => p.Text == "单位工程").Controls.OfType<WbsForm>().Single();
+                var info = Infos(bus).Single(i => i.Id == 2);
+                Func<TreeNode> node = () => TreeNodeUtils.GetAllNodes(Ui.Field<MyTreeView>(pane, "WbsTreeView")).Cast<TreeNode>().FirstOrDefault(n => (n.Tag as WbsModel)?.InfoId == info.Id);
+                PumpUntil(() => node() != null);
+                List<string> folders = null;
+                string filled = null, edited = null;
+                WhenOpen<SelectTableForBYDDialog>(dialog =>
+                {
+                    var tree = Ui.Field<TreeView>(dialog, "TableTreeView");
+                    folders = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
+                    tree.SelectedNode = tree.Nodes.Find("zj001", true).Single();
+                    var cell = Ui.Field<AxCell>(dialog, "Cell");
+                    filled = cell.GetFirstContentByLinkCode("e901");
+                    // Typing into the table-name cell is refused; its settings form refills it.
+                    WhenOpen<TableNameSettingsWithTableNameAndAdditionalContentForm>(settings =>
+                    {
+                        settings.Controls.Find("AdditionalContentTextBox", false)[0].Text = "-1";
+                        ((Button)settings.Controls.Find("OkButton", true)[0]).PerformClick();
+                    });
+                    var edit = new _DCell2000Events_AllowEditCellEvent(2, 3, 1);
+                    Ui.Call(dialog, "Cell_AllowEditCell", cell, edit);
+                    Assert.Equal(0, edit.approve);
+                    PumpUntil(() => cell.GetFirstContentByLinkCode("e901") != filled);
+                    edited = cell.GetFirstContentByLinkCode("e901");
+                    Ui.Call(dialog, "SetDefaultMenuItem_Click", null, EventArgs.Empty);
+                    Ui.Call(dialog, "SubmitButton_Click", null, EventArgs.Empty);
+                });
+                Ui.Call(pane, "ShowSelectByd", node());
+                Assert.Equal(new[] { "国标报验单模板", "浙江省标", "自建模板报验单" }, folders);
+                Assert.Equal(node().Text, filled);
+                Assert.Equal(filled + "-1", edited);
+                Assert.Equal("zj001", bus.SendAndGetResult(new GetDefaultBydCommand(), m => m.ReturnTableId));
+                var stored = Infos(bus).Single(i => i.Id == info.Id);
+                var baoYan = CellUtils.GetCell(bus.SendAndGetResult(new GetInfoCellDataCommand { InfoId = stored.Id, FileId = stored.BaoYanCellFileId.Value, CellFileType = InfoCellFileType.BaoYan }, m => m.ReturnCellData));
+                Assert.Equal(edited, baoYan.GetFirstContentByLinkCode("e901"));
+                CellUtils.Release(baoYan);
+            });
+        }
     }
 }
+

@@ -18,9 +18,7 @@ using NYAppCell.Commands.Common;
 using NYAppCell.Commands.Links;
 using NYAppCell.Forms.Common.SelectTables;
 using NYAppCell.Links;
-using NYAppCell.LocalCache;
 using NYAppCommon.Commands.Cells;
-using NYAppCommon.Commands.MbCellCache;
 using NYAppCommon.Common;
 using NYAppCommon.Forms.Common;
 using NYAppCommon.Models;
@@ -32,8 +30,6 @@ using GarroRa.Commands.MbCellCache.BaoYanDanMbCells;
 using GarroRa.Commands.Mbs;
 using GarroRa.Forms.Common.BaoYanDataSettings;
 using GarroRa.Forms.Common.BaoYans;
-using GarroRa.Forms.Schema;
-using GarroRa.Forms.Schema.Models;
 using GarroRa.Models;
 using GarroRa.Utils;
 using System;
@@ -443,7 +439,7 @@ namespace GarroRa.Forms.Common
                     return;
                 }
 
-                if (CellUtils.GetInputType(cell, sheet, col, row) == InputType.CheckBox)
+                if (cell.GetCellType(col, row, sheet) == (int)CellType.CheckBox)
                 {
                     return;
                 }
@@ -914,7 +910,7 @@ namespace GarroRa.Forms.Common
               {
                   // 获取文件数据
                   byte[] data = table.GetCellFunc();
-                  this.OpenOfficialCell(data);
+                  this.Invoke(() => this.OpenOfficialCell(data));
               },
               null,
               (ex, f) =>

@@ -81,6 +81,8 @@ namespace ApiServer
                 { "POST axis/AddAxis", AddAxis },
                 { "POST axis/DeleteAxis", DeleteAxis },
                 { "POST axis/UpdateAxis", UpdateAxis },
+                { "GET baoYanDan/GetOfficialList", GetOfficialBaoYanDans },
+                { "POST info/SetBaoYanCell", SetInfoBaoYanCell },
             };
             AddPackageRoutes();
         }

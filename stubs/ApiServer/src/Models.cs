@@ -50,6 +50,8 @@ namespace ApiServer
         public List<TablePackageRecord> TablePackages { get; set; } = new List<TablePackageRecord>();
 
         public List<AxisRecord> Axes { get; set; } = new List<AxisRecord>();
+
+        public List<OfficialBaoYanDanRecord> OfficialBaoYanDans { get; set; } = new List<OfficialBaoYanDanRecord>();
     }
 
     /// <summary>The seed file: the lists, and the cell files by id, base64.</summary>
@@ -400,5 +402,17 @@ namespace ApiServer
         public string AxisName { get; set; }
 
         public List<string> AxisItems { get; set; } = new List<string>();
+    }
+
+    /// <summary>An official 报验单 (national, or provincial with "(省份)" before its title) or a folder (no cell file).</summary>
+    public class OfficialBaoYanDanRecord
+    {
+        public string Id { get; set; }
+
+        public string ParentId { get; set; }
+
+        public string Title { get; set; }
+
+        public long? CellFileId { get; set; }
     }
 }

@@ -277,5 +277,14 @@ namespace GarroRa.Handlers
             /// <summary>POST {AxisId, AxisItemNames} → {}</summary>
             public const string UpdateAxis = "axis/UpdateAxis";
         }
+
+        public static class Byd
+        {
+            /// <summary>→ [{Id, ParentId, Title, IsFolder, CellFileId}]</summary>
+            public const string GetOfficialList = "baoYanDan/GetOfficialList";
+
+            /// <summary>POST {InfoId, CellData (base64)} → InfoModel</summary>
+            public const string SetInfoBaoYanCell = "info/SetBaoYanCell";
+        }
     }
 }

@@ -31,6 +31,8 @@ namespace GarroRa.Handlers
             bus.Register(new PackageApiHandlers(settings.SiteUrl, settings.TokenId, settings.ProjectId, settings.UnitProjectId));
             bus.Register(new AxisApiHandlers(settings.SiteUrl, settings.TokenId));
             bus.Register(new FileUploadHandlers(bus));
+            bus.Register(new BydApiHandlers(settings.SiteUrl, settings.TokenId));
+            bus.Register(new NYAppCell.BaoYan.BydCellHandlers());
         }
     }
 }

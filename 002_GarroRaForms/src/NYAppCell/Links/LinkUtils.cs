@@ -52,6 +52,11 @@ namespace NYAppCell.Links
             return GetCellLinkModels(cell).Find(m => m.Sheet == position.Sheet && m.Col == position.Col && m.Row == position.Row);
         }
 
+        public static LinkModel GetCellLinkModel(this AxCell cell, int col, int row, int sheet)
+        {
+            return GetCellLinkModel(cell, new CellPosition { Col = col, Row = row, Sheet = sheet });
+        }
+
         /// <summary>The cell's link in place of its own; null removes it.</summary>
         public static void SetLinkModel(this AxCell cell, CellPosition position, LinkModel link)
         {
