@@ -45,19 +45,26 @@ namespace GarroRa.Forms
 
         void ICommandHandler<ShowAddTableCommand>.Handle(ShowAddTableCommand command)
         {
+            StartAdding(() => AddTable(command));
+        }
+
+        /// <summary>
+        /// Unless the login is read-only, runs the adding. Senders call this from a tree's double
+        /// click; BeginInvoke lets that event finish before the dialog and the progress windows
+        /// open, as MbForm does for its cell's double click. An exception goes to the program's handler.
+        /// </summary>
+        private void StartAdding(XAction add)
+        {
             if (ClientLoginType.ReadOnly)
             {
                 return;
             }
-            // Senders call this from a tree's double click; BeginInvoke lets that event finish
-            // before the dialog and the progress windows open, as MbForm does for its cell's
-            // double click. An exception goes to the program's handler.
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke(new XAction(() => AddTable(command)));
+                this.BeginInvoke(add);
                 return;
             }
-            AddTable(command);
+            add();
         }
 
         /// <summary>

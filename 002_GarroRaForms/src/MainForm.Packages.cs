@@ -56,17 +56,7 @@ namespace GarroRa.Forms
 
         void ICommandHandler<ShowAddPackageCommand>.Handle(ShowAddPackageCommand command)
         {
-            if (ClientLoginType.ReadOnly)
-            {
-                return;
-            }
-            // As ShowAddTableCommand: the tree's double click ends before the progress window opens.
-            if (this.IsHandleCreated)
-            {
-                this.BeginInvoke(new XAction(() => AddPackageTables(command)));
-                return;
-            }
-            AddPackageTables(command);
+            StartAdding(() => AddPackageTables(command));
         }
 
         /// <summary>
