@@ -1136,7 +1136,7 @@ namespace AxCELL50LibU
             Invalidate();
         }
 
-        /// <summary>Called by event handlers to say the event was handled; the flag is kept and read back by nothing else.</summary>
+        /// <summary>Called by event handlers to say the event was handled: the control then skips its own cut, copy or paste.</summary>
         public void SetEventProcessed(bool bProcessed)
         {
             _eventProcessed = bProcessed;

@@ -114,6 +114,12 @@ namespace AxCELL50LibU
             return base.IsInputKey(keyData);
         }
 
+        /// <summary>Enter is the control's own, as the real control takes it: it never reaches the form (a dialog's OK).</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return (keyData & Keys.KeyCode) != Keys.Enter && base.ProcessCmdKey(ref msg, keyData);
+        }
+
         #region in-place editing
 
         /// <summary>
@@ -838,6 +844,8 @@ namespace AxCELL50LibU
                     UserMoveTo(sheet.Cols - 1, e.Control ? sheet.Rows - 1 : _curRow);
                     break;
                 case Keys.Enter:
+                    MoveBy(0, e.Shift ? -1 : 1, false);
+                    break;
                 case Keys.F2:
                     BeginEdit(null, true);
                     break;
@@ -859,17 +867,15 @@ namespace AxCELL50LibU
                     break;
                 case Keys.C:
                     handled = e.Control;
-                    if (e.Control)
+                    if (e.Control && !Processed(() => OnCopy?.Invoke(this, new _DCell2000Events_OnCopyEvent())))
                     {
-                        OnCopy?.Invoke(this, new _DCell2000Events_OnCopyEvent());
                         CopyRange(_selection.C1, _selection.R1, _selection.C2, _selection.R2);
                     }
                     break;
                 case Keys.X:
                     handled = e.Control;
-                    if (e.Control)
+                    if (e.Control && !Processed(() => OnCut?.Invoke(this, new _DCell2000Events_OnCutEvent())))
                     {
-                        OnCut?.Invoke(this, new _DCell2000Events_OnCutEvent());
                         if (WorkbookReadonly)
                         {
                             CopyRange(_selection.C1, _selection.R1, _selection.C2, _selection.R2);
@@ -882,9 +888,8 @@ namespace AxCELL50LibU
                     break;
                 case Keys.V:
                     handled = e.Control;
-                    if (e.Control)
+                    if (e.Control && !Processed(() => OnPaste?.Invoke(this, new _DCell2000Events_OnPasteEvent())))
                     {
-                        OnPaste?.Invoke(this, new _DCell2000Events_OnPasteEvent());
                         if (!WorkbookReadonly)
                         {
                             UserChange(() => Paste(_curCol, _curRow, 0, 0, 0));
@@ -913,6 +918,14 @@ namespace AxCELL50LibU
             {
                 e.Handled = true;
             }
+        }
+
+        /// <summary>Raises an event and tells whether a handler marked it processed (SetEventProcessed), so that the control's own action is skipped.</summary>
+        private bool Processed(Action raise)
+        {
+            _eventProcessed = false;
+            raise();
+            return _eventProcessed;
         }
 
         /// <summary>KeyDownEvent for every key, also those typed into the in-place editor. shift: 1 Shift, 2 Ctrl, 4 Alt.</summary>
