@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
 # Builds every project and starts the program under Mono. Without a display, it runs in a virtual one.
+# It needs what the README's install line names: the .NET SDK, mono-complete, xvfb, xauth and xdg-utils.
 # The web service stand-in (stubs/ApiServer) is started first on 127.0.0.1:18080, in the background,
 # when nothing listens there yet; it keeps its data in $GARRORA_API_DATA (default below) and its log
 # beside that folder, and goes on running, in a session of its own, after the program ends.

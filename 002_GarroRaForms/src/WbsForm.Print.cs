@@ -64,7 +64,8 @@ namespace GarroRa.Forms
             using (var dialog = new ExportSummaryDialog(_commandSender, _eventPublisher, _logFactory, nodes, GetFileData,
                 tag => tag == "UnitProjectName" ? _unitProjectName : null))
             {
-                dialog.ShowDialog(this);
+                // Over the main window: 生成汇总 reaches this pane while its tab is hidden.
+                dialog.ShowDialog(TopLevelControl);
             }
         }
 

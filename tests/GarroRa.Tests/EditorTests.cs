@@ -248,6 +248,24 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void CutAndPasteKeysMoveTheTextOnce()
+        {
+            WithEditor((editor, cell) =>
+            {
+                cell.SetCellString(1, 1, 0, "甲");
+                cell.SelectRange(1, 1, 1, 1);
+                // The editor marks the control's cut processed: its menu item, with that shortcut, does the work.
+                Ui.Call(cell, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.X));
+                Assert.Equal("甲", cell.GetCellString(1, 1, 0));
+                Ui.PressKey(cell, Keys.Control | Keys.X);
+                cell.SelectRange(2, 2, 2, 2);
+                Ui.PressKey(cell, Keys.Control | Keys.V);
+                Assert.Equal("", cell.GetCellString(1, 1, 0));
+                Assert.Equal("甲", cell.GetCellString(2, 2, 0));
+            });
+        }
+
+        [Fact]
         public void SheetTabsAddRenameAndDeleteSheetsAndTellTheHost()
         {
             WithEditor((editor, cell) =>

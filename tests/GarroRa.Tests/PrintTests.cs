@@ -236,9 +236,7 @@ namespace GarroRa.Tests
 
                 var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger-" + Guid.NewGuid() + ".xls");
                 AnswerFileDialog(Ui.Field<SaveFileDialog>(dialog, "SaveSummaryFileDialog"), file);
-                // Mono here cannot open a folder through the shell; the file is written before it tries.
-                try { Ui.Call(dialog, "OutputSummaryButton_Click", null, EventArgs.Empty); }
-                catch (System.ComponentModel.Win32Exception) { }
+                Ui.Call(dialog, "OutputSummaryButton_Click", null, EventArgs.Empty);
                 Assert.True(System.IO.File.Exists(file));
                 System.IO.File.Delete(file);
             }));
@@ -259,14 +257,14 @@ namespace GarroRa.Tests
                     browser.DialogResult = DialogResult.OK;
                     Ui.WhenMessageBox(text => Assert.Equal("导出完成", text));
                 });
-                try { Ui.Call(dialog, "ExportXmlsButton_Click", null, EventArgs.Empty); }
-                catch (System.ComponentModel.Win32Exception) { }
+                Ui.Call(dialog, "ExportXmlsButton_Click", null, EventArgs.Empty);
             }));
             var tables = System.IO.Path.Combine(folder, "1#楼", "地基与基础", "钢筋");
             var xml = System.IO.File.ReadAllText(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录.xml"));
             Assert.Contains("<BGMC>钢筋原材料检验批质量验收记录</BGMC>", xml);
-            Assert.Contains("<ZLSXH>002</ZLSXH>", xml);
+            Assert.Contains("<ZLSXH>001</ZLSXH>", xml);
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录-1.pdf")));
+            Assert.Contains("<ZLSXH>002</ZLSXH>", System.IO.File.ReadAllText(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录-1.xml")));
             System.IO.Directory.Delete(folder, true);
         }
 

@@ -205,7 +205,14 @@ namespace GarroRa.Tests
                     var dialog = Ui.Open<ProjectSettingDialog>();
                     var cell = Ui.Field<AxCELL50LibU.AxCell>(dialog, "Cell");
                     var name = NYAppCell.Links.LinkUtils.GetCellLinkModels(cell).First(l => l.Note == "a01");
-                    cell.SetCellString(name.Col, name.Row, name.Sheet, "示范大楼");
+                    cell.MoveToCell(name.Col, name.Row);
+                    Ui.Call(cell, "OnKeyPress", new KeyPressEventArgs('示'));
+                    var box = cell.Controls.OfType<TextBox>().Single(b => b.Visible);
+                    box.Text = "示范大楼";
+                    // Enter in the cell is the cell's: the next cell, not the dialog's OK.
+                    Assert.False(Ui.PressKey(box, Keys.Enter));
+                    Assert.Equal(DialogResult.None, dialog.DialogResult);
+                    Assert.Equal(name.Row + 1, cell.GetCurrentRow());
                     Ui.Field<TabControl>(dialog, "ProjectInformationTypeTabControl").SelectedIndex = 1;
                     var unit = NYAppCell.Links.LinkUtils.GetCellLinkModels(cell).First(l => l.Note == "a10");
                     Assert.Equal("示范大楼", cell.GetCellString(name.Col, name.Row, name.Sheet));

@@ -81,12 +81,18 @@ namespace GarroRa.Tests
             return Application.OpenForms.OfType<T>().LastOrDefault();
         }
 
-        /// <summary>A key as the user presses it in the window (the form's command-key handling).</summary>
-        public static bool PressKey(Form form, Keys key)
+        /// <summary>
+        /// A key as the user presses it on a window or the control with the focus: the command keys of the control and its
+        /// parents first (a menu's shortcut, a dialog's Enter), the key down only when they leave it.
+        /// </summary>
+        public static bool PressKey(Control control, Keys key)
         {
             var msg = new Message();
-            var method = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
-            return (bool)method.Invoke(form, new object[] { msg, key });
+            var method = typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            if ((bool)method.Invoke(control, new object[] { msg, key }))
+                return true;
+            Call(control, "OnKeyDown", new KeyEventArgs(key));
+            return false;
         }
 
         /// <summary>Closes the newest message box, as its OK button would, and returns its text.</summary>

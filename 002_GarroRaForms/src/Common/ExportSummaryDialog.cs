@@ -747,7 +747,7 @@ namespace GarroRa.Forms.Common
                 BuildCell.ExportExcel(file);
 
                 // After saving, the folder holding the file is opened rather than the file itself.
-                Process.Start(Path.GetDirectoryName(file));
+                IOUtils.OpenFolder(Path.GetDirectoryName(file));
             }
         }
 

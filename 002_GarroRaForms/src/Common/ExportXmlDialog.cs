@@ -267,7 +267,15 @@ namespace GarroRa.Forms.Common
             }
 
             var xmlPath = Path.Combine(folderPath, name + ".xml");
-            File.WriteAllText(xmlPath, xml, Encoding.UTF8);
+            // As SavePdf: an existing XML is never overwritten; name-1.xml through name-99.xml are tried in order.
+            for (var i = 1; i < 100 && File.Exists(xmlPath); i++)
+            {
+                xmlPath = Path.Combine(folderPath, $"{name}-{i}.xml");
+            }
+            if (!File.Exists(xmlPath))
+            {
+                File.WriteAllText(xmlPath, xml, Encoding.UTF8);
+            }
         }
 
         /// <summary>
@@ -482,7 +490,7 @@ namespace GarroRa.Forms.Common
                 }, form =>
                 {
                     MessageBox.Show(form, "导出完成");
-                    Process.Start(rootFolder);
+                    IOUtils.OpenFolder(rootFolder);
                 }, null, null, _logFactory.Create<ExportDialog>(), 500);
             }
         }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -114,10 +115,25 @@ namespace AxCELL50LibU
             return base.IsInputKey(keyData);
         }
 
-        /// <summary>Enter is the control's own, as the real control takes it: it never reaches the form (a dialog's OK).</summary>
+        /// <summary>
+        /// Enter is the control's own, as the real control takes it: it never reaches the form (a dialog's OK). Outside the
+        /// in-place editor the shortcut keys of the control's ContextMenuStrip work, as Windows Forms gives them to the
+        /// focused control (Mono only once the menu has been shown).
+        /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            return (keyData & Keys.KeyCode) != Keys.Enter && base.ProcessCmdKey(ref msg, keyData);
+            if ((keyData & Keys.KeyCode) == Keys.Enter)
+            {
+                return false;
+            }
+            ToolStripMenuItem shortcut = _editing || ContextMenuStrip == null ? null
+                : ContextMenuStrip.Items.OfType<ToolStripMenuItem>().FirstOrDefault(item => item.Enabled && item.ShortcutKeys == keyData);
+            if (shortcut == null)
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+            shortcut.PerformClick();
+            return true;
         }
 
         #region in-place editing
