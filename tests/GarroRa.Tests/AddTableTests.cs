@@ -5,15 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GarroRa.Commands.Apis.Info;
-using GarroRa.Commands.Links;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Forms;
 using GarroRa.Models;
 using GarroRa.Utils;
 using NortaNia;
-using NortaNia.Models;
-using NYAppCell.Links;
 using SyroRex.Bus;
 using SyroRex.Exceptions;
 using SyroRex.Logging;
@@ -150,31 +147,23 @@ namespace GarroRa.Tests
         {
             WithMainWindow((form, bus) =>
             {
-                var mbNode = OpenFirstTable(form);
-                bus.Send(new SaveLinkValuesCommand { UnitProjectId = 1, Values = new Dictionary<string, string> { { "a01", "示范工程\r\n二期" } } });
-                var template = CellUtils.GetCell(null);
-                template.SetLinkModel(new CellPosition { Col = 2, Row = 2, Sheet = 0 }, new LinkModel { Note = "a01" });
-                var content = template.GetContent();
-                template.Release();
-
+                // The seed's first template has its project-name and part cells linked (a01, d01).
+                OpenFirstTable(form);
                 Ui.After(300, () =>
                 {
                     var dialog = Ui.Open<EditTextDialog>();
                     Ui.Field<TextBox>(dialog, "TextBox").Text = "带工程信息的表格";
                     Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
                 });
-                bus.Send(new ShowAddTableCommand
-                {
-                    GetCellDataFunc = () => content,
-                    MbNode = new UniteMbNodeModel { Id = mbNode.Id, Title = mbNode.Title, OfficialMb = true },
-                    FillAllProjectInfo = true
-                });
+                Ui.Call(Templates(form), "AddTableMenu_Click", null, EventArgs.Empty);
                 PumpUntil(() => Infos(bus).Any(i => i.Title == "带工程信息的表格"));
 
                 var info = Infos(bus).Single(i => i.Title == "带工程信息的表格");
                 using (var stored = CellUtils.CreateCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", info.TableCellFileId + ".cell"))))
                 {
-                    Assert.Equal("示范工程", stored.GetCellString(2, 2, 0));
+                    Assert.Equal("示范项目1#楼", stored.GetCellString(2, 2, 0));
+                    // The first line of the unit project's value "基础底板\r\n承台".
+                    Assert.Equal("基础底板", stored.GetCellString(2, 3, 0));
                 }
             });
         }

@@ -88,7 +88,7 @@ namespace GarroRa.Tests
         }
 
         [Fact]
-        public void ATableNodeOpensReadOnlyInTheCentre()
+        public void ATableNodeOpensReadOnlyInTheCentreWithItsOriginalRecord()
         {
             WithWbsPane((form, pane, bus) =>
             {
@@ -96,9 +96,11 @@ namespace GarroRa.Tests
                 Tree(pane).SetCurrentNode(table, true);
                 Ui.Call(pane, "WbsTreeView_TreeNodeChanged", table, EventArgs.Empty);
                 var center = (TabControl)form.Controls.Find("CenterTabControl", true)[0];
-                var editor = center.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<EditFormV3>()).Single();
-                Assert.True(editor.GetCell().WorkbookReadonly);
-                Assert.Equal("wbs表格：" + table.Text, center.TabPages[0].Text);
+                var editors = center.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<EditFormV3>()).ToList();
+                Assert.All(editors, editor => Assert.True(editor.GetCell().WorkbookReadonly));
+                // The seed's table 1 has an original record (file 4006).
+                Assert.Equal(new[] { "wbs表格：" + table.Text, "原始记录" }, center.TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal("钢筋原材料检验批原始记录", editors[1].GetCell().GetCellString(1, 1, 0));
             });
         }
 
