@@ -42,14 +42,16 @@ static class SeedGen
     {
         var cell = new AxCell();
         cell.CreateControl();
-        cell.ReadFromBase64Str(Regex.Match(_seed, "\"" + id + "\": \"([^\"]*)\"").Groups[1].Value);
+        cell.ReadFromBuffer(Convert.FromBase64String(Regex.Match(_seed, "\"" + id + "\": \"([^\"]*)\"").Groups[1].Value));
         return cell;
     }
 
     /// <summary>The file's line of Files in place of its own, or first in Files.</summary>
     static void Save(string id, AxCell cell)
     {
-        var line = "\"" + id + "\": \"" + cell.SaveToBase64Str() + "\"";
+        object content = null;
+        cell.SaveToBuffer(ref content);
+        var line = "\"" + id + "\": \"" + Convert.ToBase64String((byte[])content) + "\"";
         var old = new Regex("\"" + id + "\": \"[^\"]*\"");
         _seed = old.IsMatch(_seed) ? old.Replace(_seed, line) : _seed.Replace("\"Files\": {\n", "\"Files\": {\n    " + line + ",\n");
     }
