@@ -22,7 +22,7 @@ static class SeedGen
         Link("1006", "0,2,2=a01\n0,2,3=d1");
         var record = Load("4001");
         record.SetCellString(1, 1, 0, "钢筋原材料检验批原始记录");
-        string[] records = { "检查记录", "HRB400 Φ16，质量证明文件齐全", "屈服强度445MPa，抗拉强度610MPa", "表面无裂纹、油污" };
+        string[] records = { "检查记录", "HRB400，证明齐全", "屈服445MPa", "无裂纹、油污" };
         for (int i = 0; i < records.Length; i++)
         {
             record.SetCellString(3, 4 + i, 0, records[i]);
