@@ -207,6 +207,37 @@ namespace GarroRa.Tests
         }
 
         [Fact]
+        public void EachBorderLineSampleShowsTheLineItDraws()
+        {
+            WithEditor((editor, cell) =>
+            {
+                var box = Ui.Field<ComboBox>(editor, "BorderLineComboBox");
+                var images = Ui.Field<ImageList>(editor, "BorderLineImageList");
+                cell.SelectRange(2, 2, 2, 2);
+                for (int i = 0; i < box.Items.Count; i++)
+                {
+                    box.SelectedIndex = i;
+                    Click(editor, "AssistantToolOfBorderOfBorderLine");
+                    // The Cell control's line styles: 3, 10 and 11 are 2 pixels, 4 and 12 are 3, 9 is double; 5 to 12 but 9 are broken.
+                    int style = cell.GetCellBorder(2, 2, 0, 2);
+                    string drawn = (style == 9 ? "double" : style == 3 || style == 10 || style == 11 ? "2" : style == 4 || style == 12 ? "3" : "1") + (style >= 5 && style != 9 ? " broken" : "");
+                    Assert.Equal(drawn, Look((System.Drawing.Bitmap)images.Images[((ControlLibrary.ImageComboBoxItem)box.Items[i]).ImageIndex]));
+                }
+            });
+        }
+
+        /// <summary>A line sample's look: its thickness in pixel rows ("double" for two rows apart), and " broken" if dashed.</summary>
+        private static string Look(System.Drawing.Bitmap sample)
+        {
+            var columns = Enumerable.Range(0, sample.Width)
+                .Select(x => Enumerable.Range(0, sample.Height).Where(y => sample.GetPixel(x, y).A > 128 && sample.GetPixel(x, y).GetBrightness() < 0.5f).ToList()).ToList();
+            var rows = columns.OrderByDescending(c => c.Count).First();
+            int first = columns.FindIndex(c => c.Count > 0), last = columns.FindLastIndex(c => c.Count > 0);
+            bool broken = columns.Skip(first).Take(last - first).Any(c => c.Count == 0);
+            return (rows.Last() - rows.First() >= rows.Count ? "double" : rows.Count.ToString()) + (broken ? " broken" : "");
+        }
+
+        [Fact]
         public void CellMenuCopiesPastesSpecialAndClears()
         {
             WithEditor((editor, cell) =>

@@ -11,9 +11,11 @@
 //   mono /tmp/ResxGen.exe OUT.resx [-class NAMESPACE.CLASS=OUT.cs] NAME=SOURCE...
 // SOURCE is one of:
 //   16x16                    a blank (transparent) Bitmap of that size
+//   square:16x16             a visible blank square of that size: a light fill with a thin grey border
 //   some/file.png            a Bitmap read from a file
 //   list:48x16:blank:11      an ImageListStreamer of 11 blank images of 48x16
-//   list:48x16:lines:11      the same with horizontal line samples whose thickness and dash change with the index
+//   list:48x16:lines:11      the same with horizontal line samples: sample i shows the Cell control's line
+//                            style i + 2 (the style EditFormV3 sends for it), styles 2 to 12
 //   list:16x16:a.png,b.png   an ImageListStreamer of the given files, each cut to 16x16
 // -class also writes the strongly typed resource class (like the one Visual Studio generates) for the
 // manifest name NAMESPACE.CLASS, with one property for each entry.
@@ -21,7 +23,7 @@
 //   mono /tmp/ResxGen.exe 003_NortaNia/src/Forms/EditFormV3.resx BorderLineImageList.ImageStream=list:48x16:lines:11
 //   mono /tmp/ResxGen.exe 003_NortaNia/src/Properties/Resources.resx \
 //     -class NortaNia.Properties.Resources=003_NortaNia/src/Properties/Resources.Designer.cs \
-//     $(grep -o 'Properties\.Resources\.[A-Za-z0-9_]*' 003_NortaNia/src/Forms/EditFormV3.Designer.cs | sed 's/.*\.//; s/$/=16x16/' | sort -u)
+//     $(grep -o 'Properties\.Resources\.[A-Za-z0-9_]*' 003_NortaNia/src/Forms/EditFormV3.Designer.cs | sed 's/.*\.//; s/$/=square:16x16/' | sort -u)
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -56,6 +58,7 @@ static class ResxGen
 
     static object Source(string source)
     {
+        if (source.StartsWith("square:")) return Square(Size(source.Substring(7)));
         if (!source.StartsWith("list:")) return File.Exists(source) ? new Bitmap(source) : new Bitmap(Size(source).Width, Size(source).Height);
         string[] p = source.Split(new[] { ':' }, 4);
         Size size = Size(p[1]);
@@ -73,20 +76,34 @@ static class ResxGen
         return new Size(int.Parse(wh[0]), int.Parse(wh[1]));
     }
 
-    // A black horizontal line across the middle: index / 4 sets the thickness (1 to 3 pixels), index % 4
-    // the dash (solid, dashed, dotted, dash-dot); from index 8 on, the dotted one is a double line.
+    // A light square with a thin grey border: a placeholder that an image-only button shows.
+    static Bitmap Square(Size size)
+    {
+        var bmp = new Bitmap(size.Width, size.Height);
+        using (var g = Graphics.FromImage(bmp))
+        {
+            g.Clear(Color.FromArgb(240, 240, 240));
+            g.DrawRectangle(Pens.Gray, 0, 0, size.Width - 1, size.Height - 1);
+        }
+        return bmp;
+    }
+
+    // A black horizontal line across the middle: sample index i shows line style i + 2, the style
+    // EditFormV3 sends for it, as the Cell control draws it: 2 thin, 3 medium, 4 thick, 5 dash, 6 dot,
+    // 7 dash-dot, 8 dash-dot-dot, 9 double, 10 medium dash, 11 medium dash-dot, 12 thick dash. Thin is
+    // 1 pixel, medium 2 and thick 3; a dash is GDI+'s, in units of the thickness.
     static Bitmap Line(Size size, int index)
     {
-        int[][] dashes = { new[] { 1, 0 }, new[] { 4, 2 }, new[] { 1, 1 }, new[] { 6, 2, 1, 2 } };
-        int[] dash = dashes[index % 4];
-        bool twin = index >= 8 && index % 4 == 2;
-        int thickness = twin ? 1 : 1 + index / 4, top = size.Height / 2 - thickness / 2;
+        int[][] dashes = { new[] { 1, 0 }, new[] { 3, 1 }, new[] { 1, 1 }, new[] { 3, 1, 1, 1 }, new[] { 3, 1, 1, 1, 1, 1 } };
+        int[] thicknesses = { 1, 2, 3, 1, 1, 1, 1, 1, 2, 2, 3 }, dashOf = { 0, 0, 0, 1, 2, 3, 4, 0, 1, 3, 1 };
+        int[] dash = dashes[dashOf[index]];
+        bool twin = index + 2 == 9;
+        int thickness = thicknesses[index], top = size.Height / 2 - thickness / 2;
         var rowsDrawn = twin ? new[] { top - 2, top + 1 } : Enumerable.Range(top, thickness).ToArray();
-        if (twin) dash = dashes[0];
         var bmp = new Bitmap(size.Width, size.Height);
         for (int x = 2; x < size.Width - 2; x++)
         {
-            int pos = (x - 2) % dash.Sum(), seg = 0;
+            int pos = (x - 2) / thickness % dash.Sum(), seg = 0;
             while (pos >= dash[seg]) pos -= dash[seg++];
             if (seg % 2 == 0)
                 foreach (int y in rowsDrawn) bmp.SetPixel(x, y, Color.Black);

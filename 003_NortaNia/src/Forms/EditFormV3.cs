@@ -35,6 +35,9 @@ namespace NortaNia.Forms
         public EditFormV3()
         {
             InitializeComponent();
+            // Under Mono a Transparent tool strip draws black: the strips take their panels' colour instead.
+            this.FormatTool.BackColor = this.Panel1.BackColor;
+            this.AssistantTool.BackColor = this.Panel2.BackColor;
             AssistantToolOfCellWidthEditorLabel = new System.Windows.Forms.Label();
             WidthNumericUpDown.ValueChanged += AssistantToolOfCellWidthEditor_ValueChanged;
 

@@ -101,6 +101,8 @@ namespace GarroRa.Forms.Common.MbManager
             _log = logFactory.Create<BaoYanDanMbManager>();
 
             this.InitializeComponent();
+            // Under Mono a Transparent tool strip draws black: it takes its panel's colour instead.
+            this.Tool.BackColor = this.Tool.Parent.BackColor;
 
             // 创建并设置表格窗体
             _cellForm = new NortaNia.Forms.EditFormV3();

@@ -437,6 +437,8 @@ namespace GarroRa.Forms.Common.MbManager
             _logFactory = logFactory;
             _log = logFactory.Create<UserTableMbManager>();
             InitializeComponent();
+            // Under Mono a Transparent tool strip draws black: it takes its panel's colour instead.
+            Tool.BackColor = Tool.Parent.BackColor;
             _cellForm = new EditFormV3();
             // A Form must have TopLevel set to false before it can be added to another control's
             // Controls collection.
