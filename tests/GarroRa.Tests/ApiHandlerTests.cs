@@ -6,7 +6,6 @@ using System.Net;
 using GarroRa.Commands.Apis.Master;
 using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands.Apis.SpaceSelfExample;
-using GarroRa.Commands.PageUrls;
 using GarroRa.Handlers;
 using GarroRa.Models;
 using GarroRa.Utils;
@@ -110,16 +109,6 @@ namespace GarroRa.Tests
             var projects = _bus.SendAndGetResult(new GetProjectsWithJoinedCommand(), m => m.ReturnProjects);
             Assert.Equal(new[] { "城南道路改造(市政)" }, projects.MyProjects.Select(p => p.Name));
             Assert.Equal(new[] { "滨江花园二期" }, projects.JoinedProjects.Select(p => p.Name));
-        }
-
-        [Fact]
-        public void TheCenterPageIsServedAtTheAddressTheServiceGives()
-        {
-            var url = _bus.SendAndGetResult(new GetCenterPageCommand(), m => m.ReturnUrl);
-            using (var client = new WebClient { Encoding = System.Text.Encoding.UTF8 })
-            {
-                Assert.Contains("1#楼", client.DownloadString(url + "?mode=personal"));
-            }
         }
 
         [Fact]

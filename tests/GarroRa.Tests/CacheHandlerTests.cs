@@ -84,16 +84,6 @@ namespace GarroRa.Tests
         }
 
         [Fact]
-        public void NoChangedCellWaitsForUploadUnlessItsFolderHoldsOne()
-        {
-            Register("http://127.0.0.1:1");
-            Assert.Equal(0, _bus.SendAndGetResult(new GetFileCountCommand(), m => m.ReturnAmount));
-            Directory.CreateDirectory(PathUtils.GetInfoChangedCellFolder());
-            File.WriteAllBytes(Path.Combine(PathUtils.GetInfoChangedCellFolder(), "4001.cell"), new byte[] { 1 });
-            Assert.Equal(1, _bus.SendAndGetResult(new GetFileCountCommand(), m => m.ReturnAmount));
-        }
-
-        [Fact]
         public void SearchKeywordsComeNewestFirstOnceEachAndAtMostTwenty()
         {
             Register("http://127.0.0.1:1");

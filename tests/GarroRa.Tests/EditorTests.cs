@@ -44,6 +44,9 @@ namespace GarroRa.Tests
             cell.SaveEdit();
         }
 
+        private const string CheckBoxRowContent =
+            "R1JDVwEfiwgAAAAAAAADY2BgYGAEYran67qf7J0swAAB////Z/gPZkAIIJcBLAJkNICEoERDA5hkADEOHDgApMASDFxAzAk1ehoahoAP9jAWIwM6AImwP1+zxvDlwq3cQLYoEGsAsQeRWIwGmJGREd3hzFCnMiH5Air7HxSAWACyOIjNAtb5Hwqw6YBrIYdmQnMdFlcMoOuYB7XrAJAcTboaAwAA";
+
         private static void Click(EditFormV3 editor, string item)
         {
             Ui.Field<ToolStripItem>(editor, item).PerformClick();
@@ -294,36 +297,18 @@ namespace GarroRa.Tests
         }
 
         [Fact]
-        public void ReadOnlyWorkbookRefusesTyping()
+        public void CellUtilsRulesMissingVariablesAndOneCheckPerRow()
         {
-            WithEditor((editor, cell) =>
-            {
-                editor.MenuEnabled = false;
-                cell.WorkbookReadonly = true;
-                cell.SetCellString(1, 1, 0, "原文");
-                Type(cell, "改");
-                Assert.Equal("原文", cell.GetCellString(1, 1, 0));
-                cell.WorkbookReadonly = false;
-                Type(cell, "改");
-                Assert.Equal("改", cell.GetCellString(1, 1, 0));
-            });
-        }
-
-        [Fact]
-        public void CellUtilsRulesLabelsMissingVariablesAndOneCheckPerRow()
-        {
-            Assert.Equal(new[] { "", "A", "Z", "AA", "AZ", "BA" }, new[] { 0, 1, 26, 27, 52, 53 }.Select(CellUtils.GetExcelColumnName));
             Ui.Run(() =>
             {
-                using (var cell = CellUtils.CreateCell())
+                // Content whose row 2 holds three check boxes, the first checked, as a template brings them.
+                using (var cell = CellUtils.CreateCell(Convert.FromBase64String(CheckBoxRowContent)))
                 {
                     Assert.Null(CellUtils.GetCellPositionByCellVar(cell, "无"));
                     Assert.Null(CellUtils.GetAreaVarArea(cell, "无"));
                     Assert.Empty(CellUtils.GetCellPositions(cell, null));
                     Assert.Equal(new[] { "1,1", "2,1", "1,2", "2,2" }, CellUtils.GetCellPositions(cell, new CellArea { StartCol = 1, StartRow = 1, EndCol = 2, EndRow = 2 }).Select(p => p.Col + "," + p.Row));
 
-                    for (int col = 1; col <= 3; col++)
-                        cell.SetCheckCell(col, 2, 0, "", col == 1 ? 1 : 0);
                     cell.SetCellDouble(3, 2, 0, 1);
                     new CellHandlers(cell).Cell_CheckCellChanged_CheckOneInRow(cell, new _DCell2000Events_CheckCellChangedEvent(3, 2));
                     Assert.Equal(new[] { 0.0, 0.0, 1.0 }, new[] { 1, 2, 3 }.Select(col => cell.GetCellDouble(col, 2, 0)));

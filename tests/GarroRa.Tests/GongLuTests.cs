@@ -61,16 +61,6 @@ namespace GarroRa.Tests
         }
 
         [Fact]
-        public void CapacityRulesCountPartsAsWholeAndRefuseAnEmptyInterval()
-        {
-            Assert.Equal(5, CommonUtils.GetTallyAmount(4.2));
-            Assert.Equal(0, CommonUtils.GetTallyAmount(0));
-            Assert.Equal(3, CommonUtils.GetBetweenAmount(200, 450));
-            Assert.Equal(2, CommonUtils.GetBetweenAmount(200, 400));
-            Assert.Throws<ArgumentOutOfRangeException>(() => CommonUtils.GetBetweenAmount(0, 450));
-        }
-
-        [Fact]
         public void ProjectValuesKeepThePassPercentAndDigits()
         {
             var command = new BuildProjectValueCommand

@@ -375,7 +375,8 @@ namespace GarroRa.Tests
         [Fact]
         public void TheTeachingVideosArePlayedAsChosenFromTheList()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "teacher-" + Guid.NewGuid());
+            // The teacher folder beside the running program, which the dialog lists.
+            var folder = Path.Combine(Application.StartupPath, "teacher");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "01 新建工程.mp4"), "");
             File.WriteAllText(Path.Combine(folder, "02 填写表格.mp4"), "");
@@ -388,14 +389,14 @@ namespace GarroRa.Tests
                         var dialog = Ui.Open<NewTeachingDialog>();
                         var list = Ui.Field<ListBox>(dialog, "lstNewTeacherPlayList");
                         var player = Ui.Field<AxWMPLib.AxWindowsMediaPlayer>(dialog, "awmNewTeacher");
-                        // The files of the teacher folder, as the dialog lists them from beside the program.
-                        foreach (var file in new DirectoryInfo(folder).GetFiles().OrderBy(f => f.Name))
-                            Ui.Call(dialog, "AddSongsToList", file);
-                        var item = list.GetItemRectangle(list.Items.Count - 1);
+                        Assert.Equal(new[] { "01 新建工程.mp4", "02 填写表格.mp4" }, list.Items.Cast<object>().Select(i => i.ToString()).OrderBy(n => n));
+                        // The first listed plays on opening; the second is chosen.
+                        var chosen = list.Items[1].ToString();
+                        var item = list.GetItemRectangle(1);
                         Ui.Call(dialog, "LstNewTeacherPlayList_MouseDoubleClick", list, new MouseEventArgs(MouseButtons.Left, 2, item.X + 2, item.Y + 2, 0));
                         Assert.Equal(list.Items.Count, player.currentPlaylist.count);
                         Assert.True(player.IsPlaying);
-                        Assert.Equal("02 填写表格", player.currentMedia.name);
+                        Assert.Equal(Path.GetFileNameWithoutExtension(chosen), player.currentMedia.name);
                         dialog.Close();
                     });
                     ClickMenu(form, "NewTeachingMenuItem");

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using AxCELL50LibU;
 using GarroRa.Commands.Apis.Wbs;
-using GarroRa.Commands.AppSettings;
 using GarroRa.Forms;
 using GarroRa.Handlers;
 using GarroRa.Models;
@@ -97,7 +96,12 @@ namespace GarroRa.Tests
                 Ui.Call(pane, "WbsTreeView_TreeNodeChanged", table, EventArgs.Empty);
                 var center = (TabControl)form.Controls.Find("CenterTabControl", true)[0];
                 var editor = center.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<EditFormV3>()).Single();
-                Assert.True(editor.GetCell().WorkbookReadonly);
+                var cell = editor.GetCell();
+                var text = cell.GetCellString(1, 1, 0);
+                // Typing into the read-only table leaves it as it was.
+                Ui.Call(cell, "OnKeyPress", new KeyPressEventArgs('改'));
+                cell.SaveEdit();
+                Assert.Equal(text, cell.GetCellString(1, 1, 0));
                 Assert.Equal("wbs表格：" + table.Text, center.TabPages[0].Text);
             });
         }
@@ -214,28 +218,6 @@ namespace GarroRa.Tests
                 Assert.Equal("", cell.GetCellString(3, 2, 0));
                 CellUtils.Release(cell);
             });
-        }
-
-        [Fact]
-        public void TheSettingsComeFromTheDataFolderOrAreTheDefaults()
-        {
-            var dataFolder = Path.Combine(Path.GetTempPath(), "garrora-" + Guid.NewGuid());
-            PathUtils.DataFolder = dataFolder;
-            try
-            {
-                var handlers = new SettingsHandlers();
-                var command = new GetSettingsCommand();
-                handlers.Handle(command);
-                Assert.True(command.ReturnSetting.AutoFillTableNumber);
-                Directory.CreateDirectory(Path.GetDirectoryName(PathUtils.GetSettingsFilePath()));
-                File.WriteAllText(PathUtils.GetSettingsFilePath(), "{\"AutoFillTableNumber\": false}");
-                handlers.Handle(command);
-                Assert.False(command.ReturnSetting.AutoFillTableNumber);
-            }
-            finally
-            {
-                Directory.Delete(dataFolder, true);
-            }
         }
     }
 }

@@ -13,8 +13,6 @@ namespace AxCELL50LibU
     {
         private static readonly CellData Blank = new CellData();
 
-        private int _floatIterator;
-
         public event _DCell2000Events_AllowMoveEventHandler AllowMove;
         public event _DCell2000Events_SelChangedEventHandler SelChanged;
         public event _DCell2000Events_SheetChangedEventHandler SheetChanged;
@@ -178,14 +176,9 @@ namespace AxCELL50LibU
         }
 
         /// <summary>The formula text as set (without '='); "" for a cell without formula.</summary>
-        public string GetFormula(int Col, int Row, int Sheet)
+        private string GetFormula(int Col, int Row, int Sheet)
         {
             return Read(Col, Row, Sheet).Formula ?? "";
-        }
-
-        public int IsFormulaCell(int Col, int Row, int Sheet)
-        {
-            return Read(Col, Row, Sheet).Formula != null ? 1 : 0;
         }
 
         /// <summary>Formulas are computed whenever they are read, so this only repaints.</summary>
@@ -202,35 +195,6 @@ namespace AxCELL50LibU
         public int GetCellType(int Col, int Row, int Sheet)
         {
             return Read(Col, Row, Sheet).CellType;
-        }
-
-        /// <summary>Makes a check box with a caption; Option non-zero starts it checked. The state is the cell's number, 1 or 0.</summary>
-        public void SetCheckCell(int Col, int Row, int Sheet, string Text, int Option)
-        {
-            double state = Option != 0 ? 1 : 0;
-            Change(Col, Row, Sheet,
-                c => c.CellType == 4 && c.CheckText == Text && c.Number == state && c.Formula == null,
-                c =>
-                {
-                    c.CellType = 4;
-                    c.CheckText = Text;
-                    c.ClearValue();
-                    c.Number = state;
-                });
-        }
-
-        public string GetCheckCellString(int Col, int Row, int Sheet)
-        {
-            return Read(Col, Row, Sheet).CheckText ?? "";
-        }
-
-        public void SetNormalCell(int Col, int Row, int Sheet)
-        {
-            Change(Col, Row, Sheet, c => c.CellType == 0 && c.CheckText == null, c =>
-            {
-                c.CellType = 0;
-                c.CheckText = null;
-            });
         }
 
         #endregion
@@ -316,31 +280,15 @@ namespace AxCELL50LibU
         }
 
         /// <summary>Text colour as an index into the colour table (0 is black).</summary>
-        public int GetCellTextColor(int Col, int Row, int Sheet)
-        {
-            return Read(Col, Row, Sheet).TextColor;
-        }
-
         public void SetCellTextColor(int Col, int Row, int Sheet, int para)
         {
             Change(Col, Row, Sheet, c => c.TextColor == para, c => c.TextColor = para);
         }
 
         /// <summary>Back colour as an index into the colour table; -1 for none.</summary>
-        public int GetCellBackColor(int Col, int Row, int Sheet)
-        {
-            return Read(Col, Row, Sheet).BackColor;
-        }
-
         public void SetCellBackColor(int Col, int Row, int Sheet, int para)
         {
             Change(Col, Row, Sheet, c => c.BackColor == para, c => c.BackColor = para);
-        }
-
-        /// <summary>The COLORREF (0x00BBGGRR) of a colour index; white for -1.</summary>
-        public int GetColor(int colorindex)
-        {
-            return ColorRef(colorindex);
         }
 
         /// <summary>The index of a COLORREF in the colour table; with Add non-zero a missing colour is added. -1 when absent.</summary>
@@ -349,36 +297,10 @@ namespace AxCELL50LibU
             return ColorIndex(color, Add != 0);
         }
 
+        /// <summary>Non-zero shows a numeric value (an OLE date) as a date.</summary>
         public int GetCellDateStyle(int Col, int Row, int Sheet)
         {
             return Read(Col, Row, Sheet).DateStyle;
-        }
-
-        /// <summary>Non-zero shows a numeric value (an OLE date) as a date.</summary>
-        public void SetCellDateStyle(int Col, int Row, int Sheet, int para)
-        {
-            Change(Col, Row, Sheet, c => c.DateStyle == para, c => c.DateStyle = para);
-        }
-
-        public int GetCellNumType(int Col, int Row, int Sheet)
-        {
-            return Read(Col, Row, Sheet).NumType;
-        }
-
-        public void SetCellNumType(int Col, int Row, int Sheet, int para)
-        {
-            Change(Col, Row, Sheet, c => c.NumType == para, c => c.NumType = para);
-        }
-
-        /// <summary>Decimal places shown for numbers; -1 for as many as needed.</summary>
-        public int GetCellDigital(int Col, int Row, int Sheet)
-        {
-            return Read(Col, Row, Sheet).Digits;
-        }
-
-        public void SetCellDigital(int Col, int Row, int Sheet, int para)
-        {
-            Change(Col, Row, Sheet, c => c.Digits == para, c => c.Digits = para);
         }
 
         public bool IsCellFontAutoZoom(int Col, int Row, int Sheet)
@@ -397,21 +319,6 @@ namespace AxCELL50LibU
         public void SetCellEnableSubSup(int Col, int Row, int Sheet, bool bSet)
         {
             Change(Col, Row, Sheet, c => c.SubSup == bSet, c => c.SubSup = bSet);
-        }
-
-        public void SetDefaultFont(int Font, int Size)
-        {
-            Step();
-            if (Font >= 0 && Font < _book.Fonts.Count)
-            {
-                _book.DefaultFont = Font;
-            }
-            if (Size > 0)
-            {
-                _book.DefaultFontSize = Size;
-            }
-            _modified = true;
-            Invalidate();
         }
 
         #endregion
@@ -528,23 +435,6 @@ namespace AxCELL50LibU
                 neighbour.Border[opposite] = 0;
                 neighbour.BorderColor[opposite] = -1;
             }
-        }
-
-        /// <summary>Pos as DrawGridLine types: 2 left, 3 right, 4 top, 5 bottom, 6 slash, 7 backslash. para is the line style, 0 none.</summary>
-        public void SetCellBorder(int Col, int Row, int Sheet, int Pos, int para)
-        {
-            if (Pos < Side.Left || Pos > Side.Backslash)
-            {
-                return;
-            }
-            Step();
-            Sheet target = SheetAt(Sheet);
-            if (target == null || !target.InRange(Col, Row) || GetCellBorder(Col, Row, Sheet, Pos) == para)
-            {
-                return;
-            }
-            target = Edit(Sheet);
-            SetEdge(target, Col, Row, Pos, para <= 1 ? 0 : para, Read(Col, Row, Sheet).BorderColor[Pos]);
         }
 
         /// <summary>The line style of a side as drawn (also when the neighbour holds the edge); 0 none.</summary>
@@ -1024,18 +914,6 @@ namespace AxCELL50LibU
             }
         }
 
-        public int GetTopLabelState(int Sheet)
-        {
-            Sheet target = SheetAt(Sheet);
-            return target != null && target.ShowTopLabel ? 1 : 0;
-        }
-
-        public int GetSideLabelState(int Sheet)
-        {
-            Sheet target = SheetAt(Sheet);
-            return target != null && target.ShowSideLabel ? 1 : 0;
-        }
-
         public double GetScreenScale(int SheetIndex)
         {
             Sheet target = SheetAt(SheetIndex);
@@ -1101,19 +979,6 @@ namespace AxCELL50LibU
         public string CellToLabel(int Col, int Row)
         {
             return Formula.ColumnName(Col) + (Row > 0 ? Row.ToString() : "");
-        }
-
-        public bool LabelToCell(string CellLabel, ref int Col, ref int Row)
-        {
-            int col;
-            int row;
-            if (!Formula.ParseLabel(CellLabel, out col, out row))
-            {
-                return false;
-            }
-            Col = col;
-            Row = row;
-            return true;
         }
 
         /// <summary>Opens the in-place editor on a cell of the current sheet (no AllowEditCell is asked).</summary>
@@ -1313,13 +1178,6 @@ namespace AxCELL50LibU
             return v == null ? "" : v.Name;
         }
 
-        /// <summary>2 cell variable, 3 area variable, -1 unknown name.</summary>
-        public int GetVarType(string Name)
-        {
-            VarDef v = _book.FindVar(Name);
-            return v == null ? -1 : v.Type;
-        }
-
         #endregion
 
         #region pictures
@@ -1358,18 +1216,6 @@ namespace AxCELL50LibU
             EditBook();
             _book.Pictures[imageindex] = picture;
             return true;
-        }
-
-        /// <summary>Empties a picture list entry; indexes of the others stay.</summary>
-        public void DeleteImage(int Index)
-        {
-            Step();
-            if (Index < 0 || Index >= _book.Pictures.Count || _book.Pictures[Index] == null)
-            {
-                return;
-            }
-            EditBook();
-            _book.Pictures[Index] = null;
         }
 
         /// <summary>
@@ -1459,40 +1305,6 @@ namespace AxCELL50LibU
             }
         }
 
-        /// <summary>The name of the sheet's first float image; "" when there is none.</summary>
-        public string GetFirstFloatImage(int Sheet)
-        {
-            _floatIterator = 0;
-            return GetNextFloatImage(Sheet);
-        }
-
-        public string GetNextFloatImage(int Sheet)
-        {
-            Sheet target = SheetAt(Sheet);
-            if (target == null || _floatIterator >= target.Floats.Count)
-            {
-                return "";
-            }
-            return target.Floats[_floatIterator++].Name;
-        }
-
-        /// <summary>1 and the position and size (the picture's own size where none was given); 0 for an unknown name.</summary>
-        public int GetFloatImagePos(int Sheet, string Name, ref int XPos, ref int YPos, ref int Width, ref int Height)
-        {
-            Sheet target = SheetAt(Sheet);
-            FloatImage image = target == null ? null : target.FindFloat(Name);
-            if (image == null)
-            {
-                return 0;
-            }
-            Size size = FloatSize(image);
-            XPos = image.X;
-            YPos = image.Y;
-            Width = size.Width;
-            Height = size.Height;
-            return 1;
-        }
-
         #endregion
 
         #region clipboard
@@ -1556,22 +1368,6 @@ namespace AxCELL50LibU
             return 1;
         }
 
-        public string SaveToBase64Str()
-        {
-            return Convert.ToBase64String(Store.Save(_book, _curSheet));
-        }
-
-        public void ReadFromBase64Str(string strBase64)
-        {
-            try
-            {
-                ReadFromBuffer(Convert.FromBase64String(strBase64 ?? ""));
-            }
-            catch (FormatException)
-            {
-            }
-        }
-
         /// <summary>Replaces the workbook; undo history and the modified flag start afresh.</summary>
         private void LoadWorkbook(Workbook book, int sheet)
         {
@@ -1583,12 +1379,6 @@ namespace AxCELL50LibU
             _curRow = 1;
             SetCurrentSheetIndex(Math.Max(0, Math.Min(sheet, book.Sheets.Count - 1)), false);
             SetCurrentCell(1, 1);
-        }
-
-        /// <summary>This control needs no licence: always 0.</summary>
-        public int Login(string UserName, string ProductId, string Password)
-        {
-            return 0;
         }
 
         #endregion

@@ -249,10 +249,10 @@ namespace AxCELL50LibU
                         SetCellString(col, row, sheet, text);
                     }
                 }
-                EditFinish?.Invoke(this, new _DCell2000Events_EditFinishEvent(col, row));
+                EditFinish?.Invoke(this, new _DCell2000Events_EditFinishEvent());
                 if (changed)
                 {
-                    ChangeCell?.Invoke(this, new _DCell2000Events_ChangeCellEvent(col, row));
+                    ChangeCell?.Invoke(this, new _DCell2000Events_ChangeCellEvent());
                 }
             }
             finally
@@ -326,8 +326,8 @@ namespace AxCELL50LibU
 
         #region moving and selecting
 
-        /// <summary>Moves the current cell as the user does: AllowMove first (approve 0 stops it), then SelChanged.</summary>
-        private bool UserMoveTo(int col, int row)
+        /// <summary>Moves the current cell as the user does: AllowMove first, then SelChanged.</summary>
+        private void UserMoveTo(int col, int row)
         {
             Sheet sheet = CurrentSheet;
             col = Math.Max(1, Math.Min(col, sheet.Cols - 1));
@@ -335,21 +335,15 @@ namespace AxCELL50LibU
             Area target = sheet.CellArea(col, row);
             if (target.C1 != _curCol || target.R1 != _curRow)
             {
-                _DCell2000Events_AllowMoveEvent allow = new _DCell2000Events_AllowMoveEvent(_curCol, _curRow, target.C1, target.R1, 1);
-                AllowMove?.Invoke(this, allow);
-                if (allow.approve == 0)
-                {
-                    return false;
-                }
+                AllowMove?.Invoke(this, new _DCell2000Events_AllowMoveEvent(target.C1, target.R1));
             }
             SetCurrentCell(target.C1, target.R1);
             RaiseSelChanged();
-            return true;
         }
 
         private void RaiseSelChanged()
         {
-            SelChanged?.Invoke(this, new _DCell2000Events_SelChangedEvent(_selection.C1, _selection.R1, _selection.C2, _selection.R2));
+            SelChanged?.Invoke(this, new _DCell2000Events_SelChangedEvent());
         }
 
         /// <summary>Moves by a step, or with extend grows the selection from the current cell.</summary>
@@ -546,12 +540,12 @@ namespace AxCELL50LibU
                     Invalidate();
                     break;
                 case HitKind.Cell:
-                    ClickCell(hit.Col, hit.Row, e.Clicks, e.Location);
+                    ClickCell(hit.Col, hit.Row, e.Clicks);
                     break;
             }
         }
 
-        private void ClickCell(int col, int row, int clicks, Point location)
+        private void ClickCell(int col, int row, int clicks)
         {
             Sheet sheet = CurrentSheet;
             if ((ModifierKeys & Keys.Shift) != 0)
@@ -560,11 +554,8 @@ namespace AxCELL50LibU
                 RaiseSelChanged();
                 return;
             }
-            if (!UserMoveTo(col, row))
-            {
-                return;
-            }
-            MouseLClick?.Invoke(this, new _DCell2000Events_MouseLClickEvent(_curCol, _curRow, location.X, location.Y));
+            UserMoveTo(col, row);
+            MouseLClick?.Invoke(this, new _DCell2000Events_MouseLClickEvent());
             _dragSelecting = true;
             _dragMoved = false;
             CellData cell = sheet.Get(_curCol, _curRow);
@@ -593,7 +584,7 @@ namespace AxCELL50LibU
             {
                 SetCellDouble(col, row, _curSheet, NumberOf(CurrentSheet, col, row) != 0 ? 0 : 1);
                 CheckCellChanged?.Invoke(this, new _DCell2000Events_CheckCellChangedEvent(col, row));
-                ChangeCell?.Invoke(this, new _DCell2000Events_ChangeCellEvent(col, row));
+                ChangeCell?.Invoke(this, new _DCell2000Events_ChangeCellEvent());
             }
             finally
             {
@@ -714,7 +705,7 @@ namespace AxCELL50LibU
                 return;
             }
             _dragSelecting = false;
-            MouseDClick?.Invoke(this, new _DCell2000Events_MouseDClickEvent(_curCol, _curRow, e.X, e.Y));
+            MouseDClick?.Invoke(this, new _DCell2000Events_MouseDClickEvent(_curCol, _curRow));
             BeginEdit(null, true);
         }
 
@@ -751,9 +742,9 @@ namespace AxCELL50LibU
             {
                 case HitKind.Cell:
                     section = 1;
-                    if (!_selection.Contains(hit.Col, hit.Row) && !UserMoveTo(hit.Col, hit.Row))
+                    if (!_selection.Contains(hit.Col, hit.Row))
                     {
-                        return;
+                        UserMoveTo(hit.Col, hit.Row);
                     }
                     break;
                 case HitKind.TopLabel:
@@ -773,7 +764,7 @@ namespace AxCELL50LibU
                     return;
             }
             _popItems.Clear();
-            MenuStart?.Invoke(this, new _DCell2000Events_MenuStartEvent(hit.Col, hit.Row, section));
+            MenuStart?.Invoke(this, new _DCell2000Events_MenuStartEvent(section));
             if (_popItems.Count == 0)
             {
                 return;
@@ -1002,7 +993,7 @@ namespace AxCELL50LibU
                         }
                     }
                 }
-                ChangeCell?.Invoke(this, new _DCell2000Events_ChangeCellEvent(_curCol, _curRow));
+                ChangeCell?.Invoke(this, new _DCell2000Events_ChangeCellEvent());
             });
         }
 

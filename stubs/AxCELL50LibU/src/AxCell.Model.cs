@@ -41,7 +41,7 @@ namespace AxCELL50LibU
     }
 
     /// <summary>
-    /// Border sides, numbered as DrawGridLine types and SetCellBorder positions: 2 left, 3 right, 4 top,
+    /// Border sides, numbered as DrawGridLine types and GetCellBorder positions: 2 left, 3 right, 4 top,
     /// 5 bottom, 6 slash (bottom-left to top-right), 7 backslash (top-left to bottom-right).
     /// </summary>
     internal static class Side

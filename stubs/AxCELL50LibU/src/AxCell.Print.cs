@@ -160,12 +160,6 @@ namespace AxCELL50LibU
             _book.Print.PrintAll = printall;
         }
 
-        /// <summary>One margin in 0.1 mm: SideFlag 0 top, 1 left, 2 bottom, 3 right.</summary>
-        public int PrintGetMargin(int SideFlag)
-        {
-            return SideFlag >= 0 && SideFlag < 4 ? _book.Print.Margins[SideFlag] : 0;
-        }
-
         /// <summary>1.0 prints at 100%.</summary>
         public void PrintSetScale(double Scale)
         {
@@ -175,39 +169,11 @@ namespace AxCELL50LibU
             }
         }
 
-        public double PrintGetScale()
-        {
-            return _book.Print.Scale;
-        }
-
         /// <summary>Non-zero centres the cells on the page horizontally (horiz) or vertically (vert).</summary>
         public void PrintSetAlign(int horiz, int vert)
         {
             _book.Print.HAlign = horiz;
             _book.Print.VAlign = vert;
-        }
-
-        /// <summary>Paper code: 9 A4 (default), 8 A3, 11 A5, 1 Letter, 5 Legal, 13 B5. Returns 1.</summary>
-        public int PrintSetPaper(int PaperSize)
-        {
-            _book.Print.Paper = PaperSize;
-            return 1;
-        }
-
-        public int PrintGetPaper()
-        {
-            return _book.Print.Paper;
-        }
-
-        /// <summary>1 portrait, 2 landscape.</summary>
-        public void PrintSetOrient(int orient)
-        {
-            _book.Print.Orient = orient == 2 ? 2 : 1;
-        }
-
-        public int PrintGetOrient()
-        {
-            return _book.Print.Orient;
         }
 
         public void PrintSetPrintCopies(short Copies)
@@ -219,22 +185,6 @@ namespace AxCELL50LibU
         public void SetPrinter(string printername)
         {
             _book.Print.Printer = string.IsNullOrEmpty(printername) ? null : printername;
-        }
-
-        public string GetPrinter()
-        {
-            if (_book.Print.Printer != null)
-            {
-                return _book.Print.Printer;
-            }
-            try
-            {
-                return new PrinterSettings().PrinterName ?? "";
-            }
-            catch (Exception)
-            {
-                return "";
-            }
         }
 
         #endregion

@@ -270,7 +270,6 @@ namespace AxCELL50LibU
             _selection = view.Selection;
             _firstCol = view.FirstCol;
             _firstRow = view.FirstRow;
-            _floatIterator = 0;
             _selectedFloat = null;
             ClampPosition();
             Invalidate();

@@ -6,19 +6,13 @@ namespace AxCELL50LibU
 
     public class _DCell2000Events_AllowMoveEvent
     {
-        public int oldcol;
-        public int oldrow;
         public int newcol;
         public int newrow;
-        public int approve;
 
-        public _DCell2000Events_AllowMoveEvent(int oldcol, int oldrow, int newcol, int newrow, int approve)
+        public _DCell2000Events_AllowMoveEvent(int newcol, int newrow)
         {
-            this.oldcol = oldcol;
-            this.oldrow = oldrow;
             this.newcol = newcol;
             this.newrow = newrow;
-            this.approve = approve;
         }
     }
 
@@ -26,17 +20,8 @@ namespace AxCELL50LibU
 
     public class _DCell2000Events_SelChangedEvent
     {
-        public int col1;
-        public int row1;
-        public int col2;
-        public int row2;
-
-        public _DCell2000Events_SelChangedEvent(int col1, int row1, int col2, int row2)
+        public _DCell2000Events_SelChangedEvent()
         {
-            this.col1 = col1;
-            this.row1 = row1;
-            this.col2 = col2;
-            this.row2 = row2;
         }
     }
 
@@ -58,13 +43,8 @@ namespace AxCELL50LibU
 
     public class _DCell2000Events_ChangeCellEvent
     {
-        public int col;
-        public int row;
-
-        public _DCell2000Events_ChangeCellEvent(int col, int row)
+        public _DCell2000Events_ChangeCellEvent()
         {
-            this.col = col;
-            this.row = row;
         }
     }
 
@@ -72,14 +52,10 @@ namespace AxCELL50LibU
 
     public class _DCell2000Events_MenuStartEvent
     {
-        public int col;
-        public int row;
         public int section;
 
-        public _DCell2000Events_MenuStartEvent(int col, int row, int section)
+        public _DCell2000Events_MenuStartEvent(int section)
         {
-            this.col = col;
-            this.row = row;
             this.section = section;
         }
     }
@@ -114,13 +90,8 @@ namespace AxCELL50LibU
 
     public class _DCell2000Events_EditFinishEvent
     {
-        public int col;
-        public int row;
-
-        public _DCell2000Events_EditFinishEvent(int col, int row)
+        public _DCell2000Events_EditFinishEvent()
         {
-            this.col = col;
-            this.row = row;
         }
     }
 
@@ -128,17 +99,8 @@ namespace AxCELL50LibU
 
     public class _DCell2000Events_MouseLClickEvent
     {
-        public int col;
-        public int row;
-        public int x;
-        public int y;
-
-        public _DCell2000Events_MouseLClickEvent(int col, int row, int x, int y)
+        public _DCell2000Events_MouseLClickEvent()
         {
-            this.col = col;
-            this.row = row;
-            this.x = x;
-            this.y = y;
         }
     }
 
@@ -148,15 +110,11 @@ namespace AxCELL50LibU
     {
         public int col;
         public int row;
-        public int x;
-        public int y;
 
-        public _DCell2000Events_MouseDClickEvent(int col, int row, int x, int y)
+        public _DCell2000Events_MouseDClickEvent(int col, int row)
         {
             this.col = col;
             this.row = row;
-            this.x = x;
-            this.y = y;
         }
     }
 

@@ -44,20 +44,6 @@ namespace AxCELL50LibU
             return col;
         }
 
-        /// <summary>Reads "B3" into column 2, row 3.</summary>
-        public static bool ParseLabel(string label, out int col, out int row)
-        {
-            col = 0;
-            row = 0;
-            Match match = Regex.Match(label ?? "", @"^\s*\$?([A-Za-z]{1,3})\$?(\d+)\s*$");
-            if (!match.Success)
-            {
-                return false;
-            }
-            col = ColumnIndex(match.Groups[1].Value);
-            return int.TryParse(match.Groups[2].Value, out row);
-        }
-
         /// <summary>Formula text without a leading '='.</summary>
         public static string Normalize(string text)
         {

@@ -101,7 +101,7 @@ namespace AxWMPLib
 
         private class Playlist : IWMPPlaylist
         {
-            private readonly List<IWMPMedia> _items = new List<IWMPMedia>();
+            private readonly List<Media> _items = new List<Media>();
 
             public int count
             {
@@ -115,10 +115,10 @@ namespace AxWMPLib
 
             public void appendItem(IWMPMedia pIWMPMedia)
             {
-                _items.Add(pIWMPMedia);
+                _items.Add((Media)pIWMPMedia);
             }
 
-            public IWMPMedia Find(string url)
+            public Media Find(string url)
             {
                 return _items.Find(m => m.sourceURL == url);
             }
@@ -139,12 +139,6 @@ namespace AxWMPLib
                 if (_player.currentMedia == null && _player._playlist.count > 0)
                     _player.currentMedia = _player._playlist.get_Item(0);
                 _player.IsPlaying = _player.currentMedia != null;
-                _player.Invalidate();
-            }
-
-            public void stop()
-            {
-                _player.IsPlaying = false;
                 _player.Invalidate();
             }
         }

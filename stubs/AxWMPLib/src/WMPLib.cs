@@ -6,15 +6,11 @@ namespace WMPLib
     public interface IWMPMedia
     {
         string name { get; }
-
-        string sourceURL { get; }
     }
 
     public interface IWMPPlaylist
     {
         int count { get; }
-
-        IWMPMedia get_Item(int lIndex);
 
         void appendItem(IWMPMedia pIWMPMedia);
     }
@@ -22,7 +18,5 @@ namespace WMPLib
     public interface IWMPControls
     {
         void play();
-
-        void stop();
     }
 }
