@@ -46,8 +46,8 @@ namespace GarroRa.Tests
             return Ui.Field<MyTreeView>(page.Controls.OfType<WbsForm>().Single(), "WbsTreeView");
         }
 
-        /// <summary>The first official template table, current and open in the centre.</summary>
-        private static MbNodeModel OpenFirstTable(MainForm form)
+        /// <summary>The first official template table (or the one of the id), current and open in the centre.</summary>
+        internal static MbNodeModel OpenFirstTable(MainForm form, long? id = null)
         {
             var tree = Ui.Field<MyTreeView>(Templates(form), "MbTreeView");
             foreach (TreeNode library in tree.Nodes.Cast<TreeNode>().ToList())
@@ -55,7 +55,7 @@ namespace GarroRa.Tests
                 tree.SetCurrentNode(library, true);
                 Ui.Call(Templates(form), "ExpandTreeNodeButton_Click", null, EventArgs.Empty);
             }
-            var table = TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as MbNodeModel)?.CellInfoId != null);
+            var table = TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => (n.Tag as MbNodeModel)?.CellInfoId != null && (id == null || ((MbNodeModel)n.Tag).Id == id));
             tree.SetCurrentNode(table, true);
             Ui.Call(Templates(form), "MBTreeView_TreeNodeChanged", table, EventArgs.Empty);
             Application.DoEvents();
@@ -84,6 +84,21 @@ namespace GarroRa.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Assert.True(done(), "the window did not finish in time");
+        }
+
+        /// <summary>新建表格 on the open template under the title; the new table once the WBS pane shows it.</summary>
+        internal static InfoModel AddTable(MainForm form, InProcessBus bus, string title)
+        {
+            Ui.After(300, () =>
+            {
+                var dialog = Ui.Open<EditTextDialog>();
+                Ui.Field<TextBox>(dialog, "TextBox").Text = title;
+                Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
+            });
+            Ui.Call(Templates(form), "AddTableMenu_Click", null, EventArgs.Empty);
+            Func<InfoModel> added = () => Infos(bus).SingleOrDefault(i => i.Title == title);
+            PumpUntil(() => added() != null && TreeNodeUtils.GetAllNodes(WbsTree(form)).Cast<TreeNode>().Any(n => (n.Tag as WbsModel)?.InfoId == added().Id));
+            return added();
         }
 
         [Fact]
@@ -149,16 +164,7 @@ namespace GarroRa.Tests
             {
                 // The seed's first template has its project-name and part cells linked (a01, d01).
                 OpenFirstTable(form);
-                Ui.After(300, () =>
-                {
-                    var dialog = Ui.Open<EditTextDialog>();
-                    Ui.Field<TextBox>(dialog, "TextBox").Text = "带工程信息的表格";
-                    Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
-                });
-                Ui.Call(Templates(form), "AddTableMenu_Click", null, EventArgs.Empty);
-                PumpUntil(() => Infos(bus).Any(i => i.Title == "带工程信息的表格"));
-
-                var info = Infos(bus).Single(i => i.Title == "带工程信息的表格");
+                var info = AddTable(form, bus, "带工程信息的表格");
                 using (var stored = CellUtils.CreateCell(File.ReadAllBytes(Path.Combine(_server.DataFolder, "files", info.TableCellFileId + ".cell"))))
                 {
                     Assert.Equal("示范项目1#楼", stored.GetCellString(2, 2, 0));

@@ -246,25 +246,32 @@ namespace GarroRa.Tests
         public void ExportXmlWritesEachTickedTableByItsTemplateAndAsPdfNumberingTheSecondOfOneName()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "xml-" + Guid.NewGuid());
-            WithPrinter((form, pane, bus, recorder) => FromWbsMenu<ExportXmlDialog>(pane, "ExportXmlMenuItem", dialog =>
+            WithPrinter((form, pane, bus, recorder) =>
             {
-                Ui.Call(dialog, "SelectAllButton_Click", null, EventArgs.Empty);
-                Ui.After(500, () =>
+                // A table made in the program, after the seed's 砖砌体 table of the same template.
+                AddTableTests.OpenFirstTable(form, 113);
+                AddTableTests.AddTable(form, bus, "新建的砖砌体表格");
+                FromWbsMenu<ExportXmlDialog>(pane, "ExportXmlMenuItem", dialog =>
                 {
-                    var browser = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "DialogForm");
-                    var owner = browser.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(browser);
-                    typeof(FolderBrowserDialog).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(owner, folder);
-                    browser.DialogResult = DialogResult.OK;
-                    Ui.WhenMessageBox(text => Assert.Equal("导出完成", text));
+                    Ui.Call(dialog, "SelectAllButton_Click", null, EventArgs.Empty);
+                    Ui.After(500, () =>
+                    {
+                        var browser = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "DialogForm");
+                        var owner = browser.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(browser);
+                        typeof(FolderBrowserDialog).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(owner, folder);
+                        browser.DialogResult = DialogResult.OK;
+                        Ui.WhenMessageBox(text => Assert.Equal("导出完成", text));
+                    });
+                    Ui.Call(dialog, "ExportXmlsButton_Click", null, EventArgs.Empty);
                 });
-                Ui.Call(dialog, "ExportXmlsButton_Click", null, EventArgs.Empty);
-            }));
+            });
             var tables = System.IO.Path.Combine(folder, "1#楼", "地基与基础", "钢筋");
             var xml = System.IO.File.ReadAllText(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录.xml"));
             Assert.Contains("<BGMC>钢筋原材料检验批质量验收记录</BGMC>", xml);
             Assert.Contains("<ZLSXH>001</ZLSXH>", xml);
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录-1.pdf")));
             Assert.Contains("<ZLSXH>002</ZLSXH>", System.IO.File.ReadAllText(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录-1.xml")));
+            Assert.Contains("<ZLSXH>002</ZLSXH>", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder, "新建的砖砌体表格.xml", System.IO.SearchOption.AllDirectories).Single()));
             System.IO.Directory.Delete(folder, true);
         }
 

@@ -479,9 +479,8 @@ namespace GarroRa.Forms.Common
                                 // partway through.
                                 var xml = TemplateUtils.Build(cell2, _getXmlTemplateFunc(tableModel.XmlTemplateId.Value));
 
-                                // The XML overwrites any existing file of the same name, but the
-                                // PDF below picks a free suffixed name. Tables with equal cleaned
-                                // titles in one folder therefore share one XML file.
+                                // The XML, like the PDF below, picks a free suffixed name, so tables
+                                // with equal cleaned titles in one folder each keep their own files.
                                 SaveXml(folderPath, ClearFileNameInvalidChars(tableModel.Title), xml);
                                 SavePdf(folderPath, ClearFileNameInvalidChars(tableModel.Title), cell2, hasColor);
                             }

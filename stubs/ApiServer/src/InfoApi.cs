@@ -9,7 +9,8 @@ namespace ApiServer
     {
         /// <summary>
         /// Body {UnitProjectId, MbNodeId, OfficialMb, Title, CellData (base64)}: the content becomes a new cell file,
-        /// the table a new InfoModel of the unit project; the new InfoModel is returned.
+        /// the table a new InfoModel of the unit project, numbered after that template's tables and given its
+        /// XML template; the new InfoModel is returned.
         /// </summary>
         private object AddInfo(ApiCall call)
         {
@@ -38,13 +39,16 @@ namespace ApiServer
             var officialMb = (bool?)body["OfficialMb"] ?? false;
             return _store.Write(data =>
             {
-                var known = officialMb
-                    ? data.MbNodes.Any(n => n.Id == mbNodeId)
-                    : data.SelfMbNodes.Any(n => n.Id == mbNodeId);
+                var officialNode = data.MbNodes.FirstOrDefault(n => n.Id == mbNodeId);
+                var known = officialMb ? officialNode != null : data.SelfMbNodes.Any(n => n.Id == mbNodeId);
                 if (!known)
                 {
                     throw new ApiError(404, "模板不存在：" + mbNodeId);
                 }
+                // Tables of one template are numbered in turn within the unit project.
+                var lastSerialNumber = data.Infos
+                    .Where(i => i.UnitProjectId == unitProjectId && i.MbNodeId == mbNodeId && i.OfficialMb == officialMb)
+                    .Max(i => i.SerialNumber) ?? 0;
                 var info = new InfoRecord
                 {
                     Id = ++data.LastId,
@@ -54,7 +58,9 @@ namespace ApiServer
                     MbNodeId = mbNodeId,
                     TableCellFileId = ++data.LastId,
                     TablePackageId = (long?)body["TablePackageId"],
-                    PartName = (string)body["PartName"]
+                    PartName = (string)body["PartName"],
+                    SerialNumber = lastSerialNumber + 1,
+                    XmlTemplateId = officialMb ? officialNode.XmlTemplateId : data.XmlTemplates.FirstOrDefault()?.Id
                 };
                 _store.WriteFile(info.TableCellFileId, content);
                 data.Infos.Add(info);

@@ -573,7 +573,6 @@ namespace AxCELL50LibU
                     PaintText(g, cell, DisplayText(sheet, unit.C1, unit.R1), rect, layout.Scale);
                 }
             }
-            g.SmoothingMode = SmoothingMode.AntiAlias;
             if (screen || _book.Print.Borders)
             {
                 foreach (Area unit in units)
@@ -972,6 +971,8 @@ namespace AxCELL50LibU
         {
             Color lineColor = color >= 0 ? PaintColor(color) : Color.Black;
             float width = style == 3 || style == 10 || style == 11 ? 2f : style == 4 || style == 12 ? 3f : 1f;
+            // Only slashes are smoothed: smoothing greys a thin dotted or double side into a flat line.
+            g.SmoothingMode = x1 == x2 || y1 == y2 ? SmoothingMode.None : SmoothingMode.AntiAlias;
             using (Pen pen = new Pen(lineColor, width))
             {
                 switch (style)
