@@ -86,12 +86,16 @@ namespace GarroRa.Tests
             Assert.True(done(), "the window did not finish in time");
         }
 
-        /// <summary>新建表格 on the open template under the title; the new table once the WBS pane shows it.</summary>
-        internal static InfoModel AddTable(MainForm form, InProcessBus bus, string title)
+        /// <summary>
+        /// 新建表格 on the open template under the title (offered gets the name the dialog offered first);
+        /// the new table once the WBS pane shows it.
+        /// </summary>
+        internal static InfoModel AddTable(MainForm form, InProcessBus bus, string title, Action<string> offered = null)
         {
             Ui.After(300, () =>
             {
                 var dialog = Ui.Open<EditTextDialog>();
+                offered?.Invoke(Ui.Field<TextBox>(dialog, "TextBox").Text);
                 Ui.Field<TextBox>(dialog, "TextBox").Text = title;
                 Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
             });
@@ -113,23 +117,12 @@ namespace GarroRa.Tests
                 WbsTree(form).SetCurrentNode(folder, true);
 
                 string offered = null;
-                Ui.After(300, () =>
-                {
-                    var dialog = Ui.Open<EditTextDialog>();
-                    offered = Ui.Field<TextBox>(dialog, "TextBox").Text;
-                    Ui.Field<TextBox>(dialog, "TextBox").Text = "新建的表格";
-                    Ui.Field<Button>(dialog, "SubmitButton").PerformClick();
-                });
-                Ui.Call(Templates(form), "AddTableMenu_Click", null, EventArgs.Empty);
-                Func<InfoModel> added = () => Infos(bus).SingleOrDefault(i => i.Title == "新建的表格");
-                Func<TreeNode> shownNode = () => TreeNodeUtils.GetAllNodes(WbsTree(form)).Cast<TreeNode>().SingleOrDefault(n => added() != null && (n.Tag as WbsModel)?.InfoId == added().Id);
-                PumpUntil(() => shownNode() != null);
+                var info = AddTable(form, bus, "新建的表格", name => offered = name);
 
                 Assert.Equal(mbNode.Title, offered);
-                var info = added();
                 Assert.Equal(mbNode.Id, info.MbNodeId);
                 Assert.True(info.OfficialMb);
-                var shown = shownNode();
+                var shown = TreeNodeUtils.GetAllNodes(WbsTree(form)).Cast<TreeNode>().Single(n => (n.Tag as WbsModel)?.InfoId == info.Id);
                 Assert.Equal(folderId, ((WbsModel)shown.Tag).ParentId);
                 Assert.Equal(usedBefore + 1, UsedCount(bus, mbNode.Id));
             });
