@@ -251,6 +251,16 @@ namespace GarroRa.Tests
                 // A table made in the program, after the seed's 砖砌体 table of the same template.
                 AddTableTests.OpenFirstTable(form, 113);
                 AddTableTests.AddTable(form, bus, "新建的砖砌体表格");
+                // A folder title with a slash still names one folder.
+                var tree = Ui.Field<MyTreeView>(pane, "WbsTreeView");
+                tree.SetCurrentNode(TreeNodeUtils.GetAllNodes(tree).Cast<TreeNode>().First(n => n.Text == "钢筋"), false);
+                Ui.After(300, () =>
+                {
+                    var rename = Ui.Open<SyroRex.WinForm.Dialogs.EditTextDialog>();
+                    Ui.Field<TextBox>(rename, "TextBox").Text = "钢筋/原材料";
+                    Ui.Field<Button>(rename, "SubmitButton").PerformClick();
+                });
+                Ui.Field<ContextMenuStrip>(pane, "WbsMenu").Items["EditNodeNameMenuItem"].PerformClick();
                 FromWbsMenu<ExportXmlDialog>(pane, "ExportXmlMenuItem", dialog =>
                 {
                     Ui.Call(dialog, "SelectAllButton_Click", null, EventArgs.Empty);
@@ -265,7 +275,7 @@ namespace GarroRa.Tests
                     Ui.Call(dialog, "ExportXmlsButton_Click", null, EventArgs.Empty);
                 });
             });
-            var tables = System.IO.Path.Combine(folder, "1#楼", "地基与基础", "钢筋");
+            var tables = System.IO.Path.Combine(folder, "1#楼", "地基与基础", "钢筋原材料");
             var xml = System.IO.File.ReadAllText(System.IO.Path.Combine(tables, "钢筋原材料检验批质量验收记录.xml"));
             Assert.Contains("<BGMC>钢筋原材料检验批质量验收记录</BGMC>", xml);
             Assert.Contains("<ZLSXH>001</ZLSXH>", xml);

@@ -299,9 +299,9 @@ namespace GarroRa.Forms.Common
                 .Mapping(m =>
                 {
                     var model = (NodeModel)m.Tag;
-                    // Titles are cleaned only of invalid path characters and then trimmed; a null
+                    // Titles are cleaned of invalid file name characters and then trimmed; a null
                     // title gives an empty segment.
-                    return ClearFolderNameInvalidChars(model.Title ?? string.Empty).Trim();
+                    return ClearFileNameInvalidChars(model.Title ?? string.Empty).Trim();
                 })
                 .ToArray();
 
