@@ -1645,7 +1645,7 @@ namespace GarroRa.Forms.Common.MbManager
             long? parentNodeId = null;
             // A null or foreign Tag (the root) leaves parentNodeId null, so the templates are
             // imported at the top level.
-            if(currentNode.Tag is BaoYanDanModel)
+            if(currentNode?.Tag is BaoYanDanModel)
             {
                 BaoYanDanModel baoYanDanModel = (currentNode.Tag as BaoYanDanModel);
                 parentNodeId = baoYanDanModel.Id;
@@ -1679,7 +1679,7 @@ namespace GarroRa.Forms.Common.MbManager
 
                             // A null Tag means the import was made under the root, so the first
                             // node, the root, is selected.
-                            if (currentNode.Tag == null)
+                            if (currentNode?.Tag == null)
                             {                         
                                 var addedNode = MBTreeView.Nodes[0];
                                 MBTreeView.SetCurrentNode(addedNode, false);
