@@ -191,7 +191,7 @@ namespace GarroRa.Forms.Common
                 if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount)
                 {
                     lastReportIndex = addAmount;
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue(addAmount, total);
                 }
                 else
                 {
