@@ -244,14 +244,17 @@ namespace GarroRa.Tests
                     Ui.Field<TabControl>(dialog, "Tab").SelectedIndex = 1;
                     tree("TabPageB").SelectedNode = tree("TabPageB").Nodes.Find("b01", true)[0];
                     box("TabPageB").Text = "合格";
+                    // Back on the first page, its still-selected link is edited again.
+                    Ui.Field<TabControl>(dialog, "Tab").SelectedIndex = 0;
+                    box("TabPageA").Text = "示范建设集团";
                     dialog.Close();
                 });
                 ClickMenu(form, "UnitProjectLinksMenuItem");
 
-                Assert.Equal("示范建设有限公司", LinkValues(bus)["a02"]);
+                Assert.Equal("示范建设集团", LinkValues(bus)["a02"]);
                 Assert.Equal("合格", LinkValues(bus)["b01"]);
             });
-            Assert.Equal(before + 2, saves());
+            Assert.Equal(before + 3, saves());
         }
 
         /// <summary>Types the name into the next name dialog and submits it.</summary>

@@ -209,6 +209,8 @@ namespace GarroRa.Forms.Common
             // _initNote is passed on every switch, but it only matters on a page's first build and
             // only if the node is on that page.
             ShowPage(Tab.SelectedTab, _initNote);
+            var pageTextBox = (TextBox)((SplitContainer)Tab.SelectedTab.Controls[0]).Panel2.Controls[0];
+            _richTextBoxCache = pageTextBox.Tag != null ? pageTextBox : null;
         }
 
         private void SystemLinkSelectDialog_Shown(object sender, EventArgs e)
