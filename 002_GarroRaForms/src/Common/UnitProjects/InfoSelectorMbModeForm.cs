@@ -191,6 +191,8 @@ namespace GarroRa.Forms.Common.UnitProjects
             // touch controls. The tree is built back on the UI thread.
             System.Threading.ThreadPool.QueueUserWorkItem(state =>
             {
+                try
+                {
                 _data = _getNodesFunc.Invoke();
                 FormExtensions.Invoke(this, () =>
                 {
@@ -221,6 +223,22 @@ namespace GarroRa.Forms.Common.UnitProjects
                         }
                     }
                 });
+                }
+                catch (Exception ex)
+                {
+                    // The dialog may already be closed; then there is nothing left to report to.
+                    if (IsDisposed || Disposing)
+                    {
+                        return;
+                    }
+                    try
+                    {
+                        BeginInvoke(new Action(() => MessageBox.Show(this, ex.Message)));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
             });
         }
 

@@ -162,6 +162,8 @@ namespace GarroRa.Forms.Common.UnitProjects
             // tree and control work runs back on the UI thread through Invoke.
             System.Threading.ThreadPool.QueueUserWorkItem(state =>
             {
+                try
+                {
                 this._data = this._getNodesFunc.Invoke();
                 this.Invoke(() =>
                 {
@@ -193,6 +195,22 @@ namespace GarroRa.Forms.Common.UnitProjects
                         }
                     }
                 });
+                }
+                catch (Exception ex)
+                {
+                    // The dialog may already be closed; then there is nothing left to report to.
+                    if (this.IsDisposed || this.Disposing)
+                    {
+                        return;
+                    }
+                    try
+                    {
+                        this.BeginInvoke(new Action(() => MessageBox.Show(this, ex.Message)));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
             });
             #endregion
         }
