@@ -190,7 +190,7 @@ namespace GarroRa.Forms
                     var example = _commandSender.SendAndGetResult<SpaceSelfExampleModel, GarroRa.Commands.Apis.SpaceSelfExample.AddSpaceSelfExampleCommand>(new GarroRa.Commands.Apis.SpaceSelfExample.AddSpaceSelfExampleCommand() { InfoId = info.Id }, m=>m.ReturnExample);
                     // Every info is uploaded, but only examples for the node currently shown are
                     // added to the tree; the others appear when their node is loaded.
-                    if (info.MbNodeId == _mbNode.Id)
+                    if (_mbNode != null && info.MbNodeId == _mbNode.Id)
                     {
                         TreeNode node = MappingSpaceSelfExampleNode(example);
                         this.Invoke(() => {
@@ -293,7 +293,7 @@ namespace GarroRa.Forms
             {
                 return;
             }
-            if (this._receiveCellAction != null)
+            if (this._receiveCellAction != null && this.Cell != null)
             {
                 // The workbook is made writable just long enough to read its content, then set
                 // back to read-only before the bytes are handed to the callback.
