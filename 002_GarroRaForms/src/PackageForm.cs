@@ -1101,7 +1101,8 @@ namespace GarroRa.Forms
                                         OfficialMb = m2.OfficialMb,
                                         MbNodeId = m2.MbNodeId,
                                         MbFolderName = m2.MbFolderName
-                                    })
+                                    }),
+                                    PlannedCompletionDate = m.PlannedCompletionDate
                                 }) ?? new List<TablePackageModel>();
                             //重新加载
                             this.Invoke(new XAction(() =>
@@ -1859,7 +1860,7 @@ namespace GarroRa.Forms
             }
 
             var result = new List<UniteMbNodeModel>();
-            package.Items.ForEach(x =>
+            package.Items?.ForEach(x =>
             {
                 var mbNodeInfo = _commandSender.SendAndGetResult<UniteMbNodeModel, GetMbNodeInfoCommand>(new GetMbNodeInfoCommand
                 {
