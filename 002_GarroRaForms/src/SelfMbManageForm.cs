@@ -1047,7 +1047,7 @@ namespace GarroRa.Forms
                         if(status == CopyATableFile.ProcessStatus.fileCopied)
                         {
                             //要替换成我们软件生成的EXCEL文件
-                            cell.ImportExcelFile(CopyATableFile.ExcelName);
+                            this.Invoke(() => { cell.ImportExcelFile(CopyATableFile.ExcelName); });
                             if (!(CopyATableFile.DeleteTempFile(Path.GetDirectoryName(filePath)) == CopyATableFile.ProcessStatus.tempFileDeleted))
                             {
                                 throw new Exception("删除临时文件发生意外");
@@ -1073,12 +1073,12 @@ namespace GarroRa.Forms
                     else
                     {
                         //导入除过 .xlsx (office 2007)格式的EXCEL文件
-                        cell.ImportExcelFile(filePath);
+                        this.Invoke(() => { cell.ImportExcelFile(filePath); });
                     }                                              
 
                     // Marks the cell as changed so the imported content is uploaded on the next
                     // node switch or when the form closes.
-                    CellUtils.SetModified(cell, true);
+                    this.Invoke(() => { CellUtils.SetModified(cell, true); });
                 }, null, null, null, _log);
             }
         }

@@ -1032,7 +1032,7 @@ namespace GarroRa.Forms.Common.MbManager
                             switch (res)
                             {
                                 case CopyATableFile.ProcessStatus.CopyFileSuccess:
-                                    cell.ImportExcelFile(CopyATableFile.ExcelName);
+                                    this.Invoke(() => { cell.ImportExcelFile(CopyATableFile.ExcelName); });
                                     if (CopyATableFile.DeleteTempFile(Path.GetDirectoryName(path)) != CopyATableFile.ProcessStatus.DeleteSourceFileSuccess)
                                         throw new Exception("删除临时文件发生意外");
                                     break;
@@ -1046,12 +1046,12 @@ namespace GarroRa.Forms.Common.MbManager
                         }
                         else
                         {
-                            cell.ImportExcelFile(path);
+                            this.Invoke(() => { cell.ImportExcelFile(path); });
                         }
 
                         // The import is marked as a change, so it is uploaded by the next
                         // SaveMbCellIfChange when another template is opened or the form closes.
-                        cell.SetModified(true);
+                        this.Invoke(() => { cell.SetModified(true); });
                     }, null, null, null, _log, 500);
                 }
             }

@@ -962,7 +962,7 @@ namespace GarroRa.Forms.Common.MbManager
 
                                 if (copyResult == CopyATableFile.ProcessStatus.Success)
                                 {
-                                    cell.ImportExcelFile(CopyATableFile.ExcelName);
+                                    this.Invoke(() => { cell.ImportExcelFile(CopyATableFile.ExcelName); });
 
                                     if (CopyATableFile.DeleteTempFile(Path.GetDirectoryName(excelPath)) !=
                                         CopyATableFile.ProcessStatus.MoveSuccess)
@@ -985,12 +985,12 @@ namespace GarroRa.Forms.Common.MbManager
                             }
                             else
                             {
-                                cell.ImportExcelFile(excelPath);
+                                this.Invoke(() => { cell.ImportExcelFile(excelPath); });
                             }
 
                             // Marked modified so that the imported content is uploaded on the next
                             // template switch or on closing.
-                            Cell.SetModified(cell, true);
+                            this.Invoke(() => { Cell.SetModified(cell, true); });
                         }, null, null, null, _log);
                     }
                 }

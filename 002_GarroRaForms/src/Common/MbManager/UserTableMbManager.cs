@@ -1148,7 +1148,7 @@ namespace GarroRa.Forms.Common.MbManager
                                 var copyResult = XlsXlsxUtils.CopyATableFile.CopyWorkbook(excelPath, false); //复制一份 作为临时文件 防止修改源表格
                                 if (copyResult == XlsXlsxUtils.CopyATableFile.ProcessStatus.OperationSucceed)
                                 {
-                                    cell.ImportExcelFile(XlsXlsxUtils.CopyATableFile.ExcelName);
+                                    this.Invoke(() => { cell.ImportExcelFile(XlsXlsxUtils.CopyATableFile.ExcelName); });
                                     //删除临时文件
                                     if (XlsXlsxUtils.CopyATableFile.DeleteTempFile(Path.GetDirectoryName(excelPath)) != XlsXlsxUtils.CopyATableFile.ProcessStatus.OperationSucceedDel)
                                         throw new Exception("删除临时文件发生意外");
@@ -1164,11 +1164,11 @@ namespace GarroRa.Forms.Common.MbManager
                             }
                             else
                             {
-                                cell.ImportExcelFile(excelPath);
+                                this.Invoke(() => { cell.ImportExcelFile(excelPath); });
                             }
                             // Marks the cell as changed so the next SaveMbCellIfChange uploads the
                             // imported content.
-                            CellUtils.SetModified(cell, true); //导入表格设置cell改变状态
+                            this.Invoke(() => { CellUtils.SetModified(cell, true); }); //导入表格设置cell改变状态
 
                         }, null, null, null, _log);
                     }
