@@ -569,8 +569,11 @@ namespace NortaNia.Forms
 
             private void CaptureForm_MouseMove(object sender, MouseEventArgs e)
             {
-                Color color = currScr.GetPixel(e.X, e.Y);
-                currPixel = string.Format("({0},{1},{2})", color.R, color.G, color.B);
+                if (e.X >= 0 && e.Y >= 0 && e.X < currScr.Width && e.Y < currScr.Height)
+                {
+                    Color color = currScr.GetPixel(e.X, e.Y);
+                    currPixel = string.Format("({0},{1},{2})", color.R, color.G, color.B);
+                }
 
                 #region 更改鼠标式样
                 // The cursor shape is frozen while resizing, so it does not flicker as the pointer
