@@ -333,8 +333,13 @@ namespace SyroRex.WinForm.Forms
             // Closing is also triggered by the Close calls in the completion handler, after the
             // worker has finished. Checking CancellationPending avoids requesting cancel a second
             // time.
-            if (_backgroundWorker != null && _backgroundWorker.CancellationPending == false)
-                _backgroundWorker.CancelAsync();
+            if (_backgroundWorker != null && _backgroundWorker.IsBusy)
+            {
+                if (_backgroundWorker.CancellationPending == false)
+                    _backgroundWorker.CancelAsync();
+                // While the job is running the form stays open; the completion handler closes it.
+                e.Cancel = true;
+            }
         }
 
         private void CancelButton2_MouseUp(object sender, MouseEventArgs e)
