@@ -20,6 +20,14 @@ namespace SyroRex.WinForm.UserControls {
       }
     }
 
+    public override void DetachEditingControl() {
+      var comboBox = this.DataGridView == null ? null : this.DataGridView.EditingControl as ComboBox;
+      base.DetachEditingControl();
+      if (comboBox != null) {
+        comboBox.Validating -= comboBox_Validating;
+      }
+    }
+
     protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context) {
       if (value != null) {
         var s = value.ToString().Trim();
