@@ -18,7 +18,7 @@ if ! listening; then
   listening || { echo "ApiServer did not start; see $api_data.log" >&2; exit 1; }
 fi
 if [ -n "${DISPLAY:-}" ]; then
-  exec mono 002_GarroRaForms/bin/Debug/net48/GarroRa.exe "$@"
+  exec mono GarroRa/bin/Debug/net48/GarroRa.exe "$@"
 else
-  exec xvfb-run -a -s "-screen 0 1400x900x24" mono 002_GarroRaForms/bin/Debug/net48/GarroRa.exe "$@"
+  exec xvfb-run -a -s "-screen 0 1400x900x24" mono GarroRa/bin/Debug/net48/GarroRa.exe "$@"
 fi

@@ -1,9 +1,9 @@
-// GctzGen: writes the empty ledger (Resources.gctz, 002_GarroRaForms/src/Properties/gctz.cell) through the
+// GctzGen: writes the empty ledger (Resources.gctz, GarroRa/src/Properties/gctz.cell) through the
 // Cell stand-in: a title, the unit project's name (cell (2,2) linked "UnitProjectName"), the column heads and
 // 20 ruled rows whose columns are the area variables of NYAppCell.CellVars.SummaryVars.
 // From the repository root, after a build:
 //   mcs -out:/tmp/GctzGen.exe -r:System.Windows.Forms.dll -r:stubs/AxCELL50LibU/bin/Debug/net48/AxCELL50LibU.dll tools/GctzGen/GctzGen.cs
-//   MONO_PATH=stubs/AxCELL50LibU/bin/Debug/net48 xvfb-run -a mono /tmp/GctzGen.exe 002_GarroRaForms/src/Properties/gctz.cell
+//   MONO_PATH=stubs/AxCELL50LibU/bin/Debug/net48 xvfb-run -a mono /tmp/GctzGen.exe GarroRa/src/Properties/gctz.cell
 using System.IO;
 using AxCELL50LibU;
 

@@ -19,11 +19,11 @@
 //   list:16x16:a.png,b.png   an ImageListStreamer of the given files, each cut to 16x16
 // -class also writes the strongly typed resource class (like the one Visual Studio generates) for the
 // manifest name NAMESPACE.CLASS, with one property for each entry.
-// The files of 003_NortaNia were written with:
-//   mono /tmp/ResxGen.exe 003_NortaNia/src/Forms/EditFormV3.resx BorderLineImageList.ImageStream=list:48x16:lines:11
-//   mono /tmp/ResxGen.exe 003_NortaNia/src/Properties/Resources.resx \
-//     -class NortaNia.Properties.Resources=003_NortaNia/src/Properties/Resources.Designer.cs \
-//     $(grep -o 'Properties\.Resources\.[A-Za-z0-9_]*' 003_NortaNia/src/Forms/EditFormV3.Designer.cs | sed 's/.*\.//; s/$/=square:16x16/' | sort -u)
+// The files of NortaNia were written with:
+//   mono /tmp/ResxGen.exe NortaNia/src/Forms/EditFormV3.resx BorderLineImageList.ImageStream=list:48x16:lines:11
+//   mono /tmp/ResxGen.exe NortaNia/src/Properties/Resources.resx \
+//     -class NortaNia.Properties.Resources=NortaNia/src/Properties/Resources.Designer.cs \
+//     $(grep -o 'Properties\.Resources\.[A-Za-z0-9_]*' NortaNia/src/Forms/EditFormV3.Designer.cs | sed 's/.*\.//; s/$/=square:16x16/' | sort -u)
 // In part 002 the images of the image-only tool-strip buttons (the arrow_*_blue resources and the expand,
 // collapse and reload buttons of the tree panes) carry the square:16x16 image written by this tool.
 using System;
