@@ -32,7 +32,7 @@ using SelfMbCells = GarroRa.Commands.MbCellCache.SelfMbCells;
 namespace GarroRa.Forms
 {
     /// <summary>
-    /// The second half of the template pane: loading the template libraries into a lazy tree,
+    /// The template pane's tree and data: loading the template libraries into a lazy tree,
     /// opening a template table read-only in the centre, the "已做" tree, and the template data the
     /// other panes ask for.
     /// <para>The fetched data (libraries, the nodes of every library loaded so far, the self-built
