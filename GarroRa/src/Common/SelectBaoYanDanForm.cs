@@ -174,7 +174,7 @@ namespace GarroRa.Forms.Common
                     if (addAmount >= total || addAmount - lastReportIndex >= percentOneAmount)
                     {
                         lastReportIndex = addAmount;
-                        return progressReportAndCheckContinue(total, addAmount);
+                        return progressReportAndCheckContinue(addAmount, total);
                     }
                     return true;
                 };
