@@ -346,7 +346,7 @@ namespace NortaNia.Forms
                     // The total is read before the loop, and Last adds i to it because the count
                     // grows with every insert.
                     int sheets = Cell1.GetTotalSheets();
-                    int p = 0;
+                    int insertIndex = 0;
                     for (int i = 0; i < dialog.Amount; i++)
                     {
                         switch (dialog.Position)
@@ -355,35 +355,35 @@ namespace NortaNia.Forms
                             // anchor follows it. Example: anchor 2 and Amount 2 insert at 0 and 1,
                             // and the original sheet moves to 3, then 4.
                             case SheetAddDialog.InsertPosition.First:
-                                p = 0 + i;
+                                insertIndex = 0 + i;
                                 anchor++;
                                 break;
                             // Each new sheet goes at the anchor's current index and the anchor
                             // moves right. Example: anchor 2 and Amount 2 insert at 2 and 3,
                             // leaving the original sheet at 4.
                             case SheetAddDialog.InsertPosition.CurrentBefore:
-                                p = anchor;
+                                insertIndex = anchor;
                                 anchor++;
                                 break;
                             // Inserts after the anchor do not move it. Example: anchor 2 and
                             // Amount 2 insert at 3 and 4.
                             case SheetAddDialog.InsertPosition.CurrentAfter:
-                                p = anchor + 1 + i;
+                                insertIndex = anchor + 1 + i;
                                 break;
                             case SheetAddDialog.InsertPosition.Last:
                             default:
-                                p = sheets + i;
+                                insertIndex = sheets + i;
                                 break;
                         }
                         // In every mode each insert lands after the previous one, so indices
                         // already passed to OnCellSheetAdded stay valid as later sheets are added.
-                        Cell1.InsertSheet(p, 1);
+                        Cell1.InsertSheet(insertIndex, 1);
                         //copy format
                         if (dialog.CopyCurrentPage)
                         {
                             // anchor is updated before this call in this iteration, so it points
                             // at the original sheet's present index, not at a new one.
-                            Cell1.CopySheet(p, anchor);
+                            Cell1.CopySheet(insertIndex, anchor);
                         }
                         //copy celllvar
                         foreach (string name in copyCellVars.Keys)
@@ -397,7 +397,7 @@ namespace NortaNia.Forms
                             CellUtils.DefineAreaVar(Cell1, name, copyAreaVars[name]);
                         }
                         // copyFromSheetIndex is null when the page was not copied.
-                        this.OnCellSheetAdded?.Invoke(this, Cell1, p, dialog.CopyCurrentPage ? (int?)anchor : null);
+                        this.OnCellSheetAdded?.Invoke(this, Cell1, insertIndex, dialog.CopyCurrentPage ? (int?)anchor : null);
                     }
                 }
             }
@@ -425,8 +425,7 @@ namespace NortaNia.Forms
             // happens only in System render mode, which both toolstrips use.
             if (toolStrip.RenderMode == ToolStripRenderMode.System)
             {
-                Rectangle rf = new Rectangle(0, 0, toolStrip.Width, toolStrip.Height - 2);
-                e.Graphics.SetClip(rf);
+                e.Graphics.SetClip(new Rectangle(0, 0, toolStrip.Width, toolStrip.Height - 2));
             }
         }
 
@@ -1315,7 +1314,7 @@ namespace NortaNia.Forms
             int currow = Cell1.GetCurrentRow();
             // Shapes go on the current cell only, while the slash methods below cover the whole
             // selection.
-            Cell1.SetCellImage(curcol, currow, sheet, 0, 2, 2, 2);
+            Cell1.SetCellImage(curcol, currow, sheet, 0, (int)CellImageStyle.Zoom, (int)CellImageHalign.Center, (int)CellImageValign.Center);
         }
 
         /// <summary>
@@ -1326,7 +1325,7 @@ namespace NortaNia.Forms
             int sheet = Cell1.GetCurSheet();
             int curcol = Cell1.GetCurrentCol();
             int currow = Cell1.GetCurrentRow();
-            Cell1.SetCellImage(curcol, currow, sheet, 1, 2, 2, 2);
+            Cell1.SetCellImage(curcol, currow, sheet, 1, (int)CellImageStyle.Zoom, (int)CellImageHalign.Center, (int)CellImageValign.Center);
         }
 
         /// <summary>
@@ -1337,7 +1336,7 @@ namespace NortaNia.Forms
             int sheet = Cell1.GetCurSheet();
             int curcol = Cell1.GetCurrentCol();
             int currow = Cell1.GetCurrentRow();
-            Cell1.SetCellImage(curcol, currow, sheet, 2, 2, 2, 2);
+            Cell1.SetCellImage(curcol, currow, sheet, 2, (int)CellImageStyle.Zoom, (int)CellImageHalign.Center, (int)CellImageValign.Center);
         }
 
         /// <summary>
@@ -1351,7 +1350,7 @@ namespace NortaNia.Forms
             int end_row = 0;
             Cell1.GetSelectRange(ref start_col, ref start_row, ref end_col, ref end_row);
             // Type 6 with line style 2, the same style as the first entry of the line-style box.
-            Cell1.DrawGridLine(start_col, start_row, end_col, end_row, 6, 2, -1);
+            Cell1.DrawGridLine(start_col, start_row, end_col, end_row, 6, (int)GridLineType.SmallLine, -1);
         }
 
         /// <summary>
@@ -1364,7 +1363,7 @@ namespace NortaNia.Forms
             int end_col = 0;
             int end_row = 0;
             Cell1.GetSelectRange(ref start_col, ref start_row, ref end_col, ref end_row);
-            Cell1.DrawGridLine(start_col, start_row, end_col, end_row, 7, 2, -1);
+            Cell1.DrawGridLine(start_col, start_row, end_col, end_row, 7, (int)GridLineType.SmallLine, -1);
         }
 
         /// <summary>
@@ -2000,13 +1999,11 @@ namespace NortaNia.Forms
         /// <param name="e"></param>
         private void Cell1_AllowMove(object sender, _DCell2000Events_AllowMoveEvent e)
         {
-            int newrow = e.newrow;
-            int newcol = e.newcol;
             int sheet = Cell1.GetCurSheet();
 
             // The destination comes from the event args, so the toolbar shows the cell being moved
             // to.
-            UpdateFormatTool(sheet, newcol, newrow);
+            UpdateFormatTool(sheet, e.newcol, e.newrow);
             this.OnCellCellMove?.Invoke(this, Cell1, e);
         }
 
@@ -2156,12 +2153,9 @@ namespace NortaNia.Forms
 
         private void Cell1_OnDelFloatImage(object sender, _DCell2000Events_OnDelFloatImageEvent e)
         {
-            int imgIndex = e.imgIndex;
-            string name = e.name;
-            int sheet = e.sheet;
-            Cell1.DeleteFloatImage(sheet, name);
+            Cell1.DeleteFloatImage(e.sheet, e.name);
             //清理悬挂的内存对象
-            CellUtils.SetImageToEmpty(Cell1, imgIndex);
+            CellUtils.SetImageToEmpty(Cell1, e.imgIndex);
         }
         #endregion
 
@@ -2301,37 +2295,37 @@ namespace NortaNia.Forms
         private void AssistantToolOfBorder_Click(object sender, EventArgs e)
         {
             // The main button and the grid-line menu item both use type 0.
-            PaintBorder(0);
+            PaintBorder((int)GridLineBorderType.All);
         }
 
         private void AssistantToolOfBorderOfGirdLine_Click(object sender, EventArgs e)
         {
-            PaintBorder(0);
+            PaintBorder((int)GridLineBorderType.All);
         }
 
         private void AssistantToolOfBorderOfBorderLine_Click(object sender, EventArgs e)
         {
-            PaintBorder(1);
+            PaintBorder((int)GridLineBorderType.AreaBorder);
         }
 
         private void AssistantToolOfBorderOfLeftLine_Click(object sender, EventArgs e)
         {
-            PaintBorder(2);
+            PaintBorder((int)GridLineBorderType.CellLeftBorder);
         }
 
         private void AssistantToolOfBorderOfRightLine_Click(object sender, EventArgs e)
         {
-            PaintBorder(3);
+            PaintBorder((int)GridLineBorderType.CellRightBorder);
         }
 
         private void AssistantToolOfBorderOfTopLine_Click(object sender, EventArgs e)
         {
-            PaintBorder(4);
+            PaintBorder((int)GridLineBorderType.CellTopBorder);
         }
 
         private void AssistantToolOfBorderOfBottomLine_Click(object sender, EventArgs e)
         {
-            PaintBorder(5);
+            PaintBorder((int)GridLineBorderType.CellBottomBorder);
         }
 
         private void AssistantToolOfBorderOfZxx_Click(object sender, EventArgs e)
@@ -2346,37 +2340,37 @@ namespace NortaNia.Forms
 
         private void AssistantToolOfBorderErase_Click(object sender, EventArgs e)
         {
-            EraseBorder(0);
+            EraseBorder((int)GridLineBorderType.All);
         }
 
         private void AssistantToolOfBorderEraseOfGirdLine_Click(object sender, EventArgs e)
         {
-            EraseBorder(0);
+            EraseBorder((int)GridLineBorderType.All);
         }
 
         private void AssistantToolOfBorderEraseOfBorderLine_Click(object sender, EventArgs e)
         {
-            EraseBorder(1);
+            EraseBorder((int)GridLineBorderType.AreaBorder);
         }
 
         private void AssistantToolOfBorderEraseOfLeftLine_Click(object sender, EventArgs e)
         {
-            EraseBorder(2);
+            EraseBorder((int)GridLineBorderType.CellLeftBorder);
         }
 
         private void AssistantToolOfBorderEraseOfRightLine_Click(object sender, EventArgs e)
         {
-            EraseBorder(3);
+            EraseBorder((int)GridLineBorderType.CellRightBorder);
         }
 
         private void AssistantToolOfBorderEraseOfTopLine_Click(object sender, EventArgs e)
         {
-            EraseBorder(4);
+            EraseBorder((int)GridLineBorderType.CellTopBorder);
         }
 
         private void AssistantToolOfBorderEraseOfBottomLine_Click(object sender, EventArgs e)
         {
-            EraseBorder(5);
+            EraseBorder((int)GridLineBorderType.CellBottomBorder);
         }
 
         private void AssistantToolOfBorderEraseOfZxx_Click(object sender, EventArgs e)

@@ -509,7 +509,7 @@ namespace NortaNia.Forms
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[0, 0] - 2, anchorPosition[0, 1] - 2, 4, 5))       //西北
                     {
-                        ct = ChangingType.Both;
+                        changingType = ChangingType.Both;
                         isChangingRect = true;
                         // rectPos is set to the corner or edge opposite the grabbed handle. It
                         // becomes the fixed point that GetCurrentRect and the width or height
@@ -518,43 +518,43 @@ namespace NortaNia.Forms
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[2, 0] - 2, anchorPosition[2, 1] - 2, 4, 5))  //东北
                     {
-                        ct = ChangingType.Both;
+                        changingType = ChangingType.Both;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X, currRect.Y + currRect.Height);
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[5, 0] - 2, anchorPosition[5, 1] - 2, 4, 5))       //西南
                     {
-                        ct = ChangingType.Both;
+                        changingType = ChangingType.Both;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X + currRect.Width, currRect.Y);
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[7, 0] - 2, anchorPosition[7, 1] - 2, 4, 5))       //东南
                     {
-                        ct = ChangingType.Both;
+                        changingType = ChangingType.Both;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X, currRect.Y);
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[1, 0] - 2, anchorPosition[1, 1] - 2, 4, 5))       //正北
                     {
-                        ct = ChangingType.Height;
+                        changingType = ChangingType.Height;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X, currRect.Y + currRect.Height);
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[3, 0] - 2, anchorPosition[3, 1] - 2, 4, 5))      //正西
                     {
-                        ct = ChangingType.Width;
+                        changingType = ChangingType.Width;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X + currRect.Width, currRect.Y);
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[4, 0] - 2, anchorPosition[4, 1] - 2, 4, 5))       //正东
                     {
-                        ct = ChangingType.Width;
+                        changingType = ChangingType.Width;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X, currRect.Y);
                     }
                     else if (IsPointInRectangle(e.Location, anchorPosition[6, 0] - 2, anchorPosition[6, 1] - 2, 4, 5))      //正南
                     {
-                        ct = ChangingType.Height;
+                        changingType = ChangingType.Height;
                         isChangingRect = true;
                         rectPos = new Point(currRect.X, currRect.Y);
                     }
@@ -623,19 +623,19 @@ namespace NortaNia.Forms
                     }
                     else if (isChangingRect)//改变矩形大小
                     {
-                        if (ct == ChangingType.Both)
+                        if (changingType == ChangingType.Both)
                         {
                             currRect = GetCurrentRect(e);
                             RefreshScr();
                         }
-                        else if (ct == ChangingType.Height)
+                        else if (changingType == ChangingType.Height)
                         {
                             int height = Math.Abs(e.Y - rectPos.Y);
                             int y = e.Y < rectPos.Y ? e.Y : rectPos.Y;
                             currRect = new Rectangle(currRect.X, y, currRect.Width, height);
                             RefreshScr();
                         }
-                        else if (ct == ChangingType.Width)
+                        else if (changingType == ChangingType.Width)
                         {
                             int width = Math.Abs(e.X - rectPos.X);
                             int x = e.X < rectPos.X ? e.X : rectPos.X;
@@ -780,7 +780,7 @@ namespace NortaNia.Forms
                 g.DrawRectangle(pen, x, y, width, height);
                 pen.Dispose();
 
-                int[,] a = new int[8, 2] {  {x, y},             //西北   0
+                int[,] anchorPosition = new int[8, 2] {  {x, y},             //西北   0
                                                   {x + width/2, y},     //正北   1
                                                   {x + width , y},      //东北   2
                                                   {x, y + height/2},    //正西   3
@@ -792,7 +792,7 @@ namespace NortaNia.Forms
                 SolidBrush brush = new SolidBrush(color);
                 for (int i = 0; i < 8; i++)
                 {
-                    g.FillRectangle(brush, a[i, 0] - 2, a[i, 1] - 2, 4, 5);
+                    g.FillRectangle(brush, anchorPosition[i, 0] - 2, anchorPosition[i, 1] - 2, 4, 5);
                 }
                 brush.Dispose();
             }
@@ -881,7 +881,7 @@ namespace NortaNia.Forms
 
             private Bitmap currScr;
             private Bitmap currScrMask;
-            private ChangingType ct;
+            private ChangingType changingType;
             private string currPixel;
             private Size distance;
             private bool isChangingRect;

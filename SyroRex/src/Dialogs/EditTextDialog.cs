@@ -72,9 +72,7 @@ namespace SyroRex.WinForm.Dialogs
             // the func would win.
             if (_validateFunc != null)
             {
-                var valid = true;
-                valid = _validateFunc(Content);
-                if (valid)
+                if (_validateFunc(Content))
                 {
                     DialogResult = DialogResult.OK;
                 }

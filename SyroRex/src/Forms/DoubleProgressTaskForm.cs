@@ -169,7 +169,7 @@ namespace SyroRex.WinForm.Forms
             _backgroundWorker.WorkerSupportsCancellation = true;
             _backgroundWorker.DoWork += (s1, e1) =>
                 {
-                    BackgroundWorker bd = s1 as BackgroundWorker;
+                    BackgroundWorker worker = s1 as BackgroundWorker;
 
                     XAction<int, int, string> progressReport = (percent1, percent2, text) =>
                         {
@@ -215,7 +215,7 @@ namespace SyroRex.WinForm.Forms
 
                     XFunc<bool> checkCancel = () =>
                         {
-                            if (bd.CancellationPending == true)
+                            if (worker.CancellationPending == true)
                             {
                                 // Cancelled is reported only if the job calls checkCancel after a
                                 // cancel request. A job that never polls it runs to the end and

@@ -67,8 +67,7 @@ namespace SyroRex.WinForm.UserControls {
 
   public class DataGridViewComboEditBoxColumn : DataGridViewComboBoxColumn {
     public DataGridViewComboEditBoxColumn() {
-      var cell = new DataGridViewComboEditBoxCell();
-      this.CellTemplate = cell;
+      this.CellTemplate = new DataGridViewComboEditBoxCell();
     }
   }
 }

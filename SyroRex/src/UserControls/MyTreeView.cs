@@ -170,17 +170,17 @@ namespace SyroRex.WinForm.UserControls {
     }
 
     private void SetCurrentNode1(TreeNode node) {
-      var tempNode = _currentNode;
+      var previousNode = _currentNode;
       _currentNode = node;
-      if (tempNode != null) {
-        RefreshNode(tempNode);
+      if (previousNode != null) {
+        RefreshNode(previousNode);
       }
       if (node != null) {
         RefreshNode(node);
       }
       // TreeNodeChanged fires only when the current node actually changes, including to or from
       // null.
-      if (tempNode != node) {
+      if (previousNode != node) {
         TreeNodeChanged?.Invoke(node, EventArgs.Empty);
       }
     }
