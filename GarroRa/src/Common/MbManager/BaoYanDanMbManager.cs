@@ -689,7 +689,7 @@ namespace GarroRa.Forms.Common.MbManager
                 cellUploadFilePath = null;
             }
 
-            var baoYanDanId = _commandSender.SendAndGetResult(new AddBaoYanDanCommand
+            var addResult = _commandSender.SendAndGetResult(new AddBaoYanDanCommand
             {
                 Type = nodeType,
                 Title = title,
@@ -700,11 +700,11 @@ namespace GarroRa.Forms.Common.MbManager
 
             // The encrypted cache copy is written only when the server created a cell file. That
             // never happens for a folder, so the null cellData of a folder is not encrypted here.
-            if (baoYanDanId.CellFileId != null)
+            if (addResult.CellFileId != null)
             {
                 _commandSender.Send(new SaveBaoYanDanMbCellCommand
                 {
-                    CellFileId = (long)baoYanDanId.CellFileId,
+                    CellFileId = (long)addResult.CellFileId,
                     CellData = cellData.EncryptCell(SecurityHelper.EncryptCellVersion.V1)
                 });
             }
@@ -712,8 +712,8 @@ namespace GarroRa.Forms.Common.MbManager
             // 界面对象
             var newBaoYanNode = this.MappingBaoYanDanMBNode(new BaoYanDanModel
             {
-                CellCloudFileId = baoYanDanId.CellFileId,
-                Id = baoYanDanId.Id,
+                CellCloudFileId = addResult.CellFileId,
+                Id = addResult.Id,
                 ParentId = parentId,
                 SortNo = sortNo,
                 Title = title,
@@ -1224,13 +1224,13 @@ namespace GarroRa.Forms.Common.MbManager
         {
             cell.ClearSheetLink(deletedIndex);
 
-            var toSheetIndex = deletedIndex + 1;
+            var fromSheetIndex = deletedIndex + 1;
 
             // The handler clears the links of the deleted sheet index, then shifts the links and
             // variables of every later sheet forward by one, so that each link still points at the
             // sheet it was set on.
             var sheetTotalEnd = cell.GetTotalSheets() - 1 + 1;
-            cell.MoveSheetLinkVarForward(toSheetIndex, sheetTotalEnd);
+            cell.MoveSheetLinkVarForward(fromSheetIndex, sheetTotalEnd);
         }
 
         /// <summary>
@@ -1312,8 +1312,8 @@ namespace GarroRa.Forms.Common.MbManager
                 return false;
             }
 
-            var roleNode = nodes.FirstOrDefault();
-            var parent = roleNode.Parent;
+            var firstNode = nodes.FirstOrDefault();
+            var parent = firstNode.Parent;
             if (parent == null)
             {
                 throw new BizException("顶级节点不能移动");
@@ -1409,17 +1409,17 @@ namespace GarroRa.Forms.Common.MbManager
             }
             // Moving left needs a grandparent. A template directly under the root has the root as
             // parent, and the root has no parent, so it cannot move further up.
-            var root = parent.Parent;
-            if (root == null)
+            var grandparent = parent.Parent;
+            if (grandparent == null)
             {
                 throw new BizException("已升至最高节点");
             }
 
-            if (MoveUpGradeOrDownGrade(node, root, true))
+            if (MoveUpGradeOrDownGrade(node, grandparent, true))
             {
-                if (root.IsExpanded == false)
+                if (grandparent.IsExpanded == false)
                 {
-                    root.Expand();
+                    grandparent.Expand();
                 }
             }
         }
@@ -1442,17 +1442,17 @@ namespace GarroRa.Forms.Common.MbManager
 
             // Moving right makes the previous sibling the new parent. The first child of a parent
             // has no previous sibling and cannot move right.
-            var child = node.PrevNode;
-            if (child == null)
+            var newParent = node.PrevNode;
+            if (newParent == null)
             {
                 throw new BizException("已降至最尾节点");
             }
 
-            if (MoveUpGradeOrDownGrade(node, child, false))
+            if (MoveUpGradeOrDownGrade(node, newParent, false))
             {
-                if (child.IsExpanded == false)
+                if (newParent.IsExpanded == false)
                 {
-                    child.Expand();
+                    newParent.Expand();
                 }
             }
         }
@@ -1651,28 +1651,28 @@ namespace GarroRa.Forms.Common.MbManager
                 parentNodeId = baoYanDanModel.Id;
             }
 
-            Form dialog1;
+            Form projectDialog;
             if (ClientLoginType.IsEnterpriseMode)
             {
-                dialog1 = new ImportFromProject4EnterpriseForm(_commandSender, _logFactory);
+                projectDialog = new ImportFromProject4EnterpriseForm(_commandSender, _logFactory);
             }
             else
             {
-                dialog1 = new ImportFromProjectForm(_commandSender, _logFactory);
+                projectDialog = new ImportFromProjectForm(_commandSender, _logFactory);
             }
 
-            using (dialog1)
+            using (projectDialog)
             {
-                if (dialog1.ShowDialog(this) == DialogResult.OK)
+                if (projectDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    var project = (dialog1.Tag as ProjectModel);
-                    using (var dialog2 = new SelectBaoYanDanForm(_commandSender, _eventPublisher, _logFactory, project.Id, project.Name, parentNodeId))
+                    var project = (projectDialog.Tag as ProjectModel);
+                    using (var baoYanDanDialog = new SelectBaoYanDanForm(_commandSender, _eventPublisher, _logFactory, project.Id, project.Name, parentNodeId))
                     {
-                        dialog2.ShowDialog();
-                        if (dialog2.Tag != null && ((int)dialog2.Tag) > 0)
+                        baoYanDanDialog.ShowDialog();
+                        if (baoYanDanDialog.Tag != null && ((int)baoYanDanDialog.Tag) > 0)
                         {
                             // After a successful import the whole tree is reloaded from the
-                            // server. The reload runs only when dialog2 puts a positive int in
+                            // server. The reload runs only when baoYanDanDialog puts a positive int in
                             // Tag.
                             MBTreeView.Nodes.Clear();
                             BaoYanDanMbManager_Shown(sender, e);
@@ -1681,9 +1681,9 @@ namespace GarroRa.Forms.Common.MbManager
                             // node, the root, is selected.
                             if (currentNode?.Tag == null)
                             {                         
-                                var addedNode = MBTreeView.Nodes[0];
-                                MBTreeView.SetCurrentNode(addedNode, false);
-                                addedNode.Expand();
+                                var rootNode = MBTreeView.Nodes[0];
+                                MBTreeView.SetCurrentNode(rootNode, false);
+                                rootNode.Expand();
                             }
                             else
                             {

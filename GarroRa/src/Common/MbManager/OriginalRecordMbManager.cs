@@ -135,9 +135,9 @@ namespace GarroRa.Forms.Common.MbManager
         private void SetMBNodeImage(TreeNode node)
         {
             var mb = (SelfMbNodeModel)node.Tag;
-            string imageIndex = mb.NodeType.ToString();
-            node.ImageKey = imageIndex;
-            node.SelectedImageKey = imageIndex;
+            string imageKey = mb.NodeType.ToString();
+            node.ImageKey = imageKey;
+            node.SelectedImageKey = imageKey;
         }
 
         private void UpdateMBNode(TreeNode node)
@@ -826,13 +826,12 @@ namespace GarroRa.Forms.Common.MbManager
                     {
                         foreach (TreeNode node in this.MBTreeView.Nodes)
                         {
-                            TreeNode top = node;
                             XFunc<System.Collections.IEnumerable, TreeNode> childFunc = m => m.Nodes;
                             Action<TreeNode> doFunc = m =>
                             {
                                 if (m.Tag is SelfMbNodeModel && (m.Tag as SelfMbNodeModel).Id == parentNodeId.Value) currentNode = m;
                             };
-                            CollectionUtils.EachChildsDo(top, childFunc, doFunc);
+                            CollectionUtils.EachChildsDo(node, childFunc, doFunc);
                         }
                         this.MBTreeView.SetCurrentNode(currentNode, false);
                         currentNode.Expand();

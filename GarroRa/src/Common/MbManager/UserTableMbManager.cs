@@ -299,8 +299,7 @@ namespace GarroRa.Forms.Common.MbManager
                     // A downloaded file is written back to the cache under the same id, so the
                     // next open skips the download.
                     _commandSender.Send(new SaveCellCommand { CellFileId = mbCellFileId, CellData = localCellData.EncryptCell() });
-                    var yyCellContent = localCellData.DecryptCell();
-                    cellContent = yyCellContent;
+                    cellContent = localCellData.DecryptCell();
                 }
             }
 
@@ -374,12 +373,12 @@ namespace GarroRa.Forms.Common.MbManager
             // Links on the deleted sheet are cleared before the links of later sheets are moved
             // forward.
             LinkUtils.ClearSheetLink(cell, deletedIndex);
-            var sheetIndexForFormat = deletedIndex + 1;
+            var fromSheetIndex = deletedIndex + 1;
             var sheetEndIndex = cell.GetTotalSheets() - 1;
             // This equals GetTotalSheets(), one past the last index. For example, deletedIndex 2
             // with GetTotalSheets() returning 6 calls MoveSheetLinkVarForward(cell, 3, 6).
-            var sheetStartIndex = sheetEndIndex + 1;
-            LinkUtils.MoveSheetLinkVarForward(cell, sheetIndexForFormat, sheetStartIndex);
+            var toSheetIndex = sheetEndIndex + 1;
+            LinkUtils.MoveSheetLinkVarForward(cell, fromSheetIndex, toSheetIndex);
         }
 
         private void _cellForm_OnCellSheetAdded(EditFormV3 form, AxCell cell, int addedSheetIndex, int? copyFromSheetIndex)
@@ -974,26 +973,26 @@ namespace GarroRa.Forms.Common.MbManager
                 var tag = currentNode.Tag as SelfMbNodeModel;
                 parentNodeId = tag.Id;
             }
-            Form form = null;
+            Form projectForm = null;
             if (ClientLoginType.IsEnterpriseMode)
             {
-                form = new ImportFromProject4EnterpriseForm(_commandSender, _logFactory);
+                projectForm = new ImportFromProject4EnterpriseForm(_commandSender, _logFactory);
 
             }
             else
             {
-                form = new ImportFromProjectForm(_commandSender, _logFactory);
+                projectForm = new ImportFromProjectForm(_commandSender, _logFactory);
             }
-            if (form.ShowDialog(this) == DialogResult.OK)
+            if (projectForm.ShowDialog(this) == DialogResult.OK)
             {
-                var project = form.Tag as ProjectModel;
+                var project = projectForm.Tag as ProjectModel;
                 // SelectSelfMbForm receives the target node's id, or null for the root, as the
                 // parent for the imported nodes.
-                var form1 = new SelectSelfMbForm(_commandSender, _eventPublisher, _logFactory, project.Id, project.Name, parentNodeId);
-                form1.ShowDialog();
+                var selectMbForm = new SelectSelfMbForm(_commandSender, _eventPublisher, _logFactory, project.Id, project.Name, parentNodeId);
+                selectMbForm.ShowDialog();
                 // A positive int in Tag signals that something was imported; only then is the tree
                 // cleared and reloaded.
-                if (form1.Tag != null && ((int)form1.Tag) > 0)
+                if (selectMbForm.Tag != null && ((int)selectMbForm.Tag) > 0)
                 {
                     this.MBTreeView.Nodes.Clear();
                     SelfMbManageForm_Shown(sender, e);
@@ -1008,10 +1007,9 @@ namespace GarroRa.Forms.Common.MbManager
                         foreach (TreeNode node in MBTreeView.Nodes)
                         {
                             // 查找Id为parentNodeId的节点
-                            var parentNode = node;
                             // The reload built new TreeNode objects, so the previous selection is
                             // found again by id among all descendants.
-                            CollectionUtils.EachChildsDo(parentNode, m => m.Nodes, (m) =>
+                            CollectionUtils.EachChildsDo(node, m => m.Nodes, (m) =>
                             {
                                 if (m.Tag is SelfMbNodeModel)
                                 {

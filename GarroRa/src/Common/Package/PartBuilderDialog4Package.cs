@@ -353,17 +353,17 @@ namespace GarroRa.Forms.Common.Package
                 List<string> resultList = new List<string>();
                 for (int i = strStart4; i < strEnd4; i += onePartLong)
                 {
-                    // Here thisEnd holds the lower chainage of the segment and thisStart the upper
+                    // Here thisStart holds the lower chainage of the segment and thisEnd the upper
                     // one.
-                    int thisEnd = i;
-                    int thisStart = thisEnd + onePartLong;
+                    int thisStart = i;
+                    int thisEnd = thisStart + onePartLong;
                     // The last segment is cut at the end chainage, e.g. 0 to 250 with step 100
                     // ends with "K0+200～K0+250".
-                    if (thisStart > strEnd4)
+                    if (thisEnd > strEnd4)
                     {
-                        thisStart = strEnd4;
+                        thisEnd = strEnd4;
                     }
-                    resultList.Add(this.RoadPartPrefixNameTextBox.Text + GetRoadPositionName(thisEnd, this.RoadKStartNameTextBox.Text) + partSplit + GetRoadPositionName(thisStart, this.RoadKEndNameTextBox.Text) + this.RoadPartSubfixNameTextBox.Text);
+                    resultList.Add(this.RoadPartPrefixNameTextBox.Text + GetRoadPositionName(thisStart, this.RoadKStartNameTextBox.Text) + partSplit + GetRoadPositionName(thisEnd, this.RoadKEndNameTextBox.Text) + this.RoadPartSubfixNameTextBox.Text);
                 }
                 // New lines are appended after any existing text, so several generated ranges can
                 // be combined before submitting.

@@ -28,7 +28,7 @@ namespace GarroRa.Forms.Common
         private static readonly string[] TableTypeNames = { "分部", "子分部", "分项", "检验批", "表格" };
 
         private readonly Action<DataModel> _validator;
-        private readonly MbNodeType _folderType;
+        private readonly MbNodeType _originalNodeType;
         private readonly TextBox TitleTextBox = new TextBox();
         private readonly ComboBox NodeTypeComboBox = new ComboBox();
         private readonly TextBox TableNameTextBox = new TextBox();
@@ -39,7 +39,7 @@ namespace GarroRa.Forms.Common
         public NodeEditForm(DataModel data, Action<DataModel> validator)
         {
             _validator = validator;
-            _folderType = data.NodeType;
+            _originalNodeType = data.NodeType;
             NodeTypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             if (data.NodeType == MbNodeType.Folder)
             {
@@ -65,7 +65,7 @@ namespace GarroRa.Forms.Common
             var data = new DataModel
             {
                 Title = TitleTextBox.Text.Trim(),
-                NodeType = _folderType == MbNodeType.Folder ? MbNodeType.Folder : TableTypes[NodeTypeComboBox.SelectedIndex],
+                NodeType = _originalNodeType == MbNodeType.Folder ? MbNodeType.Folder : TableTypes[NodeTypeComboBox.SelectedIndex],
                 TableName = TableNameTextBox.Text.Trim(),
                 TableNumber = TableNumberTextBox.Text.Trim()
             };

@@ -74,8 +74,8 @@ namespace GarroRa.Forms.Common.UnitProjects
             {
                 foreach (var child in item.Childs)
                 {
-                    var node1 = BuildNode(child);
-                    treeNode.Nodes.Add(node1);
+                    var childNode = BuildNode(child);
+                    treeNode.Nodes.Add(childNode);
                 }
             }
             return treeNode;
