@@ -111,7 +111,7 @@ namespace GarroRa.Forms.Common
                 if (_a == null)
                     throw new Exception("查询轴线异常");
 
-                _res.Add((AxisModel)_a);
+                _res.Add(_a);
             }
 
             return _res;
@@ -164,9 +164,7 @@ namespace GarroRa.Forms.Common
 
             var _model = model as AxisModel4CloudEdition;
 
-            TreeNode _returnNode = this.MappingAxisNode<AxisModel4CloudEdition>(_model);
-
-            return _returnNode;
+            return this.MappingAxisNode<AxisModel4CloudEdition>(_model);
         }
 
         public override void UpdateAxesItemsListContent()

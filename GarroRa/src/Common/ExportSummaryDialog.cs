@@ -323,8 +323,8 @@ namespace GarroRa.Forms.Common
 
                 var children = rootNode.GetChilds(m => m.Nodes.Mapping(m2 => (TreeNode)m2)).FindAll(m =>
                 {
-                    var nodeMode = (NodeModel)m.Tag;
-                    return m.Checked && nodeMode.NodeType != MbNodeType.Folder && nodeMode.IsUser;
+                    var nodeModel = (NodeModel)m.Tag;
+                    return m.Checked && nodeModel.NodeType != MbNodeType.Folder && nodeModel.IsUser;
                 });
                 if(children.HasLength())
                 {
@@ -615,11 +615,11 @@ namespace GarroRa.Forms.Common
                 var summaryLinks = BuildCell.GetCellLinkModels();
                 foreach(var linkModel in summaryLinks)
                 {
-                    var emText = this._getTagValue(linkModel.Note);
+                    var tagValue = this._getTagValue(linkModel.Note);
                     // A null tag value leaves the template's own text in that cell.
-                    if(emText != null)
+                    if(tagValue != null)
                     {
-                        BuildCell.SetCellString(linkModel.Col, linkModel.Row, linkModel.Sheet, emText);
+                        BuildCell.SetCellString(linkModel.Col, linkModel.Row, linkModel.Sheet, tagValue);
                     }
                 }
 

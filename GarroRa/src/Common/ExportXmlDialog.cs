@@ -444,7 +444,7 @@ namespace GarroRa.Forms.Common
                     // replaces their content.
                     using (var cell = CellUtils.CreateCell(null))
                     {
-                        using (var cell2 = CellUtils.CreateCell(null))
+                        using (var exportCell = CellUtils.CreateCell(null))
                         {
                             foreach (var tableNode in selectedTables)
                             {
@@ -463,8 +463,8 @@ namespace GarroRa.Forms.Common
 
                                 CellUtils.SetContent(cell, _getCellContentFunc(tableModel.Id, InfoCellFileType.Table, tableModel.TableCellFileId));
                                 // The workbook is loaded into cell and its content copied into
-                                // cell2; the XML and the PDF are both produced from cell2.
-                                CellUtils.SetContent(cell2, CellUtils.GetContent(cell));
+                                // exportCell; the XML and the PDF are both produced from exportCell.
+                                CellUtils.SetContent(exportCell, CellUtils.GetContent(cell));
 
                                 // These three values are set again for every table before Build
                                 // runs, so each table's XML gets its own id, title and serial
@@ -477,12 +477,12 @@ namespace GarroRa.Forms.Common
                                 // Every selected table needs an XmlTemplateId; calling .Value on a
                                 // null id throws InvalidOperationException and ends the export
                                 // partway through.
-                                var xml = TemplateUtils.Build(cell2, _getXmlTemplateFunc(tableModel.XmlTemplateId.Value));
+                                var xml = TemplateUtils.Build(exportCell, _getXmlTemplateFunc(tableModel.XmlTemplateId.Value));
 
                                 // The XML, like the PDF below, picks a free suffixed name, so tables
                                 // with equal cleaned titles in one folder each keep their own files.
                                 SaveXml(folderPath, ClearFileNameInvalidChars(tableModel.Title), xml);
-                                SavePdf(folderPath, ClearFileNameInvalidChars(tableModel.Title), cell2, hasColor);
+                                SavePdf(folderPath, ClearFileNameInvalidChars(tableModel.Title), exportCell, hasColor);
                             }
                         }
                     }

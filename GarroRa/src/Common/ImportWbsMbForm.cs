@@ -130,7 +130,7 @@ namespace GarroRa.Forms.Common
                 }
 
                 //获取下级节点
-                var childs = CollectionUtils.GetChilds(root, wbs => CollectionUtils.Mapping((IEnumerable)wbs.Nodes, list => (TreeNode)list));
+                var childs = CollectionUtils.GetChilds(root, wbs => CollectionUtils.Mapping((IEnumerable)wbs.Nodes, child => (TreeNode)child));
 
                 //判断子节点是否存在
                 if (childs != null)
@@ -199,28 +199,28 @@ namespace GarroRa.Forms.Common
         {
             // Returns the distinct ParentIds of the selection minus the Ids of the selected nodes,
             // leaving only parents that lie outside the selection. Every Tag must be a NodeModel.
-            List<long> nodes = new List<long>();
-            List<long> pareNodes = new List<long>();
+            List<long> ids = new List<long>();
+            List<long> parentIds = new List<long>();
             foreach (var item in selectNodes)
             {
                 
-                NodeModel node = (NodeModel)item.Tag;
-                nodes.Add(node.Id);
-                if (!pareNodes.Contains(node.ParentId))
+                NodeModel nodeModel = (NodeModel)item.Tag;
+                ids.Add(nodeModel.Id);
+                if (!parentIds.Contains(nodeModel.ParentId))
                 {
-                    pareNodes.Add(node.ParentId);
+                    parentIds.Add(nodeModel.ParentId);
                 }
             }
             // Removal runs over the finished parent list, so a selected node's Id is dropped no
             // matter where it appeared in the selection.
-            foreach (var item in nodes)
+            foreach (var item in ids)
             {
-                if (pareNodes.Contains(item))
+                if (parentIds.Contains(item))
                 {
-                    pareNodes.Remove(item);
+                    parentIds.Remove(item);
                 }
             }
-            return pareNodes;
+            return parentIds;
         }
 
         /// <summary>
@@ -236,9 +236,9 @@ namespace GarroRa.Forms.Common
                 // User nodes show the icon whose key equals their NodeType name, so MbNodeType
                 // names must match the image list keys (Bu, Zhi, Xiang, Jian, Shi, Folder, Mb).
                 // All other nodes always show Folder.
-                var path = treeModel.IsUser ? treeModel.NodeType.ToString() : MbNodeType.Folder.ToString();
-                treeItem.ImageKey = path;
-                treeItem.SelectedImageKey = path;
+                var imageKey = treeModel.IsUser ? treeModel.NodeType.ToString() : MbNodeType.Folder.ToString();
+                treeItem.ImageKey = imageKey;
+                treeItem.SelectedImageKey = imageKey;
                 treeItem.Checked = treeModel.Checked;
                 treeItem.EnsureVisible();                
                 // The root is added to the tree before its children are bound, so the recursion
@@ -274,9 +274,9 @@ namespace GarroRa.Forms.Common
             {
                 TreeNode childTreeItem = new TreeNode(treeModel.Title);
                 childTreeItem.Tag = treeModel;
-                var path = treeModel.IsUser ? treeModel.NodeType.ToString() : MbNodeType.Folder.ToString();
-                childTreeItem.ImageKey = path;
-                childTreeItem.SelectedImageKey = path;
+                var imageKey = treeModel.IsUser ? treeModel.NodeType.ToString() : MbNodeType.Folder.ToString();
+                childTreeItem.ImageKey = imageKey;
+                childTreeItem.SelectedImageKey = imageKey;
                 childTreeItem.Checked = treeModel.Checked;
                 childTreeItem.EnsureVisible();
                 treeItem.Nodes.Add(childTreeItem);
@@ -301,7 +301,7 @@ namespace GarroRa.Forms.Common
             TreeNode currentNode = ProjectTreeListView.CurrentNode;
             if (currentNode != null)
             {
-                CollectionUtils.EachChildsDo(currentNode, wbs => wbs.Nodes, treeModel => treeModel.Checked = check);
+                CollectionUtils.EachChildsDo(currentNode, wbs => wbs.Nodes, treeItem => treeItem.Checked = check);
             }
         }
 
@@ -310,11 +310,11 @@ namespace GarroRa.Forms.Common
         /// </summary>
         private void SelectAll(bool check)
         {
-            foreach (TreeNode treeModel in ProjectTreeListView.Nodes)
+            foreach (TreeNode root in ProjectTreeListView.Nodes)
             {
                 // Descendants are set first, then the root itself.
-                CollectionUtils.EachChildsDo(treeModel, wbs => wbs.Nodes, treeItem => treeItem.Checked = check);
-                treeModel.Checked = check;
+                CollectionUtils.EachChildsDo(root, wbs => wbs.Nodes, treeItem => treeItem.Checked = check);
+                root.Checked = check;
             }
         }
 
@@ -379,7 +379,7 @@ namespace GarroRa.Forms.Common
         private void ProjectTreeListView_AfterCheck(object sender, TreeViewEventArgs e)
         {
             //操作节点所有子节点
-            CollectionUtils.EachChildsDo(e.Node, wbs => wbs.Nodes, treeModel => treeModel.Checked = e.Node.Checked);
+            CollectionUtils.EachChildsDo(e.Node, wbs => wbs.Nodes, treeItem => treeItem.Checked = e.Node.Checked);
         }
 
         #endregion

@@ -106,15 +106,15 @@ namespace GarroRa.Forms.Common
                     //保存数据
                     WbsModel data = new WbsModel();
                     List<WbsModel> modelList = new List<WbsModel>();
-                    foreach (var device in selectedNodes)
+                    foreach (var selectedNode in selectedNodes)
                     {
-                        var f = (NodeModel)device.Tag;
+                        var importNode = (NodeModel)selectedNode.Tag;
                         Nullable<long> parentId;
                         // A node keeps its own parent only if that parent was checked too, so each
                         // imported subtree stays connected.
-                        if (!topList.Contains(f.ParentId))
+                        if (!topList.Contains(importNode.ParentId))
                         {
-                            parentId = f.ParentId;
+                            parentId = importNode.ParentId;
                         }
                         else
                         {
@@ -123,11 +123,11 @@ namespace GarroRa.Forms.Common
 
                         data = new WbsModel()
                         {
-                            Id = f.Id,
+                            Id = importNode.Id,
                             ParentId = parentId,
-                            Name = f.Title,
-                            InfoId = f.InfoId,
-                            IsFolder = f.NodeType.Equals(MbNodeType.Folder),
+                            Name = importNode.Title,
+                            InfoId = importNode.InfoId,
+                            IsFolder = importNode.NodeType.Equals(MbNodeType.Folder),
                         };
                         modelList.Add(data);
                     }
@@ -149,24 +149,24 @@ namespace GarroRa.Forms.Common
         {
             // Cleared first so that binding again does not duplicate nodes.
             ProjectTreeListView.Nodes.Clear();
-            foreach (var dot in _nodes)
+            foreach (var importNode in _nodes)
             {
-                var node = new TreeNode(dot.Title);
-                node.Tag = dot;
+                var node = new TreeNode(importNode.Title);
+                node.Tag = importNode;
                 // Non-IsUser nodes always use the Folder icon; NodeType names must match the keys
                 // set in MBTreeViewNodeImageList (Bu, Zhi, Xiang, Jian, Shi, Folder, Mb).
-                var icon = dot.IsUser ? dot.NodeType.ToString() : MbNodeType.Folder.ToString();
+                var icon = importNode.IsUser ? importNode.NodeType.ToString() : MbNodeType.Folder.ToString();
                 node.ImageKey = icon;
                 node.SelectedImageKey = icon;
                 // Checked is set while the node is not yet in the tree, so AfterCheck does not
                 // fire and each node keeps its own model flag instead of taking its parent's.
-                node.Checked = dot.Checked;
+                node.Checked = importNode.Checked;
                 node.EnsureVisible();
                 ProjectTreeListView.Nodes.Add(node);
                 // A null or empty ChildNodes list marks a leaf.
-                if (dot.ChildNodes?.Count > 0)
+                if (importNode.ChildNodes?.Count > 0)
                 {
-                    BindProjectChildTree(node, dot);
+                    BindProjectChildTree(node, importNode);
                 }
             }
             //展开所有节点
@@ -217,19 +217,19 @@ namespace GarroRa.Forms.Common
         /// <param name="parentImportNode">父节点</param>
         private void BindProjectChildTree(TreeNode treeItem, NodeModel parentImportNode)
         {
-            foreach (var dot in parentImportNode.ChildNodes)
+            foreach (var importNode in parentImportNode.ChildNodes)
             {
-                var node = new TreeNode(dot.Title);
-                node.Tag = dot;
-                var icon = dot.IsUser ? dot.NodeType.ToString() : MbNodeType.Folder.ToString();
+                var node = new TreeNode(importNode.Title);
+                node.Tag = importNode;
+                var icon = importNode.IsUser ? importNode.NodeType.ToString() : MbNodeType.Folder.ToString();
                 node.ImageKey = icon;
                 node.SelectedImageKey = icon;
-                node.Checked = dot.Checked;
+                node.Checked = importNode.Checked;
                 node.EnsureVisible();
                 treeItem.Nodes.Add(node);
-                if (dot.ChildNodes?.Count > 0)
+                if (importNode.ChildNodes?.Count > 0)
                 {
-                    BindProjectChildTree(node, dot);
+                    BindProjectChildTree(node, importNode);
                 }
                 node.Expand();
             }

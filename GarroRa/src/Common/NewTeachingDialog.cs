@@ -56,8 +56,8 @@ namespace GarroRa.Forms.Common
 
             // The same file is appended to the player's playlist, which keeps list indexes and
             // playlist order aligned.
-            var player = awmNewTeacher.newMedia(songsInfo.FilePath);
-            awmNewTeacher.currentPlaylist.appendItem(player);
+            var media = awmNewTeacher.newMedia(songsInfo.FilePath);
+            awmNewTeacher.currentPlaylist.appendItem(media);
         }
 
         /// <summary>

@@ -818,8 +818,8 @@ namespace GarroRa.Forms.Common
                             foreach (var item in selectedNodes)
                             {
                                 var node = (NodeModel)item.Tag;
-                                var cellData = node.GetBaoYanCellDataFunc?.Invoke();
-                                CellUtils.SetContent(cell, cellData);
+                                var baoYanCellData = node.GetBaoYanCellDataFunc?.Invoke();
+                                CellUtils.SetContent(cell, baoYanCellData);
                                 // Labels are gathered across all selected nodes without
                                 // duplicates, in the order they are first seen.
                                 for (int i = 0; i < cell.GetTotalSheets(); i++)
@@ -835,8 +835,8 @@ namespace GarroRa.Forms.Common
                                     return;
                                 }
 
-                                var cellData1 = node.GetPrimaryCellDataFunc?.Invoke();
-                                CellUtils.SetContent(cell, cellData1);
+                                var primaryCellData = node.GetPrimaryCellDataFunc?.Invoke();
+                                CellUtils.SetContent(cell, primaryCellData);
                                 for (int i = 0; i < cell.GetTotalSheets(); i++)
                                 {
                                     string name = cell.GetSheetLabel(i);
@@ -850,8 +850,8 @@ namespace GarroRa.Forms.Common
                                     return;
                                 }
 
-                                var cellData2 = node.GetYuanShiCellDataFunc?.Invoke();
-                                CellUtils.SetContent(cell, cellData2);
+                                var yuanShiCellData = node.GetYuanShiCellDataFunc?.Invoke();
+                                CellUtils.SetContent(cell, yuanShiCellData);
                                 for (int i = 0; i < cell.GetTotalSheets(); i++)
                                 {
                                     string name = cell.GetSheetLabel(i);

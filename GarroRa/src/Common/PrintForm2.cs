@@ -281,10 +281,10 @@ namespace GarroRa.Forms.Common
         /// </summary>
         private void SelectChild(bool check)
         {
-            TreeNode subMbMenuNode = this.ProjectTreeListView.CurrentNode;
-            if (subMbMenuNode != null)
+            TreeNode currentNode = this.ProjectTreeListView.CurrentNode;
+            if (currentNode != null)
             {
-                subMbMenuNode.EachChildsDo(m => m.Nodes, item => item.Checked = check);
+                currentNode.EachChildsDo(m => m.Nodes, item => item.Checked = check);
             }
         }
 

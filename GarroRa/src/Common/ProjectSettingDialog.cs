@@ -82,10 +82,10 @@ namespace GarroRa.Forms.Common
             {
                 Cell.SaveEdit();
                 //取出所有的占位符
-                var List = LinkUtils.GetCellLinkModels(this.Cell);
+                var links = LinkUtils.GetCellLinkModels(this.Cell);
                 // Add-or-update by Note; if one Note is linked from several cells, the last cell
                 // read wins.
-                foreach (var l in List)
+                foreach (var l in links)
                 {
                     //将值赋值到保存的列表中
                     var ss = this.Cell.GetCellString2(l.Col, l.Row, l.Sheet);

@@ -106,7 +106,7 @@ namespace GarroRa.Forms.Common
                     }
                     return true;
                 };
-                Action<TablePackageModel> packageCb = mbNode =>
+                Action<TablePackageModel> packageCb = package =>
                 {
                     findAmount++;
                     // Control changes go through Invoke so they run on the UI thread whatever
@@ -114,7 +114,7 @@ namespace GarroRa.Forms.Common
                     this.Invoke(() =>
                     {
                         this.ResultTitle.Text = string.Format("查找到{0}个结果", findAmount);
-                        this.MappingNodeTreeNode(mbNode).AddTo(this.InfoTreeView);
+                        this.MappingNodeTreeNode(package).AddTo(this.InfoTreeView);
                     });
                 };
                 Action<UniteMbNodeModel> nodeCb = mbNode =>
@@ -203,8 +203,8 @@ namespace GarroRa.Forms.Common
             }
             else if (node.Tag != null && node.Tag is UniteMbNodeModel)
             {
-                var packageModel = node.Tag as UniteMbNodeModel;
-                _commandSender.Send(new ShowPackageNodeByIdCommand { IsPackage = false, NodeId = packageModel.Id });
+                var mbNode = node.Tag as UniteMbNodeModel;
+                _commandSender.Send(new ShowPackageNodeByIdCommand { IsPackage = false, NodeId = mbNode.Id });
             }
         }
 

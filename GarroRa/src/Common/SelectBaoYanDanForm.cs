@@ -303,22 +303,22 @@ namespace GarroRa.Forms.Common
                     true,
                     (progressReport, checkCancel, form) =>
                     {
-                        byte[] c;
+                        byte[] cellContent;
                         // A template with no cloud file opens as a blank sheet instead of failing.
                         if (mb.CellCloudFileId.HasValue)
                         {
-                            c = GetMbCellContent(mb.CellCloudFileId.Value);
+                            cellContent = GetMbCellContent(mb.CellCloudFileId.Value);
                         }
                         else
                         {
-                            c = CellUtils.GetBlankCellContent();
+                            cellContent = CellUtils.GetBlankCellContent();
                         }
 
                         // The cell control and both setting windows must be touched on the UI
                         // thread. The settings windows are re-pointed at the newly opened cell.
                         this.Invoke(delegate
                         {
-                            _cellForm.OpenCell(c);
+                            _cellForm.OpenCell(cellContent);
                             CellPanel.Visible = true;
                             CurrentCellTagNameTextBox.Text = string.Empty;
                             var cell = _cellForm.GetCell();

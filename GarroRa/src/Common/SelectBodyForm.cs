@@ -105,10 +105,10 @@ namespace GarroRa.Forms.Common
         {
             if (bsCompanyType.Current != null)
             {
-                var cc = bsCompanyType.Current as DataRowView;
+                var companyTypeRow = bsCompanyType.Current as DataRowView;
                 // The Id column was added as "ID". DataTable column lookup ignores case, so "Id"
                 // still finds it.
-                bsCompany.Filter = string.Format("CompanyType={0}", cc.Row["Id"]);
+                bsCompany.Filter = string.Format("CompanyType={0}", companyTypeRow.Row["Id"]);
             }
         }
 

@@ -311,11 +311,11 @@ namespace GarroRa.Forms.Common
                 .FindAll(m => !m.ParentId.HasValue)
                 .OrderBy(m => m.SortNo, true, m => m.Id, true);
 
-            foreach (BaoYanDanModel ddl in topTables)
+            foreach (BaoYanDanModel topTable in topTables)
             {
-                TreeNode ddlNode = this.MappingBaoYanDanNodeTreeNode(ddl);
-                this._selfBYDRootNode.Nodes.Add(ddlNode);
-                this.BindBYDMBChildTreeViewAndContinue(ddlNode, this._selfBYDMbsTables);
+                TreeNode topNode = this.MappingBaoYanDanNodeTreeNode(topTable);
+                this._selfBYDRootNode.Nodes.Add(topNode);
+                this.BindBYDMBChildTreeViewAndContinue(topNode, this._selfBYDMbsTables);
             }
 
             if (!string.IsNullOrEmpty(this._defaultId))

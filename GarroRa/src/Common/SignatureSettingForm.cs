@@ -89,11 +89,11 @@ namespace GarroRa.Forms.Common
             _signSettingModel.SignList.Clear();
             // The list is rebuilt in table order, not view order. The step order travels in each
             // item's SignOrder.
-            foreach (DataRow drString in _flowDt.Rows)
+            foreach (DataRow flowRow in _flowDt.Rows)
             {
                 var sf = new SignSettingModel.SignFlowItemModel();
-                sf.CompanyId = (long)drString["CompanyId"];//公司ID
-                sf.SignOrder = (int)drString["SignOrder"];//步骤
+                sf.CompanyId = (long)flowRow["CompanyId"];//公司ID
+                sf.SignOrder = (int)flowRow["SignOrder"];//步骤
                 _signSettingModel.SignList.Add(sf);
             }
             SetSignSettingCommand.StatusModel status = null;

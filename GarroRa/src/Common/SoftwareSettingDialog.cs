@@ -134,8 +134,7 @@ namespace GarroRa.Forms.Common
 
         private void JianCheckResultLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            var f = (string)JianCheckResultLabel.Tag;
-            using (var formatForm = new JianCheckResultForm(f))
+            using (var formatForm = new JianCheckResultForm((string)JianCheckResultLabel.Tag))
             {
                 formatForm.StartPosition = FormStartPosition.CenterScreen;
                 if (formatForm.ShowDialog(this) == DialogResult.OK)
@@ -147,8 +146,7 @@ namespace GarroRa.Forms.Common
 
         private void YuanCheckResultLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            var f = (string)YuanCheckSituationLinkLabel.Tag;
-            using (var formatForm = new YuanCheckSituationFormatSetForm(f))
+            using (var formatForm = new YuanCheckSituationFormatSetForm((string)YuanCheckSituationLinkLabel.Tag))
             {
                 formatForm.StartPosition = FormStartPosition.CenterScreen;
                 if (formatForm.ShowDialog(this) == DialogResult.OK)

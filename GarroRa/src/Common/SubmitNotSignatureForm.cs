@@ -135,8 +135,7 @@ namespace GarroRa.Forms.Common
                             infoM = _infos.Find(m => m.Id == infoId);
                             if (infoM != null)
                             {
-                                var submittable = GetSubmittable(infoM);
-                                dr["SettingState"] = submittable;
+                                dr["SettingState"] = GetSubmittable(infoM);
                             }
                         }
                     }

@@ -140,8 +140,7 @@ namespace GarroRa.Forms.Common
                             info = _infos.Find(m => m.Id == infoId);
                             if (info != null)
                             {
-                                var submittable = GetSubmittable(info);
-                                dr["SettingState"] = submittable;
+                                dr["SettingState"] = GetSubmittable(info);
                             }
                         }
                     }

@@ -108,12 +108,12 @@ namespace GarroRa.Forms.Common
             // Roots are links with no ParentId. A link whose parent is not in the list never
             // appears.
             var rootList = list.FindAll(m => string.IsNullOrEmpty(m.ParentId));
-            foreach (var rootName in rootList)
+            foreach (var rootLink in rootList)
             {
-                var name = rootName.Name;
+                var name = rootLink.Name;
                 var root = new TreeNode(name);
-                root.Tag = rootName;
-                root.Name = rootName.Id;
+                root.Tag = rootLink;
+                root.Name = rootLink.Id;
                 treeView.Nodes.Add(root);
 
                 ReBindTreeView(root, list);
@@ -127,8 +127,8 @@ namespace GarroRa.Forms.Common
         private void ReBindTreeView(TreeNode parentNode, List<LinkNodeModel> list)
         {
             LinkNodeModel parentSetting = (LinkNodeModel) parentNode.Tag;
-            var list2 = list.FindAll(m => m.ParentId == parentSetting.Id);
-            foreach (var item in list2)
+            var children = list.FindAll(m => m.ParentId == parentSetting.Id);
+            foreach (var item in children)
             {
                 var name = item.Name;
                 var tn = new TreeNode(name);
