@@ -93,8 +93,8 @@ namespace GarroRa.Forms
                     {
                         foreach (var item in node.Examples)
                         {
-                            TreeNode xmNode = MappingExampleNode(item);
-                            LiTreeView.Nodes.Add(xmNode);
+                            TreeNode exampleNode = MappingExampleNode(item);
+                            LiTreeView.Nodes.Add(exampleNode);
                         }
                     }
                 }
@@ -105,8 +105,8 @@ namespace GarroRa.Forms
                     {
                         foreach (var item in spaceSelfExamples)
                         {
-                            TreeNode xmNode = MappingSpaceSelfExampleNode(item);
-                            LiTreeView.Nodes.Add(xmNode);
+                            TreeNode exampleNode = MappingSpaceSelfExampleNode(item);
+                            LiTreeView.Nodes.Add(exampleNode);
                         }
                     }
                 }

@@ -868,7 +868,7 @@ namespace GarroRa.Forms
             this.Invoke(() =>
             {
                 // ExpandAll must not be cancelled by a double click's leftover guard.
-                this._stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+                this._stopHasTableNodeCollapseOrExpandOnce = false;
                 this.MBForHasTableTreeView.BeginUpdate();
                 this.MBForHasTableTreeView.Nodes.Clear();
                 this.MBForHasTableTreeView.Nodes.AddRange(treeNodes.ToArray());
@@ -1132,7 +1132,7 @@ namespace GarroRa.Forms
             {
                 if (node.TreeView == this.MBForHasTableTreeView)
                 {
-                    _stopCurrentMBNodeCollapseOrExpandOnce2 = true;
+                    _stopHasTableNodeCollapseOrExpandOnce = true;
                 }
                 else
                 {

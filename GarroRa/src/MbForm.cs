@@ -174,19 +174,19 @@ namespace GarroRa.Forms
         /// </summary>
         private void MBForHasTableTreeView_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
         {
-            if (_stopCurrentMBNodeCollapseOrExpandOnce2)
+            if (_stopHasTableNodeCollapseOrExpandOnce)
             {
                 e.Cancel = true;
-                _stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+                _stopHasTableNodeCollapseOrExpandOnce = false;
             }
         }
 
         private void MBForHasTableTreeView_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
-            if (_stopCurrentMBNodeCollapseOrExpandOnce2)
+            if (_stopHasTableNodeCollapseOrExpandOnce)
             {
                 e.Cancel = true;
-                _stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+                _stopHasTableNodeCollapseOrExpandOnce = false;
             }
         }
 
@@ -613,7 +613,7 @@ namespace GarroRa.Forms
         /// Set elsewhere and consumed by the has-table tree's BeforeExpand or BeforeCollapse,
         /// whichever fires first.
         /// </summary>
-        private bool _stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+        private bool _stopHasTableNodeCollapseOrExpandOnce = false;
         private SyroRex.WinForm.UserControls.MyTreeView MbTreeView;
         private ContextMenuStrip MbMenu;
         private ToolStripMenuItem AddTableMenu;

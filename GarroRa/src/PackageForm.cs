@@ -72,7 +72,7 @@ namespace GarroRa.Forms
         private List<TablePackageModel> _fillPackages;
         private TreeNode _centerFormOpenNode;
         private bool _stopCurrentMBNodeCollapseOrExpandOnce = false;
-        private bool _stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+        private bool _stopHasTableNodeCollapseOrExpandOnce = false;
         private bool _isFirst = false;
         private bool _isAllLoaded = false;
         private long _currentSelectedNodeId = 0;
@@ -590,8 +590,8 @@ namespace GarroRa.Forms
                 case FillType.Keywords:
                     this._fillPackages = new List<TablePackageModel>();
                     // IndexOf(string) compares case-sensitively using the current culture.
-                    var nodes2 = this._packages.FindAll(m => m.Name.IndexOf(keywords) >= 0);
-                    foreach (var node in nodes2)
+                    var matchedPackages = this._packages.FindAll(m => m.Name.IndexOf(keywords) >= 0);
+                    foreach (var node in matchedPackages)
                     {
                         if (!this._fillPackages.Contains(node))
                         {
@@ -681,8 +681,8 @@ namespace GarroRa.Forms
 
             var nodes = new List<TablePackageModel>();
             var tablePackageIds = this._commandSender.SendAndGetResult<List<long>, GetInfoTablePackageIdsCommand>(new GetInfoTablePackageIdsCommand(), m => m.ReturnTablePackageIds);
-            var nodes2 = this._packages.FindAll(m => tablePackageIds?.Contains(m.Id) ?? false);
-            foreach (var node in nodes2)
+            var packagesWithTables = this._packages.FindAll(m => tablePackageIds?.Contains(m.Id) ?? false);
+            foreach (var node in packagesWithTables)
             {
                 if (!nodes.Contains(node))
                 {
@@ -1259,9 +1259,9 @@ namespace GarroRa.Forms
             }
             AddTable(PackageTreeView.CurrentNode);
             // A double click also toggles the node. These flags cancel the next collapse or expand
-            // once, so the node keeps its state. Flag 2 is used up by the has-table tree.
+            // once, so the node keeps its state. The second is used up by the has-table tree.
             _stopCurrentMBNodeCollapseOrExpandOnce = true;
-            _stopCurrentMBNodeCollapseOrExpandOnce2 = true;
+            _stopHasTableNodeCollapseOrExpandOnce = true;
         }
 
         private void AddTableMenu_Click(object sender, EventArgs e)
@@ -1572,8 +1572,7 @@ namespace GarroRa.Forms
                     foreach (var child in children)
                     {
                         var node = MappingNodeTreeNode(child);
-                        var tempNode = MappingLoadingNodeTreeNode();
-                        node.Nodes.Add(tempNode);
+                        node.Nodes.Add(MappingLoadingNodeTreeNode());
                         list.Add(node);
                     }
 
@@ -1639,8 +1638,8 @@ namespace GarroRa.Forms
         {
             var nodes = new List<TablePackageModel>();
             var tablePackageIds = this._commandSender.SendAndGetResult<List<long>, GetInfoTablePackageIdsCommand>(new GetInfoTablePackageIdsCommand(), m => m.ReturnTablePackageIds);
-            var nodes2 = this._packages.FindAll(m => tablePackageIds?.Contains(m.Id) ?? false);
-            foreach (var node in nodes2)
+            var packagesWithTables = this._packages.FindAll(m => tablePackageIds?.Contains(m.Id) ?? false);
+            foreach (var node in packagesWithTables)
             {
                 if (!nodes.Contains(node))
                 {
@@ -1741,22 +1740,22 @@ namespace GarroRa.Forms
 
                 this.FillHasTableData();
                 var children = TreeNodeUtils.GetAllNodes(this.PackageForHasTableTreeView);
-                foreach (TreeNode maintTreeNode in children)
+                foreach (TreeNode hasTableTreeNode in children)
                 {
-                    if (maintTreeNode.Tag != null && maintTreeNode.Tag is TablePackageModel && ((TablePackageModel)maintTreeNode.Tag).Id == id)
+                    if (hasTableTreeNode.Tag != null && hasTableTreeNode.Tag is TablePackageModel && ((TablePackageModel)hasTableTreeNode.Tag).Id == id)
                     {
                         this.Invoke(new XAction(() =>
                         {
-                            PackageForHasTableTreeView.SetCurrentNode(maintTreeNode, true);
+                            PackageForHasTableTreeView.SetCurrentNode(hasTableTreeNode, true);
                         }));
                         break;
                     }
-                    else if (maintTreeNode.Tag != null && maintTreeNode.Tag is UniteMbNodeModel && maintTreeNode.Parent != null && maintTreeNode.Parent.Tag is TablePackageModel &&
-                        ((TablePackageModel)maintTreeNode.Parent.Tag).Id == parentId && ((UniteMbNodeModel)maintTreeNode.Tag).Id == id)
+                    else if (hasTableTreeNode.Tag != null && hasTableTreeNode.Tag is UniteMbNodeModel && hasTableTreeNode.Parent != null && hasTableTreeNode.Parent.Tag is TablePackageModel &&
+                        ((TablePackageModel)hasTableTreeNode.Parent.Tag).Id == parentId && ((UniteMbNodeModel)hasTableTreeNode.Tag).Id == id)
                     {
                         this.Invoke(new XAction(() =>
                         {
-                            PackageForHasTableTreeView.SetCurrentNode(maintTreeNode, true);
+                            PackageForHasTableTreeView.SetCurrentNode(hasTableTreeNode, true);
                         }));
                         break;
                     }
@@ -1992,10 +1991,10 @@ namespace GarroRa.Forms
 
         private void PackageForHasTableTreeView_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
         {
-            if (_stopCurrentMBNodeCollapseOrExpandOnce2)
+            if (_stopHasTableNodeCollapseOrExpandOnce)
             {
                 e.Cancel = true;
-                _stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+                _stopHasTableNodeCollapseOrExpandOnce = false;
             }
         }
         /// <summary>
@@ -2003,10 +2002,10 @@ namespace GarroRa.Forms
         /// </summary>
         private void PackageForHasTableTreeView_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
-            if (_stopCurrentMBNodeCollapseOrExpandOnce2)
+            if (_stopHasTableNodeCollapseOrExpandOnce)
             {
                 e.Cancel = true;
-                _stopCurrentMBNodeCollapseOrExpandOnce2 = false;
+                _stopHasTableNodeCollapseOrExpandOnce = false;
             }
 
            

@@ -138,12 +138,12 @@ namespace GarroRa.Forms
 
         private void UpdateMBNode(TreeNode node)
         {
-            SelfMbNodeModel node2 = node.Tag as SelfMbNodeModel;
+            SelfMbNodeModel model = node.Tag as SelfMbNodeModel;
 
-            if (node2 != null)
+            if (model != null)
             {
                 // A null title is shown as empty text.
-                node.Text = node2.Title ?? "";
+                node.Text = model.Title ?? "";
             }
 
             SetMBNodeImage(node);
@@ -882,9 +882,8 @@ namespace GarroRa.Forms
                 TreeNode selectedNode = currentNode;
                 foreach(TreeNode rootNode in MBTreeView.Nodes)
                 {
-                    TreeNode nodeTmp = rootNode;
                     XFunc<IEnumerable, TreeNode> childrenGetter = m => m.Nodes;
-                    CollectionUtils.EachChildsDo(nodeTmp, childrenGetter, m =>
+                    CollectionUtils.EachChildsDo(rootNode, childrenGetter, m =>
                     {
                         if (!(m.Tag is SelfMbNodeModel))
                         {

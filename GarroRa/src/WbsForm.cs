@@ -249,7 +249,7 @@ namespace GarroRa.Forms
                         itemUrl += "?mode=personal";
                     }
 
-                    var cmd = new OpenInfoCommand
+                    command = new OpenInfoCommand
                     {
                         AfterOpenAction = () =>
                         {
@@ -278,8 +278,6 @@ namespace GarroRa.Forms
                             }
                         }
                     };
-
-                    command = cmd;
                 }
                 else
                 {
@@ -307,7 +305,7 @@ namespace GarroRa.Forms
                     var name = node.Text;
                     selectNode = (WbsModel)node.Parent.Tag;
                     // 表格
-                    var cmd = new OpenInfoCommand
+                    command = new OpenInfoCommand
                     {
                         AfterOpenAction = () =>
                         {
@@ -336,8 +334,6 @@ namespace GarroRa.Forms
                             },
                         }
                     };
-
-                    command = cmd;
 
                     if (currnetInfo.BaoYanCellFileId.HasValue)
                     {
@@ -459,7 +455,7 @@ namespace GarroRa.Forms
                         foreach (var item in childNodeList)
                         {
                             // Children in the import list must be repointed to the new server id
-                            // before the recursive call below. The call at 482 looks up children
+                            // before the recursive call below. BuildImportTree looks up children
                             // by the new node's Id, so without this they would never be found.
                             // This changes the caller's WbsModel objects in place.
                             item.ParentId = wbsNode.Id;
@@ -1162,7 +1158,7 @@ namespace GarroRa.Forms
                     Console.WriteLine($"currNo：{currentNo},preNo：{preNo}");
 
                     // The two SortNo values are swapped on the Tag objects, and those are the _wbs
-                    // entries, so the cache write at 1112 picks them up.
+                    // entries, so WriteLocalDatas below picks them up.
                     currentNodeInfo.SortNo = preNo;
                     preNodeInfo.SortNo = currentNo;
 
@@ -1680,8 +1676,8 @@ namespace GarroRa.Forms
         {
             // A null current node gives false here, and the else branch then passes null, which
             // also creates at top level.
-            var rootNode = WbsTreeView.CurrentNode?.Name.Equals(WBS_ROOT) ?? false;
-            if (rootNode)
+            var isRootNode = WbsTreeView.CurrentNode?.Name.Equals(WBS_ROOT) ?? false;
+            if (isRootNode)
             {
                 AddWbsNode(null);
             }
@@ -1813,8 +1809,8 @@ namespace GarroRa.Forms
                             // ancestors are both selected.
                             var childNodes = GetChildNodes(currentNode.Id);
 
-                            // Matching on both Id and ParentId finds the exact entry, and 1671
-                            // removes entries by the same pair.
+                            // Matching on both Id and ParentId finds the exact entry, and the
+                            // RemoveAll below removes entries by the same pair.
                             var wbsNode = _wbs.Find(m => m.Id == currentNode.Id && m.ParentId == currentNode.ParentId);
 
                             deleteNodes.Add(wbsNode);

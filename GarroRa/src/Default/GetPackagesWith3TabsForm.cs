@@ -44,9 +44,9 @@ namespace GarroRa.Forms.Default
 
             // The ticks make each opening request a distinct URL, so a cached copy of the official
             // page is not reused. The "&" assumes the returned URL already has a query string.
-            var pageUrl_1 = _commandSender.SendAndGetResult<string, GetOfficialPackagePageCommand>(new GetOfficialPackagePageCommand(), m => m.ReturnUrl) + "&t=" + DateTime.Now.Ticks;
-            var pageUrl_2 = _commandSender.SendAndGetResult<string, GetTemplatePackagePageCommand>(new GetTemplatePackagePageCommand(), m => m.ReturnUrl);
-            var pageUrl_3 = _commandSender.SendAndGetResult<string, GetProjectPackagePageCommand>(new GetProjectPackagePageCommand(), m => m.ReturnUrl);
+            var officialPageUrl = _commandSender.SendAndGetResult<string, GetOfficialPackagePageCommand>(new GetOfficialPackagePageCommand(), m => m.ReturnUrl) + "&t=" + DateTime.Now.Ticks;
+            var spacePageUrl = _commandSender.SendAndGetResult<string, GetTemplatePackagePageCommand>(new GetTemplatePackagePageCommand(), m => m.ReturnUrl);
+            var projectPageUrl = _commandSender.SendAndGetResult<string, GetProjectPackagePageCommand>(new GetProjectPackagePageCommand(), m => m.ReturnUrl);
 
             // Each browser stays hidden until its page finishes loading, and the tab's loading
             // picture shows in the meantime.
@@ -77,7 +77,7 @@ namespace GarroRa.Forms.Default
 
                 _closeBtnIsDisable = false;
             });
-            _officialWebsiteWb.Navigate(pageUrl_1);
+            _officialWebsiteWb.Navigate(officialPageUrl);
 
             _spaceWebsiteWb = new WebBrowser { Visible = false };
             _spaceWebsiteWb.DocumentCompleted += _spaceWebsiteWb_DocumentCompleted;
@@ -89,7 +89,7 @@ namespace GarroRa.Forms.Default
             {
                 _isEdit = packageIsEdit;
             });
-            _spaceWebsiteWb.Navigate(pageUrl_2);
+            _spaceWebsiteWb.Navigate(spacePageUrl);
 
             _projectWebsiteWb = new WebBrowser { Visible = false };
             _projectWebsiteWb.DocumentCompleted += _projectWebsiteWb_DocumentCompleted;
@@ -101,7 +101,7 @@ namespace GarroRa.Forms.Default
             {
                 _isEdit = packageIsEdit;
             });
-            _projectWebsiteWb.Navigate(pageUrl_3);
+            _projectWebsiteWb.Navigate(projectPageUrl);
         }
 
         void _projectWebsiteWb_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)

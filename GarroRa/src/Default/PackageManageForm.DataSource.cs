@@ -467,11 +467,11 @@ namespace GarroRa.Forms.Default
         {
             if (node.ParentNodeId != null)
             {
-                var temp = _mbNodes.Find(m => m.Id == node.ParentNodeId);
-                if (temp != null)
+                var parent = _mbNodes.Find(m => m.Id == node.ParentNodeId);
+                if (parent != null)
                 {
-                    var parents = GetParentNodes(temp) ?? new List<MbNodeModel>();
-                    parents.Add(temp);
+                    var parents = GetParentNodes(parent) ?? new List<MbNodeModel>();
+                    parents.Add(parent);
                     return parents;
                 }
             }
@@ -689,10 +689,10 @@ namespace GarroRa.Forms.Default
             {
                 return;
             }
-            var temp =node.Tag as TablePackageModel;
+            var package =node.Tag as TablePackageModel;
             toolStripSeparator6.Visible = true;
-            MakePublic2Others.Visible = temp.IsHidden;
-            HidePackage2Others.Visible = !temp.IsHidden; 
+            MakePublic2Others.Visible = package.IsHidden;
+            HidePackage2Others.Visible = !package.IsHidden; 
         }
 
 

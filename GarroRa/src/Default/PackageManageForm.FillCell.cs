@@ -127,7 +127,7 @@ namespace GarroRa.Forms.Default
                     {
                         var professionId = professionGroup.Key;
                         //排序。1-2022至2020，2-2023至2020等
-                        var temp = professionGroup.Value.OrderByDesc(m => m.SortNo);
+                        var sortedMbs = professionGroup.Value.OrderByDesc(m => m.SortNo);
                         // One group node is created per province and profession, and its templates
                         // are listed by SortNo descending beneath it.
                         var mbTypeTreeNode = this.Invoke(() =>
@@ -136,16 +136,16 @@ namespace GarroRa.Forms.Default
                             MbTreeView.Nodes.Add(node);
                             return node;
                         });
-                        foreach (var mb in temp)
+                        foreach (var mb in sortedMbs)
                         {
                             this.Invoke(() =>
                             {
-                                var mbm = MappingMbTreeNode(mb);
-                                mbTypeTreeNode.Nodes.Add(mbm);
+                                var mbTreeNode = MappingMbTreeNode(mb);
+                                mbTypeTreeNode.Nodes.Add(mbTreeNode);
                                 var mbnodes = nodes.FindAll(m => m.MbId == mb.MbId);
                                 // Official branches only check for cancellation. The visible
                                 // progress numbers come from the self-template binding below.
-                                BindMBTreeView(mbm, mbnodes, (current, total) =>
+                                BindMBTreeView(mbTreeNode, mbnodes, (current, total) =>
                                 {
                                     if (checkCancel.Invoke())
                                     {
@@ -775,14 +775,14 @@ namespace GarroRa.Forms.Default
                 form.Size = new System.Drawing.Size(800, 500);
                 form.CloseFormWhenEsc = true;
                 form.SetObjectForScripting(new CopyPackagePageWebBrowserScriptExecuter(form,
-                    __actionResult =>
+                    succeeded =>
                     {
                         //显示加载效果，同步执行加载远程工序数据，复制工序。
                         ProgressTaskForm.Start("复制工序", false, (progressReport, checkCancel, f) =>
                         {
                             // A failed copy throws inside the progress task, so nothing is
                             // reloaded and neither form is closed.
-                            if (!__actionResult)
+                            if (!succeeded)
                             {
                                 throw new Exception("复制出错");
                             }
