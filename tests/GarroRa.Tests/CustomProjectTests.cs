@@ -239,7 +239,7 @@ namespace GarroRa.Tests
                 var imported = under(21).ToList();
                 Assert.Equal(new long?[] { 4001, 4002, 4003, 4005 }, imported.Where(m => m.NodeType != MbNodeType.Folder).Select(m => m.TableCellFileId).OrderBy(i => i));
                 Assert.Equal(imported.Count, TreeNodeUtils.GetAllNodes(Tree(pane)).Cast<TreeNode>().Count(n => n.FullPath.StartsWith(target.FullPath + Tree(pane).PathSeparator)));
-                Assert.Equal("导入完成", ((ToolStripStatusLabel)((StatusStrip)form.Controls.OfType<StatusStrip>().Single()).Items["NotifyLabel"]).Text);
+                Assert.Equal("导入完成", ((ToolStripStatusLabel)form.Controls.OfType<StatusStrip>().Single().Items["NotifyLabel"]).Text);
             });
         }
 

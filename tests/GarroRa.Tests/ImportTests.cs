@@ -79,9 +79,9 @@ namespace GarroRa.Tests
                 Assert.Contains("施工日志", shown);
                 Assert.Equal("导入完成", message);
                 var targetId = ((WbsModel)target.Tag).Id;
-                var service = bus.SendAndGetResult(new GetWbsNodesCommand { UnitProjectId = 1 }, m => m.ReturnWbsDatas).List;
+                var serviceNodes = bus.SendAndGetResult(new GetWbsNodesCommand { UnitProjectId = 1 }, m => m.ReturnWbsDatas).List;
                 Func<long, System.Collections.Generic.IEnumerable<WbsModel>> under = null;
-                under = id => service.Where(n => n.ParentId == id).SelectMany(n => new[] { n }.Concat(under(n.Id)));
+                under = id => serviceNodes.Where(n => n.ParentId == id).SelectMany(n => new[] { n }.Concat(under(n.Id)));
                 var imported = under(targetId).ToList();
                 Assert.Equal(new long[] { 1, 2, 3, 4 }, imported.Where(n => !n.IsFolder).Select(n => n.InfoId.Value).OrderBy(i => i));
                 Assert.Contains(imported, n => n.IsFolder);

@@ -119,7 +119,7 @@ namespace GarroRa.Tests
                         dialog.Close();
                     });
                 });
-                ((MenuStrip)form.MainMenuStrip).Items["PrintMenuItem"].PerformClick();
+                form.MainMenuStrip.Items["PrintMenuItem"].PerformClick();
 
                 // The table and its 报验单, two copies each, each page with the QR code at its top right.
                 Assert.Equal(new[] { 2, 2 }, recorder.Copies);

@@ -24,7 +24,7 @@
 //   mono /tmp/ResxGen.exe NortaNia/src/Properties/Resources.resx \
 //     -class NortaNia.Properties.Resources=NortaNia/src/Properties/Resources.Designer.cs \
 //     $(grep -o 'Properties\.Resources\.[A-Za-z0-9_]*' NortaNia/src/Forms/EditFormV3.Designer.cs | sed 's/.*\.//; s/$/=square:16x16/' | sort -u)
-// In part 002 the images of the image-only tool-strip buttons (the arrow_*_blue resources and the expand,
+// In GarroRa the images of the image-only tool-strip buttons (the arrow_*_blue resources and the expand,
 // collapse and reload buttons of the tree panes) carry the square:16x16 image written by this tool.
 using System;
 using System.Collections.Generic;

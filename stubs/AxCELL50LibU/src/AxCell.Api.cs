@@ -418,18 +418,18 @@ namespace AxCELL50LibU
                 cell.Border[side] = style;
                 cell.BorderColor[side] = color;
             }
-            int nCol = col;
-            int nRow = row;
+            int neighbourCol = col;
+            int neighbourRow = row;
             int opposite;
             switch (side)
             {
-                case Side.Left: nCol--; opposite = Side.Right; break;
-                case Side.Right: nCol++; opposite = Side.Left; break;
-                case Side.Top: nRow--; opposite = Side.Bottom; break;
-                case Side.Bottom: nRow++; opposite = Side.Top; break;
+                case Side.Left: neighbourCol--; opposite = Side.Right; break;
+                case Side.Right: neighbourCol++; opposite = Side.Left; break;
+                case Side.Top: neighbourRow--; opposite = Side.Bottom; break;
+                case Side.Bottom: neighbourRow++; opposite = Side.Top; break;
                 default: return;
             }
-            CellData neighbour = sheet.Get(nCol, nRow);
+            CellData neighbour = sheet.Get(neighbourCol, neighbourRow);
             if (neighbour != null)
             {
                 neighbour.Border[opposite] = 0;

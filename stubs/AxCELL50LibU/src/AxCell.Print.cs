@@ -217,8 +217,7 @@ namespace AxCELL50LibU
             }
             document.PrinterSettings.Copies = _book.Print.Copies;
             SizeF paperMm = _book.Print.PaperMillimetres;
-            PaperSize paper = new PaperSize("Cell", (int)Math.Round(paperMm.Width / 25.4 * 100), (int)Math.Round(paperMm.Height / 25.4 * 100));
-            document.DefaultPageSettings.PaperSize = paper;
+            document.DefaultPageSettings.PaperSize = new PaperSize("Cell", (int)Math.Round(paperMm.Width / 25.4 * 100), (int)Math.Round(paperMm.Height / 25.4 * 100));
             document.DefaultPageSettings.Landscape = false;
             document.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
             int next = 0;
