@@ -1021,8 +1021,8 @@ namespace GarroRa.Forms
 
                 string filePath = open.FileName;
 
-                DialogResult dr1 = MessageBox.Show(this, "导入表格将覆盖当前表格，继续？", "提示", MessageBoxButtons.YesNo);
-                if (dr1 == DialogResult.No)
+                DialogResult answer = MessageBox.Show(this, "导入表格将覆盖当前表格，继续？", "提示", MessageBoxButtons.YesNo);
+                if (answer == DialogResult.No)
                 {
                     return;
                 }

@@ -204,7 +204,6 @@ namespace GarroRa.Forms.Default
                 return false;
             }
             var beMoveInfo = (TablePackageModel)beMoveNode.Tag;
-            var newParentInfo = (TablePackageModel)newParentNode.Tag;
             if (upOrDown)
             {
                 _commandSender.Send<UpGradeTablePackageCommand>(new UpGradeTablePackageCommand { InfoPackageId = beMoveInfo.Id });
@@ -747,10 +746,10 @@ namespace GarroRa.Forms.Default
         public class CopyPackagePageWebBrowserScriptExecuter : WebBrowserScriptExecuter
         {
 
-            private Action<bool> __actionResult;
+            private Action<bool> _actionResult;
             internal CopyPackagePageWebBrowserScriptExecuter(Form form, Action<bool> actionResult) : base(form)
             {
-                __actionResult = actionResult;
+                _actionResult = actionResult;
             }
 
             /// <summary>
@@ -759,7 +758,7 @@ namespace GarroRa.Forms.Default
             /// </summary>
             public void CopyPackage(bool data)
             {
-                __actionResult(data);
+                _actionResult(data);
             }
         }
 

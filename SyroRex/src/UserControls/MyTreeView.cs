@@ -169,7 +169,7 @@ namespace SyroRex.WinForm.UserControls {
       }
     }
 
-    private void SetCurrentNode1(TreeNode node) {
+    private void ChangeCurrentNode(TreeNode node) {
       var previousNode = _currentNode;
       _currentNode = node;
       if (previousNode != null) {
@@ -193,7 +193,7 @@ namespace SyroRex.WinForm.UserControls {
         AddSelectNode(node);
       }
       _mouseClicks = 0;
-      SetCurrentNode1(node);
+      ChangeCurrentNode(node);
       // SelectedNode is assigned on the control's thread through Invoke.
       this.Invoke(new XAction(() =>
       {
@@ -265,7 +265,7 @@ namespace SyroRex.WinForm.UserControls {
         if (mouseButtons != MouseButtons.Right || !SelectedNodes.Contains(clickNode)) {
           ClearSelectNodes();
           AddSelectNode(clickNode);
-          this.SetCurrentNode1(clickNode);
+          this.ChangeCurrentNode(clickNode);
         }
       }
     }
@@ -325,7 +325,7 @@ namespace SyroRex.WinForm.UserControls {
         _mouseClicks = 2;
         ClearSelectNodes();
         AddSelectNode(clickNode);
-        this.SetCurrentNode1(clickNode);
+        this.ChangeCurrentNode(clickNode);
         //双击，清空节点缓存 
 
         TreeNodeDoubleClick?.Invoke(clickNode, EventArgs.Empty);
@@ -349,7 +349,7 @@ namespace SyroRex.WinForm.UserControls {
         ClearSelectNodes();
         AddSelectNode(e.Node);
         _mouseClicks = 0;
-        this.SetCurrentNode1(e.Node);
+        this.ChangeCurrentNode(e.Node);
         AppendActiveNodeToHistory(e.Node);
       }
       base.OnAfterSelect(e);

@@ -1489,7 +1489,6 @@ namespace GarroRa.Forms.Common.MbManager
             // Only the node id goes to the server. The new parent is applied locally below, and
             // the node is appended as the last child of newParentNode.
             var beMoveModel = (BaoYanDanModel)beMoveNode.Tag;
-            var parent = (BaoYanDanModel)newParentNode.Tag;
             if (upOrDown == true)
             {
                 _commandSender.Send(new UpGradeBaoYanDanCommand

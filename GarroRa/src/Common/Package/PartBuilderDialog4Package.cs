@@ -308,10 +308,10 @@ namespace GarroRa.Forms.Common.Package
             // Kilometre and metre boxes are combined into one metre count below; the metre boxes
             // allow 0 to 999, so each pair maps to a unique value.
             int onePartLong = Convert.ToInt32(Math.Floor(this.RoadOnePartLongNumericUpDown.Value));
-            int strStart = Convert.ToInt32(Math.Floor(this.RoadKStartNumericUpDown.Value));
-            int strStart2 = Convert.ToInt32(Math.Floor(this.RoadBStartNumericUpDown.Value));
-            int strEnd = Convert.ToInt32(Math.Floor(this.RoadKEndNumericUpDown.Value));
-            int strEnd2 = Convert.ToInt32(Math.Floor(this.RoadBEndNumericUpDown.Value));
+            int startKm = Convert.ToInt32(Math.Floor(this.RoadKStartNumericUpDown.Value));
+            int startMetres = Convert.ToInt32(Math.Floor(this.RoadBStartNumericUpDown.Value));
+            int endKm = Convert.ToInt32(Math.Floor(this.RoadKEndNumericUpDown.Value));
+            int endMetres = Convert.ToInt32(Math.Floor(this.RoadBEndNumericUpDown.Value));
             // A step below one would leave the loop counter unchanged and never finish, so
             // generation stops here.
             if (onePartLong < 1)
@@ -320,7 +320,7 @@ namespace GarroRa.Forms.Common.Package
                 this.RoadOnePartLongNumericUpDown.Focus();
                 return;
             }
-            if (strStart > strEnd)
+            if (startKm > endKm)
             {
                 MessageBox.Show(this, "结束值不能小于起始值");
                 this.RoadKEndNumericUpDown.Focus();
@@ -329,15 +329,15 @@ namespace GarroRa.Forms.Common.Package
             {
                 // Equal kilometres need the metre part to grow; with different kilometres, any
                 // metre values pass, e.g. K1+900 to K2+100.
-                if (strStart == strEnd)
+                if (startKm == endKm)
                 {
-                    if (strStart2 > strEnd2)
+                    if (startMetres > endMetres)
                     {
                         MessageBox.Show(this, "结束值不能小于起始值");
                         this.RoadBEndNumericUpDown.Focus();
                         return;
                     }
-                    else if (strStart2 == strEnd2)
+                    else if (startMetres == endMetres)
                     {
                         MessageBox.Show(this, "结束值不能等于起始值");
                         this.RoadBEndNumericUpDown.Focus();
@@ -346,12 +346,12 @@ namespace GarroRa.Forms.Common.Package
                 }
                 // Example: K0+000 to K1+100 with a 100 m step gives 0 and 1100, producing eleven
                 // lines from "K0+000～K0+100" to "K1+000～K1+100".
-                var strStart4 = (strStart * 1000) + strStart2;
-                var strEnd4 = (strEnd * 1000) + strEnd2;
-                int total = strEnd4 - strStart4;
+                var startChainage = (startKm * 1000) + startMetres;
+                var endChainage = (endKm * 1000) + endMetres;
+                int total = endChainage - startChainage;
                 string partSplit = this.KRoadSplitCharTextBox.Text;//公里 ~ 之间连接
                 List<string> resultList = new List<string>();
-                for (int i = strStart4; i < strEnd4; i += onePartLong)
+                for (int i = startChainage; i < endChainage; i += onePartLong)
                 {
                     // Here thisStart holds the lower chainage of the segment and thisEnd the upper
                     // one.
@@ -359,9 +359,9 @@ namespace GarroRa.Forms.Common.Package
                     int thisEnd = thisStart + onePartLong;
                     // The last segment is cut at the end chainage, e.g. 0 to 250 with step 100
                     // ends with "K0+200～K0+250".
-                    if (thisEnd > strEnd4)
+                    if (thisEnd > endChainage)
                     {
-                        thisEnd = strEnd4;
+                        thisEnd = endChainage;
                     }
                     resultList.Add(this.RoadPartPrefixNameTextBox.Text + GetRoadPositionName(thisStart, this.RoadKStartNameTextBox.Text) + partSplit + GetRoadPositionName(thisEnd, this.RoadKEndNameTextBox.Text) + this.RoadPartSubfixNameTextBox.Text);
                 }
@@ -383,24 +383,24 @@ namespace GarroRa.Forms.Common.Package
         /// <param name="e"></param>
         private void BuildWellPartButton_Click(object sender, EventArgs e)
         {
-            string start = this.WellPartPrefixNameTextBox.Text;
-            string end = this.WellPartSubfixNameTextBox.Text;
+            string prefix = this.WellPartPrefixNameTextBox.Text;
+            string suffix = this.WellPartSubfixNameTextBox.Text;
             int onePartLong = Convert.ToInt32(Math.Floor(this.WellOnePartLongNumericUpDown.Value));
-            int strStart = Convert.ToInt32(Math.Floor(this.WellStartNumericUpDown.Value));
-            int strEnd = Convert.ToInt32(Math.Floor(this.WellEndNumericUpDown.Value));
+            int startNumber = Convert.ToInt32(Math.Floor(this.WellStartNumericUpDown.Value));
+            int endNumber = Convert.ToInt32(Math.Floor(this.WellEndNumericUpDown.Value));
             string partSplit = this.WellSplitCharTextBox.Text;
             string preStart = this.WellStartPrefixTextBox.Text;
             string preEnd = this.WellEndPrefixTextBox.Text;
 
             // The step box has a minimum of 1, so only the range needs checking here.
-            if (!(strEnd > strStart))
+            if (!(endNumber > startNumber))
             {
                 MessageBox.Show(this, "结束数字必须大于开始数字");
             }
             else
             {
                 List<string> resultList = new List<string>();
-                for (int i = strStart; i <= strEnd; i += onePartLong)
+                for (int i = startNumber; i <= endNumber; i += onePartLong)
                 {
                     int thisStart = i;
                     // Each segment is inclusive: 1 to 10 with step 2 gives W1～W2, W3～W4, up to
@@ -408,11 +408,11 @@ namespace GarroRa.Forms.Common.Package
                     int thisEnd = thisStart + onePartLong - 1;
                     // The last segment never reaches past the end number, e.g. 1 to 10 with step 4
                     // ends with W9～W10.
-                    if (thisEnd > strEnd)
+                    if (thisEnd > endNumber)
                     {
-                        thisEnd = strEnd;
+                        thisEnd = endNumber;
                     }
-                    resultList.Add(string.Format("{0}{1}{2}{3}{4}{5}{6}", start, preStart, thisStart, partSplit, preEnd, thisEnd, end));
+                    resultList.Add(string.Format("{0}{1}{2}{3}{4}{5}{6}", prefix, preStart, thisStart, partSplit, preEnd, thisEnd, suffix));
                 }
                 var partStr = string.Join(Environment.NewLine, resultList.ToArray());
                 if (!string.IsNullOrEmpty(this.PartTextBox.Text))
