@@ -226,14 +226,11 @@ namespace GarroRa.Forms.Common.UnitProjects
                 }
                 catch (Exception ex)
                 {
-                    // The dialog may already be closed; then there is nothing left to report to.
-                    if (IsDisposed || Disposing)
-                    {
-                        return;
-                    }
+                    // FormExtensions.Invoke skips a dialog that is already closed; one that closes
+                    // meanwhile makes Invoke throw, and then there is nothing left to report to.
                     try
                     {
-                        BeginInvoke(new Action(() => MessageBox.Show(this, ex.Message)));
+                        this.Invoke(() => { MessageBox.Show(this, ex.Message); });
                     }
                     catch (InvalidOperationException)
                     {
