@@ -28,6 +28,9 @@ namespace GarroRa.Tests
                     form.Controls.Add(tree);
                     var nodes = Enumerable.Range(0, 6).Select(i => new TreeNode("表" + i)).ToArray();
                     tree.Nodes.AddRange(nodes);
+                    // Before the tree has a window, as in a form's load.
+                    tree.SetCurrentNode(nodes[0]);
+                    Assert.Same(nodes[0], tree.SelectedNode);
                     form.Show();
                     var changes = new List<string>();
                     tree.TreeNodeChanged += (node, args) => changes.Add(node?.Text);

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SyroRex.Delegates;
+using SyroRex.Extensions;
 using SyroRex.Utils;
 using System.Drawing.Drawing2D;
 
@@ -194,11 +195,11 @@ namespace SyroRex.WinForm.UserControls {
       }
       _mouseClicks = 0;
       ChangeCurrentNode(node);
-      // SelectedNode is assigned on the control's thread through Invoke.
-      this.Invoke(new XAction(() =>
+      // SelectedNode is assigned on the control's thread; before the handle exists, straight away.
+      FormExtensions.Invoke(this, () =>
       {
         this.SelectedNode = node;
-      }));
+      });
     }
 
     /// <summary>
